@@ -1,0 +1,40 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Panel for the copper chest; it fills its own fixed texts by label name when it starts.
+/// </summary>
+public class TongXiangZi : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		setTitleLabel();
+	}
+	
+	// 设置标题的标签
+	void setTitleLabel(){
+		UILabel[] arrLabel = this.GetComponentsInChildren<UILabel>();
+		foreach (UILabel item in arrLabel){
+			setTitleLabel(item);
+		}
+	}
+	
+	/// <summary>
+	/// Label names end in 2 to match this grade; other names stay unchanged.
+	/// </summary>
+	void setTitleLabel(UILabel label){
+		switch(label.gameObject.name){
+		case "Label_KaiXiangZi":
+			label.text = "开箱子";
+			break;
+		case "Label_ShuoMing2":
+			label.text = "每天在线累计1小时或2小时均可获得铜箱子";
+			break;
+		case "Label_XiangZi2":
+			label.text = "铜箱子";
+			break;
+		default:
+			break;
+		}
+	}
+}
