@@ -333,7 +333,7 @@ public class ClickMainBtn : MonoBehaviour {
 		findMainCityControlInstance();
 		if (null != mMainCityControl) {
 			Debug.Log ("loadSettingUI()");
-			mMainCityControl.setSettingUI (GlobalConstant.SHOW_CMD_OPEN);
+			mMainCityControl.setSettingUI (MainCityControl.V_VISBLE);
 		} else {
 			Debug.Log ("loadSettingUI() FAILED"+ "     Can not find mMainCityControl ,in  class  ClickMainBtn.cs");
 		}
@@ -343,7 +343,7 @@ public class ClickMainBtn : MonoBehaviour {
 		findMainCityControlInstance();
 		if(null!=mMainCityControl){
 			Debug.Log("loadChat()");
-			mMainCityControl.setChat(GlobalConstant.SHOW_CMD_OPEN,0);
+			mMainCityControl.setChat(MainCityControl.V_VISBLE,0);
 		}else{
 			Debug.Log("loadChat() FAILED"+"     Can not find mMainCityControl ,in  class  ClickMainBtn.cs");
 		}
@@ -353,7 +353,7 @@ public class ClickMainBtn : MonoBehaviour {
 		findMainCityControlInstance();
 		if(null!=mMainCityControl){
 			Debug.Log("loadHomeOffice()");
-			mMainCityControl.setHomeOffcie(GlobalConstant.SHOW_CMD_OPEN,0);
+			mMainCityControl.setHomeOffcie(MainCityControl.V_VISBLE,0);
 		}else{
 			Debug.Log("loadHomeOffice() FAILED"+"     Can not find mMainCityControl ,in  class  ClickMainBtn.cs");
 		}
@@ -372,7 +372,7 @@ public class ClickMainBtn : MonoBehaviour {
 		findMainCityControlInstance();
 		if(null!=mMainCityControl){
 			Debug.Log("loadGeneral()");
-				mMainCityControl.setGeneral(GlobalConstant.SHOW_CMD_OPEN,0);
+				mMainCityControl.setGeneral(MainCityControl.V_VISBLE,0);
 		}else{
 			Debug.Log("loadGeneral() FAILED"+"     Can not find mMainCityControl ,in  class  ClickMainBtn.cs");
 		}
@@ -382,7 +382,7 @@ public class ClickMainBtn : MonoBehaviour {
 		findMainCityControlInstance();
 		if(null!=mMainCityControl){
 			Debug.Log("loadGood()");
-			mMainCityControl.setGood(GlobalConstant.SHOW_CMD_OPEN,0);
+			mMainCityControl.setGood(MainCityControl.V_VISBLE,0);
 		}else{
 			Debug.Log("loadGood() FAILED"+"     Can not find mMainCityControl ,in  class  ClickMainBtn.cs");
 		}
@@ -392,7 +392,7 @@ public class ClickMainBtn : MonoBehaviour {
 		findMainCityControlInstance();
 		if(null!=mMainCityControl){
 			Debug.Log("loadLegion()");
-			mMainCityControl.setLegion(GlobalConstant.SHOW_CMD_OPEN,0);
+			mMainCityControl.setLegion(MainCityControl.V_VISBLE,0);
 		}else{
 			Debug.Log("loadLegion() FAILED"+"     Can not find mMainCityControl ,in  class  ClickMainBtn.cs");
 		}
@@ -402,7 +402,7 @@ public class ClickMainBtn : MonoBehaviour {
 		findMainCityControlInstance();
 		if(null!=mMainCityControl){
 			Debug.Log("loadTask()");
-			mMainCityControl.setTask(GlobalConstant.SHOW_CMD_OPEN,0);
+			mMainCityControl.setTask(MainCityControl.V_VISBLE,0);
 		}else{
 			Debug.Log("loadTask() FAILED"+"     Can not find mMainCityControl ,in  class  ClickMainBtn.cs");
 		}
@@ -412,7 +412,7 @@ public class ClickMainBtn : MonoBehaviour {
 		findMainCityControlInstance();
 		if(null!=mMainCityControl){
 			Debug.Log("loadMail()");
-			mMainCityControl.setMail(GlobalConstant.SHOW_CMD_OPEN,0);
+			mMainCityControl.setMail(MainCityControl.V_VISBLE,0);
 		}else{
 			Debug.Log("loadMail() FAILED"+"     Can not find mMainCityControl ,in  class  ClickMainBtn.cs");
 		}
@@ -421,7 +421,7 @@ public class ClickMainBtn : MonoBehaviour {
 		findMainCityControlInstance();
 		if(null!=mMainCityControl){
 			Debug.Log("loadRanklist()");
-			mMainCityControl.setRankList(GlobalConstant.SHOW_CMD_OPEN,0);
+			mMainCityControl.setRankList(MainCityControl.V_VISBLE,0);
 		}else{
 			Debug.Log("loadRanklist() FAILED"+"     Can not find mMainCityControl ,in  class  ClickMainBtn.cs");
 		}
@@ -430,7 +430,7 @@ public class ClickMainBtn : MonoBehaviour {
 		findMainCityControlInstance();
 		if(null!=mMainCityControl){
 			Debug.Log("loadBox()");
-			mMainCityControl.setBox(GlobalConstant.SHOW_CMD_OPEN,0);
+			mMainCityControl.setBox(MainCityControl.V_VISBLE,0);
 		}else{
 			Debug.Log("loadBox() FAILED"+"     Can not find mMainCityControl ,in  class  ClickMainBtn.cs");
 		}
@@ -439,7 +439,7 @@ public class ClickMainBtn : MonoBehaviour {
 		findMainCityControlInstance();
 		if(null!=mMainCityControl){
 			Debug.Log("loadCDPanel()");
-			mMainCityControl.setCDPanel(GlobalConstant.SHOW_CMD_OPEN,0);
+			mMainCityControl.setCDPanel(MainCityControl.V_VISBLE,0);
 		}else{
 			Debug.Log("loadCDPanel() FAILED"+"     Can not find mMainCityControl ,in  class  ClickMainBtn.cs");
 		}

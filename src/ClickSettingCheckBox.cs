@@ -33,7 +33,7 @@ public class ClickSettingCheckBox : MonoBehaviour {
 				}
 				
 			}
-			GameObject audioPlayer=GameObject.FindGameObjectWithTag(GlobalConstant.TAG_AUDIO_PLAYER);
+			GameObject audioPlayer=GameObject.FindGameObjectWithTag(GameSetting.TAG_AUDIO_PLAYER);
 			if( null== audioPlayer){
 				// Even after the load call, the sound change only applies on the next click,
 				// because audioPlayer is not looked up again here.
@@ -61,7 +61,7 @@ public class ClickSettingCheckBox : MonoBehaviour {
 				}
 				
 			}
-			GameObject audioPlayer=GameObject.FindGameObjectWithTag(GlobalConstant.TAG_AUDIO_PLAYER);
+			GameObject audioPlayer=GameObject.FindGameObjectWithTag(GameSetting.TAG_AUDIO_PLAYER);
 			if(null!=audioPlayer){
 				GameSound gs=audioPlayer.GetComponent<GameSound>();
 				gs.setSoundEffict(mb==false?1:0);

@@ -122,18 +122,18 @@ public class CtrlTianFu : MonoBehaviour
 
     public static void updateBuilding(int buildingid)
     {
-        DParserBuilding.getInstance().handler = (DParserBuilding.DParserHandler)Delegate.Combine(DParserBuilding.getInstance().handler, new DParserBuilding.DParserHandler(CtrlTianFu.updateBuildingCallBack));
+        DParserBuilding.getInstance().handler += new DParserBuilding.DParserHandler(CtrlTianFu.updateBuildingCallBack);
         CMDMainCity.cmdUpdateBuild(buildingid);
     }
 
     public static void updateBuildingCallBack(int h, int r, object obj)
     {
         UnityEngine.Debug.Log("     updateBuildingCallBack        buildid:" + CSBuildingMenu.buildingClickedId);
-        DParserBuilding.getInstance().handler = (DParserBuilding.DParserHandler)Delegate.Remove(DParserBuilding.getInstance().handler, new DParserBuilding.DParserHandler(CtrlTianFu.updateBuildingCallBack));
+        DParserBuilding.getInstance().handler -= new DParserBuilding.DParserHandler(CtrlTianFu.updateBuildingCallBack);
         if (r == 0)
         {
             CtrlTianFu.rfalg = CtrlTianFu.F_UPDATE_OK;
-            DParserBuilding.getInstance().handler = (DParserBuilding.DParserHandler)Delegate.Combine(DParserBuilding.getInstance().handler, new DParserBuilding.DParserHandler(CtrlTianFu.update12200CallBack));
+            DParserBuilding.getInstance().handler += new DParserBuilding.DParserHandler(CtrlTianFu.update12200CallBack);
             CMDMainCity.cmdUpdate12200();
         }
         else
@@ -147,7 +147,7 @@ public class CtrlTianFu : MonoBehaviour
     public static void update12200CallBack(int h, int r, object obj)
     {
         UnityEngine.Debug.Log("     update12200CallBack        buildid:" + CSBuildingMenu.buildingClickedId);
-        DParserBuilding.getInstance().handler = (DParserBuilding.DParserHandler)Delegate.Remove(DParserBuilding.getInstance().handler, new DParserBuilding.DParserHandler(CtrlTianFu.update12200CallBack));
+        DParserBuilding.getInstance().handler -= new DParserBuilding.DParserHandler(CtrlTianFu.update12200CallBack);
         CtrlTianFu.rfalg = CtrlTianFu.F_UPDATE_BUILDING_INFO_OK;
         if (r == 1)
         {

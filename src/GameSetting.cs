@@ -35,6 +35,9 @@ public class GameSetting : object
 	/// </summary>
 	public const string TAG_AUDIO_PLAYER = "audioPlayer";
 	public const string TAG_HOMEOFFICE = "homeoffice";
+	public const int STATE_MAINCITY = CSStateConst.STATE_MAIN_PAGE;
+	public const int STATE_WORLD = CSStateConst.STATE_WORLD;
+	public const int STATE_AREA = CSStateConst.STATE_AREA;
 	
 	//总的通用2DUI层名称，如果要修正可以做var处理
 	public static readonly string LAYER_CONST_NGUIUI = "ngui_ui";

@@ -21,7 +21,8 @@ public class LoginRegHttpRequest {
 	public const int FLAG_SELECT_SERVER = FLAG_REG_UPDATE * 2;
 	public const int FLAG_SOCKET = FLAG_SELECT_SERVER * 2;
 	
-	private const string HOST = "203.0.113.10:10000";
+	// The login host: the setting LOGIN_HOST (host:port) where it is given, else the fixed address.
+	private static readonly string HOST = System.Environment.GetEnvironmentVariable("LOGIN_HOST") ?? "203.0.113.10:10000";
 	
 	private bool ISDEBUG = true;
 	

@@ -137,7 +137,7 @@ public class NIOSocket
         int length = cmds.Length;       
         for (int i = 0; i < length; i++)
         {            
-            Command cmdt = new Command(cmds[i], u, emptyarray);
+            Command cmdt = new Command(cmds[i], u, emptyarray, cmds[i]);
             send(cmdt);                      
         }      
     }
@@ -174,7 +174,7 @@ public class NIOSocket
     {
         int u = uid;
         string[] emptyarray = new string[] { String.Empty };
-        Command cmd3 = new Command(11104, u, emptyarray);
+        Command cmd3 = new Command(11104, u, emptyarray, 11104);
         NIOSocket.getInstance().send(cmd3);
     }	
 

@@ -19,7 +19,7 @@ public class WorldCityControl : MonoBehaviour {
 	string nationConst="worldnation";
 	string nationNameConst="nation";
 	void Start () {
-		GameSetting.state=State.WORLD;
+		GameSetting.state=CSStateConst.STATE_WORLD;
 		GameSound.setAudioPlay (GameSetting.state);
 		// Runs when the world state starts, to free assets left over from the previous scene.
 		Resources.UnloadUnusedAssets ();
