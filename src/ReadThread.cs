@@ -63,8 +63,7 @@ public class ReadThread
                 + e.BytesTransferred + " socketError="
                 + e.SocketError + " isReading:"+ isReading);
 
-        // Zero bytes normally means the peer closed the connection, yet the code posts another
-        // receive here.
+        // Zero bytes means the peer closed the connection, so no further receive is posted.
         if (e != null && e.BytesTransferred <= 0)
         {
             UnityEngine.Debug.Log("没有数据receivedCompleted_Handler:bytes =start to next receive async operation...");
@@ -72,10 +71,6 @@ public class ReadThread
             {
                 MainCityControl.showTips("读线程中 mSocket=NULL");
                 return;
-            }
-            if (mSocket != null && eventArgs != null && !mSocket.ReceiveAsync(eventArgs))
-            {
-                receivedCompleted_Handler(mSocket, eventArgs);
             }
             return;
         }        

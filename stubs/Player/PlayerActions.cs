@@ -43,7 +43,13 @@ public class PlayerActions
                 }
                 break;
             case "type":
-                GameObject.Find(arg).GetComponent<UIInput>().text = parts.Length > 2 ? parts[2] : string.Empty;
+                GameObject field = GameObject.Find(arg);
+                if (field == null)
+                {
+                    output.WriteLine("nothing to type into: " + arg);
+                    break;
+                }
+                field.GetComponent<UIInput>().text = parts.Length > 2 ? parts[2] : string.Empty;
                 break;
             case "key":
                 EngineHost.PressKey(arg == "escape" ? KeyCode.Escape : (KeyCode)Enum.Parse(typeof(KeyCode), arg, true));

@@ -485,7 +485,8 @@ namespace UnityEngine
                 foreach (GameObject go in live)
                     if (!go.destroyed && go.name == name && go.activeInHierarchy) return go;
             }
-            return new GameObject(name);
+            // A child that classes.txt names is one of a scene's or prefab's own objects: absent or inactive, it is not found.
+            return Resources.DeclaresName(name) ? null : new GameObject(name);
         }
 
         /// <summary>

@@ -54,6 +54,11 @@ namespace UnityEngine
             lock (loadLock) return ClassList.DeclaresTag(tag);
         }
 
+        internal static bool DeclaresName(string name)
+        {
+            lock (loadLock) return ClassList.DeclaresName(name);
+        }
+
         internal static void ClearCache()
         {
             lock (loadLock)
@@ -161,7 +166,7 @@ namespace UnityEngine
     /// scene or a prefab path; lines `KEY/Child/Sub [tag=TAG]: ClassX` right after it name children of that entry. Lines
     /// starting with # are comments. A scene may have several entries (one root each); a prefab's entries are merged.
     /// A tag named on any line is one the code's own objects carry: FindGameObjectWithTag gives null, not a
-    /// placeholder, while no live object has it.
+    /// placeholder, while no live object has it; likewise GameObject.Find of a child name named here.
     /// </summary>
     internal static class ClassList
     {
@@ -183,6 +188,7 @@ namespace UnityEngine
 
         static Dictionary<string, List<Node>> entries;
         static readonly HashSet<string> tags = new HashSet<string>();
+        static readonly HashSet<string> names = new HashSet<string>();
         static string loadedFrom;
         static readonly ConcurrentDictionary<string, Type> types = new ConcurrentDictionary<string, Type>();
         static bool baseDirLoaded;
@@ -193,6 +199,12 @@ namespace UnityEngine
         {
             Ensure();
             return entries.TryGetValue(key, out List<Node> list) ? list : null;
+        }
+
+        internal static bool DeclaresName(string name)
+        {
+            Ensure();
+            return names.Contains(name);
         }
 
         internal static bool DeclaresTag(string tag)
@@ -206,6 +218,7 @@ namespace UnityEngine
             string file = Path.Combine(EngineHost.ResourcesRoot, "classes.txt");
             if (entries != null && loadedFrom == file) return;
             tags.Clear();
+            names.Clear();
             entries = Parse(file);
             loadedFrom = file;
         }
@@ -239,7 +252,7 @@ namespace UnityEngine
                 {
                     node = current;
                     foreach (string part in key.Substring(currentKey.Length + 1).Split('/'))
-                        if (part.Length > 0) node = node.Child(part);
+                        if (part.Length > 0) names.Add((node = node.Child(part)).Name);
                 }
                 else
                 {
