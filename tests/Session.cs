@@ -1,0 +1,87 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The server stand-in on free ports, with the client's login host pointed at it, shared by all tests.
+public sealed class StandIns : IDisposable
+{
+    public readonly StubServer Server = new StubServer(0, 0);
+
+    public StandIns()
+    {
+        Server.Start();
+        Environment.SetEnvironmentVariable("LOGIN_HOST", "127.0.0.1:" + Server.HttpPort);
+    }
+
+    public void Dispose()
+    {
+        NIOSocket.getInstance().close();
+        Server.Stop();
+    }
+}
+
+[CollectionDefinition("game")]
+public class GameCollection : ICollectionFixture<StandIns>
+{
+}
+
+// A player at the start program: the first scene loaded, actions carried out between frames.
+public sealed class Session
+{
+    private readonly StringWriter output = new StringWriter();
+    private readonly PlayerActions actions;
+
+    public Session()
+    {
+        NIOSocket.getInstance().close();
+        if (SendThread.commandQuen != null)
+        {
+            SendThread.commandQuen.Clear();
+        }
+        // A reply that never came leaves its one-shot handler behind; a new session starts without.
+        foreach (object parser in new object[] { DParserUser.getInstance(), DParserSys.getInstance(), DParserBuilding.getInstance() })
+        {
+            parser.GetType().GetField("handler", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(parser, null);
+        }
+        ClickMainBtn.isLoaded = false;
+        EngineHost.Reset();
+        Application.LoadLevel(Program.FIRST_SCENE);
+        actions = new PlayerActions(output);
+        EngineHost.Frame();
+    }
+
+    public void Do(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            actions.Do(line);
+            EngineHost.RunFor(Math.Max(actions.WaitSeconds, 0.05f));
+        }
+    }
+
+    // What `show` prints now.
+    public string Show()
+    {
+        output.GetStringBuilder().Clear();
+        actions.Do("show");
+        return output.ToString();
+    }
+
+    // Runs frames until `show` holds the text (ten seconds at most) and returns the screen.
+    public string Until(string text)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        string screen = Show();
+        while (!screen.Contains(text) && clock.Elapsed.TotalSeconds < 10)
+        {
+            EngineHost.RunFor(0.1f);
+            screen = Show();
+        }
+        return screen;
+    }
+}
