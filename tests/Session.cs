@@ -44,9 +44,14 @@ public sealed class Session
             SendThread.commandQuen.Clear();
         }
         // A reply that never came leaves its one-shot handler behind; a new session starts without.
-        foreach (object parser in new object[] { DParserUser.getInstance(), DParserSys.getInstance(), DParserBuilding.getInstance() })
+        foreach (Type type in typeof(DataParser).Assembly.GetTypes())
         {
-            parser.GetType().GetField("handler", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(parser, null);
+            FieldInfo handler = type.GetField("handler", BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo getInstance = type.GetMethod("getInstance", BindingFlags.Public | BindingFlags.Static, Type.EmptyTypes);
+            if (handler != null && getInstance != null && typeof(Delegate).IsAssignableFrom(handler.FieldType))
+            {
+                handler.SetValue(getInstance.Invoke(null, null), null);
+            }
         }
         ClickMainBtn.isLoaded = false;
         EngineHost.Reset();
@@ -62,6 +67,15 @@ public sealed class Session
             actions.Do(line);
             EngineHost.RunFor(Math.Max(actions.WaitSeconds, 0.05f));
         }
+    }
+
+    // Logs in as the stand-in's ready account, chooses the server and waits for the city.
+    public string EnterCityAsTester()
+    {
+        Do("send btnLogin", "type itemAccount tester", "type itemPassword 123456", "send btnLoginGame");
+        Until("LabelServerName");
+        Do("send clickBtnStart");
+        return Until("scene: s_maincity");
     }
 
     // What `show` prints now.

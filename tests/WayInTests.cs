@@ -17,14 +17,6 @@ public class WayInTests
         s.Do("send btnLogin", "type itemAccount " + name, "type itemPassword " + password, "send btnLoginGame");
     }
 
-    private static string EnterCityAsTester(Session s)
-    {
-        LogIn(s, "tester", "123456");
-        s.Until("LabelServerName");
-        s.Do("send clickBtnStart");
-        return s.Until("scene: s_maincity");
-    }
-
     [Fact]
     public void QuickStartShowsTheNewAccountAndOpensTheServerList()
     {
@@ -73,7 +65,7 @@ public class WayInTests
     [Fact]
     public void ChoosingTheServerEntersTheCityWithTheResourceBar()
     {
-        string screen = EnterCityAsTester(new Session());
+        string screen = new Session().EnterCityAsTester();
         Assert.Contains("LabelCopper: 20000", screen);
         Assert.Contains("LabelFood: 5000/10k", screen);
         Assert.Contains("LabelForce: 3000/5k", screen);
@@ -123,7 +115,7 @@ public class WayInTests
     public void InTheCityEscapeAsksToQuitAndLoggingOutGoesBackToTheCover()
     {
         Session s = new Session();
-        EnterCityAsTester(s);
+        s.EnterCityAsTester();
         s.Do("key escape");
         Assert.Contains("LabelContent: 亲,您确定要退出游戏么?", s.Show());
         s.Do("send btnClickCancel", "click btnLeftSet", "wait 1", "send btnDismissed");
@@ -138,7 +130,7 @@ public class WayInTests
     public void AfterTheGameServerStopsASendShowsTheLossAndReconnectingResendsTheQueuedCommand()
     {
         Session s = new Session();
-        EnterCityAsTester(s);
+        s.EnterCityAsTester();
         server.Stop();
         try
         {
