@@ -161,12 +161,17 @@ namespace UnityEngine
         /// <summary>A live object by name, active ones first; null if none (never a placeholder).</summary>
         public static GameObject FindLive(string name)
         {
+            // "PARENT/NAME": the object NAME whose parent is named PARENT (one row of a list of copies).
+            int slash = name.LastIndexOf('/');
+            string parent = slash < 0 ? null : name.Substring(0, slash);
+            name = name.Substring(slash + 1);
             GameObject inactive = null;
             lock (Gate)
             {
                 foreach (GameObject go in live)
                 {
                     if (go.destroyed || go.name != name) continue;
+                    if (parent != null && (go.tr.parentT == null || go.tr.parentT.go.name != parent)) continue;
                     if (go.activeInHierarchy) return go;
                     if (inactive == null) inactive = go;
                 }
