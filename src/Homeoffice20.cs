@@ -34,8 +34,8 @@ public class Homeoffice20 : MonoBehaviour
 
     void Start()
     {
-        // flag is forced to 1, so the branch always runs and the garrison tab opens first.
-        flag = 1;
+        // flag takes the tab the opener asked for (setHomeOffcie sets itemid before Instantiate).
+        flag = itemid;
         objCommonTips = MainCityControl.objCommonTips;
         if (flag >= 0)
         {
@@ -182,8 +182,16 @@ public class Homeoffice20 : MonoBehaviour
     void FoodOnClicked()
     {
         itemid = 5;
-        // The granary tab only sends its request and does not switch the visible object or the
-        // button sprites.
+        for (int i = 1; i < 7; i++)
+        {
+            GameObject.Find("Button_" + i).GetComponentInChildren<UISprite>().spriteName = i == 6 ? "subui_btn_tag_f" : "subui_btn_tag_n";
+        }
+        obj6.SetActive(true);
+        obj2.SetActive(false);
+        obj3.SetActive(false);
+        obj4.SetActive(false);
+        obj5.SetActive(false);
+        obj1.SetActive(false);
         refreshLianCao();
     }
 

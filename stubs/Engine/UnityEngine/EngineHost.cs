@@ -279,6 +279,8 @@ namespace UnityEngine
                 Type p = ps[i].ParameterType;
                 object a = args[i];
                 if (a == null ? !p.IsValueType : p.IsInstanceOfType(a)) { result[i] = a; continue; }
+                // A button's message carries the button (UIButtonMessage sends its object): a name gives that object.
+                if (p == typeof(GameObject) && a is string s) { result[i] = FindOrPlaceholder(s); continue; }
                 if (a == null || !(a is IConvertible)) return null;
                 try { result[i] = p.IsEnum ? Enum.Parse(p, a.ToString(), true) : System.Convert.ChangeType(a, p, CultureInfo.InvariantCulture); }
                 catch (Exception) { return null; }
