@@ -116,6 +116,8 @@ public class ClickZZMapBtn: MonoBehaviour {
             // request gets one callback.
             DParserZhenZhang.getInstance().handler += powerInfoCallBack;
             CSUIZZMapControl.powerid = powerid;
+            CtrlBattleScene11.powerid = powerid;
+            CtrlZZBattleScene.powerid = powerid;
             CMDZhenZhanMap.cmdEnterPower(powerid);
         }
     }

@@ -327,7 +327,7 @@ public class CtrlZZBattleScene : MonoBehaviour
     }
 
     //end  clip area  Ondestroy visible ======================NGUI  基础方法
-    private void Ondestroy()
+    private void OnDestroy()
     {
         Debug.LogWarning("battle scene 征战.Ondestroy");
         fromFlag = 0;

@@ -37,6 +37,7 @@ public class DParserZhenZhang : DataParser {
 		// 33101 and 33105 both produce a fight result, and each replaces the shared FightModel
 		// that DParserWorld.getPKResult also writes.
 		case 33101:
+		case 34100:
 		case 33105:
 			getPKResult(h,r,msg);
 			break;
