@@ -30,7 +30,7 @@ public class PlayerActions
         switch (parts[0])
         {
             case "click":
-                GameObject target = arg != null && arg.Contains("/") ? FindUnder(arg) : EngineHost.FindLive(arg);
+                GameObject target = EngineHost.FindLive(arg);
                 if (target == null || !EngineHost.SendTo(target, "OnClick"))
                 {
                     output.WriteLine("nothing to click: " + arg);
@@ -102,20 +102,5 @@ public class PlayerActions
         }
         output.WriteLine("scene: " + EngineHost.SceneName);
         output.Flush();
-    }
-
-    // `click PARENT/NAME`: the live active object NAME whose parent is named PARENT (one of several alike).
-    private static GameObject FindUnder(string path)
-    {
-        int slash = path.LastIndexOf('/');
-        string parent = path.Substring(0, slash), name = path.Substring(slash + 1);
-        foreach (GameObject go in EngineHost.LiveObjects())
-        {
-            if (go.activeInHierarchy && go.name == name && go.transform.parent != null && go.transform.parent.gameObject.name == parent)
-            {
-                return go;
-            }
-        }
-        return null;
     }
 }
