@@ -266,8 +266,7 @@ public class PaiMing : MonoBehaviour
     }
 
     /// <summary>
-    /// The level tab shares the prestige store and WeiWang.page, so it clears those, not a store of
-    /// its own.
+    /// The level tab shares the prestige store, so it clears that, and resets its own DengJi.page.
     /// </summary>
     void DengJiOnClicked()
     {
@@ -283,7 +282,7 @@ public class PaiMing : MonoBehaviour
         JunTuan_List.SetActive(false);
         DengJi_List.SetActive(true);
 
-        WeiWang.page = 0;
+        DengJi.page = 0;
 
         if (RankWeiWangInfo.getInstance() != null)
         {
@@ -345,7 +344,7 @@ public class PaiMing : MonoBehaviour
         {
             case 0:
             case 2:
-                ItemRankWeiWang item = RankWeiWangInfo.getInstance().getItemRankWeiWangByPeiMing(ClickListWeiwangItem.clickedItemID);
+                ItemRankWeiWang item = RankWeiWangInfo.getInstance().getItemRankWeiWangByPeiMing(itemid == 2 ? ClickListDengJiItem.clickedItemID : ClickListWeiwangItem.clickedItemID);
                 if (item != null)
                 {
                     // Visiting moves to the player's area and scope, then closes the ranking
@@ -373,7 +372,7 @@ public class PaiMing : MonoBehaviour
         {
             case 0:
             case 2:
-                ItemRankWeiWang item = RankWeiWangInfo.getInstance().getItemRankWeiWangByPeiMing(ClickListWeiwangItem.clickedItemID);
+                ItemRankWeiWang item = RankWeiWangInfo.getInstance().getItemRankWeiWangByPeiMing(itemid == 2 ? ClickListDengJiItem.clickedItemID : ClickListWeiwangItem.clickedItemID);
                 if (item != null)
                 {
                     Chat.personalChatName = item.playerName;
@@ -404,7 +403,7 @@ public class PaiMing : MonoBehaviour
         {
             case 0:
             case 2:
-                ItemRankWeiWang item = RankWeiWangInfo.getInstance().getItemRankWeiWangByPeiMing(ClickListWeiwangItem.clickedItemID);
+                ItemRankWeiWang item = RankWeiWangInfo.getInstance().getItemRankWeiWangByPeiMing(itemid == 2 ? ClickListDengJiItem.clickedItemID : ClickListWeiwangItem.clickedItemID);
                 if (item != null)
                 {
                     playernameToMeil = item.playerName;
@@ -434,7 +433,7 @@ public class PaiMing : MonoBehaviour
         Destroy(gameObject.transform.parent.gameObject);
     }
 
-    void OnDestory()
+    void OnDestroy()
     {
         ClickListDengJiItem.clickedItemID = 0;
         ClickListJunTuanItem.clickedItemID = 0;

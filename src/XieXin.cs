@@ -64,6 +64,7 @@ using System;using System.Text;public class XieXin:MonoBehaviour{ public UILabel
 			case "Label_QvXiao": label.text = "取消"; break;
 			case "Label_ShouXinRen":
 			    label.text = "请输入收信人名称:";
+			    mailFlag = 0;
 				// Recipients handed over from other screens are consumed once: the legion name
 				// wins, then a player clicked on the map, then the ranking list.
 				if(LegionCtrl1.mailToName != null && LegionCtrl1.mailToName.Length > 0) {

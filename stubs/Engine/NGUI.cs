@@ -98,8 +98,17 @@ public class UIInput : MonoBehaviour
 {
     public Color activeColor = new Color(1f, 1f, 1f, 1f);
     public bool isPassword;
-    public string text { get; set; } = "";
+    public string text { get { return mText; } set { mText = value; ShowText(); } }
     public string defaultText { get; set; } = "";
+
+    string mText = "";
+
+    /// <summary>As in NGUI, the text shows in the input's label: the first UILabel on it or its children, if it has one.</summary>
+    void ShowText()
+    {
+        UILabel[] labels = GetComponentsInChildren<UILabel>();
+        if (labels.Length > 0) labels[0].text = mText;
+    }
 }
 
 /// <summary>A tap (OnClick) toggles isChecked; a change sends "OnActivate" with the new value to the components of its object.</summary>

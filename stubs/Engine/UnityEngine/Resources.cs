@@ -112,6 +112,7 @@ namespace UnityEngine
             GameObject go = new GameObject(LastSegment(path), false);
             List<ClassList.Node> nodes = ClassList.Entries(path);
             if (nodes != null) foreach (ClassList.Node n in nodes) Fill(go, n);
+            if (nodes != null) foreach (ClassList.Node n in nodes) Wire(go, n);
             cache[key] = go;
             return go;
         }
@@ -130,6 +131,7 @@ namespace UnityEngine
             {
                 GameObject go = new GameObject(n.Classes.Count > 0 ? n.Classes[0] : scene, false);
                 Fill(go, n);
+                Wire(go, n);
                 roots.Add(go);
             }
             return roots;
@@ -159,6 +161,50 @@ namespace UnityEngine
                 else EngineHost.AddComponent(go, type, true);
             }
         }
+
+        /// <summary>
+        /// A line's `FIELD=NAME` options, the scene's wiring of a field to an object that is not the field's own child:
+        /// that public field of the object's game classes refers to the nearest object named NAME (in the object's own
+        /// tree, else in its parent's, and so on up); the blank child made for the field is dropped.
+        /// </summary>
+        static void Wire(GameObject go, ClassList.Node node)
+        {
+            foreach (ClassList.Node childNode in node.Children)
+                foreach (Transform t in go.tr.ChildSnapshot())
+                    if (t.go.name == childNode.Name) { Wire(t.go, childNode); break; }
+            foreach (KeyValuePair<string, string> r in node.Refs)
+            {
+                if (node.Children.TrueForAll(n => n.Name != r.Key))
+                    foreach (Transform t in go.tr.ChildSnapshot())
+                        if (t.go.name == r.Key)
+                        {
+                            go.tr.children.Remove(t);
+                            t.parentT = null;
+                            EngineHost.MarkDestroyedTree(t.go);
+                        }
+                GameObject target = null;
+                for (Transform up = go.tr; up != null && target == null; up = up.parentT) target = Named(up.go, r.Value);
+                if (target == null) { Debug.LogError("classes.txt: no object named " + r.Value + " for " + node.Name + "." + r.Key); continue; }
+                foreach (Component c in go.ComponentSnapshot())
+                {
+                    FieldInfo f = c.GetType().GetField(r.Key, BindingFlags.Instance | BindingFlags.Public);
+                    if (f != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? target : f.FieldType == typeof(Transform) ? (object)target.tr : target.GetComponent(f.FieldType));
+                }
+            }
+        }
+
+        static GameObject Named(GameObject root, string name)
+        {
+            Queue<GameObject> queue = new Queue<GameObject>();
+            queue.Enqueue(root);
+            while (queue.Count > 0)
+            {
+                GameObject g = queue.Dequeue();
+                if (g.name == name) return g;
+                foreach (Transform t in g.tr.ChildSnapshot()) queue.Enqueue(t.go);
+            }
+            return null;
+        }
     }
 
     /// <summary>
@@ -176,6 +222,7 @@ namespace UnityEngine
             public bool Inactive;
             public readonly List<string> Classes = new List<string>();
             public readonly List<Node> Children = new List<Node>();
+            public readonly Dictionary<string, string> Refs = new Dictionary<string, string>();
 
             public Node Child(string name)
             {
@@ -238,12 +285,14 @@ namespace UnityEngine
                 string right = colon < 0 ? "" : line.Substring(colon + 1);
                 string tag = null;
                 bool inactive = false;
+                List<string> refs = new List<string>();
                 int bracket = left.IndexOf('[');
                 if (bracket >= 0)
                 {
                     foreach (string opt in left.Substring(bracket + 1).TrimEnd(' ', ']').Split(',', ' '))
                         if (opt.StartsWith("tag=")) tag = opt.Substring(4).Trim();
                         else if (opt == "inactive") inactive = true;
+                        else if (opt.IndexOf('=') > 0) refs.Add(opt);
                     left = left.Substring(0, bracket);
                 }
                 string key = left.Trim().Replace('\\', '/').Trim('/');
@@ -264,6 +313,7 @@ namespace UnityEngine
                 }
                 if (tag != null) tags.Add(node.Tag = tag);
                 node.Inactive |= inactive;
+                foreach (string r in refs) node.Refs[r.Substring(0, r.IndexOf('='))] = r.Substring(r.IndexOf('=') + 1);
                 foreach (string cls in right.Split(','))
                     if (cls.Trim().Length > 0) node.Classes.Add(cls.Trim());
             }
