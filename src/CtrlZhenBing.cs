@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class CtrlZhenBing : MonoBehaviour
 {
-    private const int F_INIT_OK = 41200;
+    private const int F_INIT_OK = 14101;
     private const int F_FREE_SOILDER_OK = 14100;
     private const int F_ZB_OK = 14102;
 

@@ -111,7 +111,7 @@ namespace UnityEngine
             if (cache.TryGetValue(key, out Object cached) && !cached.destroyed) return (GameObject)cached;
             GameObject go = new GameObject(LastSegment(path), false);
             List<ClassList.Node> nodes = ClassList.Entries(path);
-            if (nodes != null) foreach (ClassList.Node n in nodes) Fill(go, n);
+            if (nodes != null) foreach (ClassList.Node n in nodes) { Fill(go, n); Link(go, n); }
             cache[key] = go;
             return go;
         }
@@ -130,6 +130,7 @@ namespace UnityEngine
             {
                 GameObject go = new GameObject(n.Classes.Count > 0 ? n.Classes[0] : scene, false);
                 Fill(go, n);
+                Link(go, n);
                 roots.Add(go);
             }
             return roots;
@@ -159,6 +160,34 @@ namespace UnityEngine
                 else EngineHost.AddComponent(go, type, true);
             }
         }
+
+        /// <summary>
+        /// `[ref=FIELD]` on a line: that object is what the scene dragged into each public GameObject or Transform field
+        /// named FIELD of the classes anywhere in the same entry (e.g. a panel's root in a field of a part below it).
+        /// </summary>
+        static void Link(GameObject root, ClassList.Node node)
+        {
+            Dictionary<string, GameObject> refs = new Dictionary<string, GameObject>();
+            Collect(root, node, refs);
+            if (refs.Count > 0) Assign(root, refs);
+        }
+
+        static void Collect(GameObject go, ClassList.Node node, Dictionary<string, GameObject> refs)
+        {
+            if (node.Ref != null) refs[node.Ref] = go;
+            foreach (ClassList.Node childNode in node.Children)
+                foreach (Transform t in go.tr.ChildSnapshot())
+                    if (t.go.name == childNode.Name) { Collect(t.go, childNode, refs); break; }
+        }
+
+        static void Assign(GameObject go, Dictionary<string, GameObject> refs)
+        {
+            foreach (Component c in go.ComponentSnapshot())
+                foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+                    if (refs.TryGetValue(f.Name, out GameObject target) && f.FieldType == typeof(GameObject)) f.SetValue(c, target);
+                    else if (target != null && f.FieldType == typeof(Transform)) f.SetValue(c, target.tr);
+            foreach (Transform t in go.tr.ChildSnapshot()) Assign(t.go, refs);
+        }
     }
 
     /// <summary>
@@ -184,6 +213,8 @@ namespace UnityEngine
                 Children.Add(child);
                 return child;
             }
+
+            public string Ref;
         }
 
         static Dictionary<string, List<Node>> entries;
@@ -238,12 +269,14 @@ namespace UnityEngine
                 string right = colon < 0 ? "" : line.Substring(colon + 1);
                 string tag = null;
                 bool inactive = false;
+                string reference = null;
                 int bracket = left.IndexOf('[');
                 if (bracket >= 0)
                 {
                     foreach (string opt in left.Substring(bracket + 1).TrimEnd(' ', ']').Split(',', ' '))
                         if (opt.StartsWith("tag=")) tag = opt.Substring(4).Trim();
                         else if (opt == "inactive") inactive = true;
+                        else if (opt.StartsWith("ref=")) reference = opt.Substring(4).Trim();
                     left = left.Substring(0, bracket);
                 }
                 string key = left.Trim().Replace('\\', '/').Trim('/');
@@ -264,6 +297,7 @@ namespace UnityEngine
                 }
                 if (tag != null) tags.Add(node.Tag = tag);
                 node.Inactive |= inactive;
+                if (reference != null) node.Ref = reference;
                 foreach (string cls in right.Split(','))
                     if (cls.Trim().Length > 0) node.Classes.Add(cls.Trim());
             }
