@@ -184,8 +184,11 @@ namespace UnityEngine
         {
             foreach (Component c in go.ComponentSnapshot())
                 foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-                    if (refs.TryGetValue(f.Name, out GameObject target) && f.FieldType == typeof(GameObject)) f.SetValue(c, target);
-                    else if (target != null && f.FieldType == typeof(Transform)) f.SetValue(c, target.tr);
+                {
+                    if (!refs.TryGetValue(f.Name, out GameObject target)) continue;
+                    if (f.FieldType == typeof(GameObject)) f.SetValue(c, target);
+                    else if (f.FieldType == typeof(Transform)) f.SetValue(c, target.tr);
+                }
             foreach (Transform t in go.tr.ChildSnapshot()) Assign(t.go, refs);
         }
     }
