@@ -95,8 +95,8 @@ public class HomeOfficeTests
         Assert.Contains("Label10: 10", screen);
 
         s.Do("send btnZhenShou");
-        screen = s.Until("LabelToast: 获得 银币:1500");
-        Assert.Contains("LabelCopper: 21500", screen);
+        screen = s.Until("LabelCopper: 21500");
+        Assert.Contains("LabelToast: 获得 银币:1500", screen);
         Assert.Contains("Label9: 4/8", screen);
         Assert.Contains("征收冷时间:", screen);
 
