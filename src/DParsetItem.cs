@@ -78,6 +78,7 @@ public class DParsetItem : DataParser
                 break;
 
             case 15101:
+                getInStorage(h, r, msg);
                 break;
 
             default:

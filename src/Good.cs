@@ -10,7 +10,7 @@ public class Good : MonoBehaviour
 	public GameObject CangKuPrefabs;
 	public GameObject ShangDianPrefabs;
 	public GameObject QiangHuaPrefabs;
-	private GameObject WeiPaiPrefabs;
+	public GameObject WeiPaiPrefabs;
 	public GameObject CangKu_List;
 	public GameObject ShangDian_List;
 	public GameObject QiangHua_List;
@@ -125,6 +125,7 @@ public class Good : MonoBehaviour
 		this.CangKu_List.SetActive(true);
 		this.ShangDian_List.SetActive(false);
 		this.QiangHua_List.SetActive(false);
+		this.WeiPaiPrefabs.SetActive(false);
 		Good.itemid = 0;
 		// The list page resets to 0 to match the first page requested below (arguments 0 and 8).
 		CtrlCangkuList.currentPage = 0;
@@ -144,6 +145,7 @@ public class Good : MonoBehaviour
 		this.CangKu_List.SetActive(false);
 		this.ShangDian_List.SetActive(true);
 		this.QiangHua_List.SetActive(false);
+		this.WeiPaiPrefabs.SetActive(false);
 		Good.itemid = 1;
 		// The shop's selection, filter and page are reset to category 1 and page 0, matching the
 		// arguments of cmdShopInit.
@@ -165,6 +167,7 @@ public class Good : MonoBehaviour
 		this.CangKu_List.SetActive(false);
 		this.ShangDian_List.SetActive(false);
 		this.QiangHua_List.SetActive(true);
+		this.WeiPaiPrefabs.SetActive(false);
 		Good.itemid = 2;
 		// The reinforce flag and page are cleared before the list is requested with the filter
 		// type QiangHua currently holds.
@@ -185,6 +188,7 @@ public class Good : MonoBehaviour
 		this.CangKu_List.SetActive(false);
 		this.ShangDian_List.SetActive(false);
 		this.QiangHua_List.SetActive(false);
+		this.WeiPaiPrefabs.SetActive(true);
 		Good.itemid = 3;
 		DParsetItem.getInstance().handler += new DParsetItem.DParserHandler(this.cmdCallBack);
 		CMDGood.cmdWeiPaiInit();
@@ -256,8 +260,8 @@ public class Good : MonoBehaviour
 				component4.setAdapter();
 			}
 			break;
-		// The trader tab has no list to refresh here.
 		case 3:
+			this.WeiPaiPrefabs.GetComponent<WeiPai>().setData();
 			break;
 		default:
 			return;

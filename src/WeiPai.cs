@@ -85,8 +85,6 @@ public class WeiPai : MonoBehaviour
 	}
 	public void setData()
 	{
-		// This call runs first, so the data read below is always the five generated merchants.
-		this.test();
 		UnityEngine.Debug.Log(" weipai .....................");
 		MerchantedInfo merchantedInfo = MerchantedInfo.getInstance();
 		if (merchantedInfo == null || merchantedInfo.m == null)

@@ -1363,6 +1363,7 @@ public class CangKu : MonoBehaviour, UICommonListener
         // Unlike cmdCallBack, the page callbacks go by the result code alone and ignore the head.
         if (r == 0)
         {
+            CtrlCangkuList.currentPage++;
             rflag = F_NEXT_PAGE;
         }
 
@@ -1381,6 +1382,7 @@ public class CangKu : MonoBehaviour, UICommonListener
 
         if (r == 0)
         {
+            CtrlCangkuList.currentPage--;
             rflag = F_LAST_PAGE;
         }
 

@@ -60,9 +60,20 @@ public class UISprite : UIWidget
 {
     public enum Type { Simple, Tiled }
 
-    public UIAtlas atlas { get; set; }
+    public UIAtlas atlas { get { return atlasSet ? mAtlas : BlankAtlas(); } set { mAtlas = value; atlasSet = true; } }
     public string spriteName { get; set; }
     public virtual Type type { get { return Type.Simple; } }
+
+    // A scene's or prefab's sprite holds its atlas (blank art here) until the code sets another one.
+    UIAtlas mAtlas;
+    bool atlasSet;
+
+    UIAtlas BlankAtlas()
+    {
+        mAtlas = Resources.Load("atlas of " + name, typeof(UIAtlas)) as UIAtlas;
+        atlasSet = true;
+        return mAtlas;
+    }
 }
 
 public class UISlicedSprite : UISprite { }
