@@ -347,7 +347,7 @@ public class CtrlLegionKeji : MonoBehaviour,UICommonListener {
 			foreach (UILabel label in lables) {
 				switch(label.gameObject.name){
 				case "VLabelDengJi":
-					label.text = "[ffffff]Lv:"+atd.techid;
+					label.text = "[ffffff]Lv:"+atd.lv;
 					break;
 				case "VLabelYiJuanZeng":
 					label.text =""+color+atd.copper+"/"+atd.upcopper;
@@ -379,7 +379,7 @@ public class CtrlLegionKeji : MonoBehaviour,UICommonListener {
 			foreach (UILabel label in lables) {
 				switch(label.gameObject.name){
 				case "VLabel_DengJi":
-					label.text = "[ffffff]Lv:"+atd.techid;
+					label.text = "[ffffff]Lv:"+atd.lv;
 					break;
 				case "VLabel_JinRiJuanZeng":
 					label.text =""+color+Army_Tech.getInstance().m.nownum+"/"+Army_Tech.getInstance().m.totalnum;;

@@ -70,6 +70,7 @@ public class DParserArmy : DataParser {
                 getPKResult(h, r, msg);
                 break;
 
+            case 32107:
             case 32108:
             case 32116://转让军团长
                 memberOperation(h, r, msg);

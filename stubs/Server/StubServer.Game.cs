@@ -196,6 +196,24 @@ public partial class StubServer
                 reply = CreateCharacter(playerId, bodies);
                 break;
 
+            case 32100: // legion heads with the connection's legion state
+            case 32101:
+            case 32102:
+            case 32103:
+            case 32104:
+            case 32105:
+            case 32108:
+            case 32109:
+            case 32110:
+            case 32112:
+            case 32121:
+            case 32123:
+            case 32125:
+            case 32126:
+            case 32127:
+                reply = LegionReply(c, head, bodies);
+                break;
+
             default:
                 reply = FromFile(head, bodies);
                 break;
