@@ -127,7 +127,7 @@ public class LegionTests
 
         s.Do("send clickBtnSendMail");
         Assert.Equal(4, Letter.itemid);
-        Assert.Equal("军团邮件", LegionCtrl1.mailToName);
+        Assert.Contains("Label_ShouXinRen: 军团邮件", s.Until("Label_ShouXinRen: 军团邮件"));
     }
 
     [Fact]
@@ -185,7 +185,7 @@ public class LegionTests
         s.Do("send btnClickSingleOK", "send JTChengYuanOnClicked");
         s.Until("Label_BtnPK: PK");
         s.Do("send clickBtnMail");
-        Assert.Equal("赵云", LegionCtrl1.mailToName);
+        Assert.Contains("Label_ShouXinRen: 赵云", s.Until("Label_ShouXinRen: 赵云"));
         Assert.Equal(4, Letter.itemid);
 
         s.Do("send clickBtnNextPage");
