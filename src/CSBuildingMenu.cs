@@ -142,6 +142,7 @@ public class CSBuildingMenu : MonoBehaviour
        {
             Debug.Log(" setVisble1 建筑子UI 打开  建筑ID：" + index);
             Id = index;
+            buildingIndex = index;
             switch (index)
             {
                 // Building 0 loads the battle instead of opening the menu.

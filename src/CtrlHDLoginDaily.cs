@@ -78,13 +78,13 @@ public class CtrlHDLoginDaily : MonoBehaviour
                 c1 = string.Format("您已连续登陆{0}天,获得[ff0000]等级X {1}银币,{2}军令[-]的奖励", 1, 100, 5);
                 break;
             case 2:
-                c1 = string.Format("您已连续登陆{0}天,获得[ff0000]等级X {1}军功,{2}军令[-]的奖励", 1, 100, 10);
+                c1 = string.Format("您已连续登陆{0}天,获得[ff0000]等级X {1}军功,{2}军令[-]的奖励", day, 100, 10);
                 break;
             case 3:
-                c1 = string.Format("您已连续登陆{0}天,获得[ff0000]等级X {1}军功[-]的奖励", 1, 100);
+                c1 = string.Format("您已连续登陆{0}天,获得[ff0000]等级X {1}军功[-]的奖励", day, 100);
                 break;
             case 4:
-                c1 = string.Format("您已连续登陆{0}天,获得[ff0000]等级X {1}军功[-]的奖励", 1, 300);
+                c1 = string.Format("您已连续登陆{0}天,获得[ff0000]等级X {1}军功[-]的奖励", day, 300);
                 break;
             case 5:
                 c1 = string.Format("您已连续登陆5天,获得价值[ff0000]400RMB的军令20个[-]", 1, 0, 20);

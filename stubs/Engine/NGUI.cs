@@ -80,6 +80,9 @@ public class UIAtlas : MonoBehaviour
     List<Sprite> mSprites = new List<Sprite>();
     public List<Sprite> spriteList { get { return mSprites; } }
     public Material spriteMaterial { get; set; }
+
+    // Blank art: a loaded atlas holds one blank sprite, so code that shows its first sprite runs.
+    public UIAtlas() { mSprites.Add(new Sprite { name = "" }); }
 }
 
 public class UIFont : MonoBehaviour

@@ -20,6 +20,12 @@ public partial class StubServer
     private TcpListener tcp;
     private bool stopped;
     private readonly List<Client> clients = new List<Client>();
+    // PlayerId -> guide step: 0 for a new character, then what 10201 sends; lock(gate) guards it.
+    private readonly Dictionary<string, int> guideSteps = new Dictionary<string, int>(StringComparer.Ordinal);
+    // PlayerIds that have taken today's login reward (71102); lock(gate) guards it.
+    private readonly HashSet<string> rewarded = new HashSet<string>(StringComparer.Ordinal);
+    // PlayerId -> buildid -> the building as the last successful 12100 gave it; lock(gate) guards it.
+    private readonly Dictionary<string, Dictionary<int, JsonNode>> buildings = new Dictionary<string, Dictionary<int, JsonNode>>(StringComparer.Ordinal);
 
     private class Client
     {
@@ -180,8 +186,11 @@ public partial class StubServer
         switch (head)
         {
             case 11104: // heartbeat
-            case 10201: // no parser on the client
             case 91115: // no parser on the client
+                return;
+
+            case 10201: // tutorial step reached: kept for this player's next 11102, no reply
+                KeepGuideStep(playerId, bodies);
                 return;
 
             case 10103: // chat: sent back to every connected client
@@ -194,6 +203,22 @@ public partial class StubServer
 
             case 11101:
                 reply = CreateCharacter(playerId, bodies);
+                break;
+
+            case 12100: // upgrade a building: its new level stays in this player's 12200
+                reply = FromFile(head, bodies);
+                KeepBuildings(playerId, reply);
+                break;
+
+            case 12200:
+                reply = WithBuildings(playerId, FromFile(head, bodies));
+                break;
+
+            case 71102: // today's login reward: once per player and run, then refused
+                lock (gate)
+                {
+                    reply = rewarded.Add(playerId) ? FromFile(head, bodies) : Error(head, "今日奖励已领取");
+                }
                 break;
 
             default:
@@ -236,8 +261,75 @@ public partial class StubServer
             {
                 player["playername"] = name;
             }
+            int step;
+            lock (gate)
+            {
+                if (guideSteps.TryGetValue(playerId, out step))
+                {
+                    player["guidestep"] = step;
+                }
+            }
         }
         return reply;
+    }
+
+    // A successful 12100 reply's buildings (m.maincitydto), kept by PlayerId and buildid.
+    private void KeepBuildings(string playerId, JsonObject reply)
+    {
+        JsonArray list = (reply?["m"] as JsonObject)?["maincitydto"] as JsonArray;
+        if (list == null || (reply["r"] != null && (int)reply["r"] != 0))
+        {
+            return;
+        }
+        lock (gate)
+        {
+            Dictionary<int, JsonNode> mine;
+            if (!buildings.TryGetValue(playerId, out mine))
+            {
+                buildings[playerId] = mine = new Dictionary<int, JsonNode>();
+            }
+            foreach (JsonNode b in list)
+            {
+                mine[(int)b["buildid"]] = b.DeepClone();
+            }
+        }
+    }
+
+    // 12200 with the buildings this player has upgraded in place of the file's.
+    private JsonObject WithBuildings(string playerId, JsonObject reply)
+    {
+        JsonArray list = (reply?["m"] as JsonObject)?["maincitydto"] as JsonArray;
+        lock (gate)
+        {
+            Dictionary<int, JsonNode> mine;
+            if (list == null || !buildings.TryGetValue(playerId, out mine))
+            {
+                return reply;
+            }
+            for (int i = 0; i < list.Count; i++)
+            {
+                JsonNode b;
+                if (mine.TryGetValue((int)list[i]["buildid"], out b))
+                {
+                    list[i] = b.DeepClone();
+                }
+            }
+        }
+        return reply;
+    }
+
+    // 10201 [step]: the guide step the player has reached (the tester keeps the file's finished guide
+    // until a 10201 comes).
+    private void KeepGuideStep(string playerId, string[] bodies)
+    {
+        int step;
+        if (bodies.Length > 0 && int.TryParse(bodies[0], out step))
+        {
+            lock (gate)
+            {
+                guideSteps[playerId] = step;
+            }
+        }
     }
 
     // 11101 [hero sid, index, name]: the character is created with the name the player typed.
@@ -251,6 +343,7 @@ public partial class StubServer
         lock (gate)
         {
             characters[playerId] = name;
+            guideSteps[playerId] = 0; // a new character starts the tutorial
         }
         return FromFile(11101, bodies);
     }

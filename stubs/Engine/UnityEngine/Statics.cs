@@ -55,7 +55,8 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
+        // A tap always lands on the ground (the map's collider) where its ray starts.
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit { point = ray.origin }; return true; }
     }
 
     public static class GUI
