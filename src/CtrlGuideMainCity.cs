@@ -39,6 +39,7 @@ public class CtrlGuideMainCity : MonoBehaviour, GuideUIListener {
 			else if(PlayerGameData.getInstance().getGuideStep() == 1){
 				GuideDat.guideStep = 1;
 				GuideDat.guideCount = 0;
+				flag = 1;
 			}
 			
 			

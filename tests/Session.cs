@@ -54,6 +54,7 @@ public sealed class Session
             }
         }
         ClickMainBtn.isLoaded = false;
+        GuideDat.reset(); // the guide's step is static: a new session starts it unset, as a new process would
         EngineHost.Reset();
         Application.LoadLevel(Program.FIRST_SCENE);
         actions = new PlayerActions(output);

@@ -295,7 +295,7 @@ public partial class StubServer
         }
     }
 
-    // 12200 with the buildings this player has upgraded in place of the file's.
+    // 12200 with the buildings this player has upgraded in place of the file's (or added to them).
     private JsonObject WithBuildings(string playerId, JsonObject reply)
     {
         JsonArray list = (reply?["m"] as JsonObject)?["maincitydto"] as JsonArray;
@@ -306,12 +306,21 @@ public partial class StubServer
             {
                 return reply;
             }
+            HashSet<int> listed = new HashSet<int>();
             for (int i = 0; i < list.Count; i++)
             {
                 JsonNode b;
                 if (mine.TryGetValue((int)list[i]["buildid"], out b))
                 {
                     list[i] = b.DeepClone();
+                }
+                listed.Add((int)list[i]["buildid"]);
+            }
+            foreach (KeyValuePair<int, JsonNode> b in mine)
+            {
+                if (!listed.Contains(b.Key))
+                {
+                    list.Add(b.Value.DeepClone()); // built by its first upgrade
                 }
             }
         }
