@@ -64,8 +64,8 @@ public class ClickAreaButton : MonoBehaviour {
         	mCSAreaDetail.areaGongJiUI () ;
         } else {
             // Sets the shared error flag with a message for a refused attack.
-            rflag = 1;
-            reason = "不能攻击!";
+            CSAreaDetail.rflag = 1;
+            CSAreaDetail.reason = "不能攻击!";
         }
 	}
     
@@ -83,8 +83,8 @@ public class ClickAreaButton : MonoBehaviour {
 				}
         	}
         } else {
-            rflag = 1;
-            reason = "不能征服!";
+            CSAreaDetail.rflag = 1;
+            CSAreaDetail.reason = "不能征服!";
         }
 	}
 	//商队

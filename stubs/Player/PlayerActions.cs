@@ -30,7 +30,7 @@ public class PlayerActions
         switch (parts[0])
         {
             case "click":
-                GameObject target = EngineHost.FindLive(arg);
+                GameObject target = EngineHost.FindLive(arg) ?? FindPath(arg);
                 if (target == null || !EngineHost.SendTo(target, "OnClick"))
                 {
                     output.WriteLine("nothing to click: " + arg);
@@ -102,5 +102,31 @@ public class PlayerActions
         }
         output.WriteLine("scene: " + EngineHost.SceneName);
         output.Flush();
+    }
+
+    // `click item3/cityicon`: as the engine's GameObject.Find with a path, the live object named by the
+    // last part whose parents carry the parts before it (for objects sharing a name).
+    private static GameObject FindPath(string path)
+    {
+        string[] parts = path == null ? new string[0] : path.Split('/');
+        if (parts.Length < 2)
+        {
+            return null;
+        }
+        foreach (GameObject go in EngineHost.LiveObjects())
+        {
+            Transform t = go.transform;
+            int i = parts.Length - 1;
+            while (t != null && i >= 0 && t.gameObject.name == parts[i])
+            {
+                t = t.parent;
+                i--;
+            }
+            if (i < 0 && go.activeInHierarchy)
+            {
+                return go;
+            }
+        }
+        return null;
     }
 }
