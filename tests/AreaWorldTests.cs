@@ -73,8 +73,8 @@ public class AreaWorldTests
         Assert.Contains("LabelTitle: [ffffff]孟菲斯\t\t[埃及]", screen);
         Assert.Contains("LabeLContent3: [ffffff]经济中心", screen);
 
-        s.Do("send btnInvest");
-        Assert.Contains("Label2: [00ff00] 5繁荣度  5000银币", s.Until("Label2:"));
+        s.Do("send btnInvest", "wait 1");
+        Assert.Contains("Label2: [00ff00] 5繁荣度  5000银币", s.Show());
         s.Do("click weiwang1", "click copper2", "send clickCB2");
         Assert.Contains("Label5: [85ADC6]15000银币  投资收益加倍", s.Show());
         s.Do("send clickBtnOk");
