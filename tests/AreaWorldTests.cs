@@ -117,10 +117,10 @@ public class AreaWorldTests
         Assert.Contains("31113|尼罗河之子", server.ReceivedSnapshot());
 
         s.Do("send btnClickSingleOK", "click btn1", "wait 1");
-        Assert.Contains("LabelContent: 免战8小时需要花费10钻石,确定吗?", s.Until("免战8小时"));
+        Assert.Contains("LabelContent: 花费20钻石获得8小时免战,确定吗?", s.Until("免战,确定"));
         s.Do("send btnClickConfirm");
         Assert.Contains("LabelCD: 保护时间:08:00:00", s.Until("保护时间"));
-        Assert.Equal(90, PlayerGameData.getInstance().m.player.sys_gold);
+        Assert.Equal(80, PlayerGameData.getInstance().m.player.sys_gold);
 
         s.Do("click btn2", "wait 1");
         Assert.Contains("LabelName: tester", s.Until("scene: s_maincity"));

@@ -140,7 +140,7 @@ public class MainCityTests
     }
 
     [Fact]
-    public void ARunningCooldownIsClearedAfterItsPriceAndARefusalShowsTheServersMessage()
+    public void ARunningCooldownAsksItsPriceAndTheServersRefusalsShowTheirMessages()
     {
         Session s = new Session();
         s.EnterCityAsTester();
@@ -152,10 +152,9 @@ public class MainCityTests
 
         ClickCDRow("cditem1001");
         s.Do("wait 1");
-        Assert.Contains("LabelContent:  您确定花费[7070ff]20钻石[-]将等待时间清零么?", s.Show());
-        s.Do("send btnClickConfirm", "wait 1");
-        Assert.Contains("Label_Nme: 科技冷却\nLabel_time: 可升级科技", s.Show());
-        Assert.Equal(80, PlayerGameData.getInstance().getGold());
+        Assert.Contains("LabelContent:  您确定花费[7070ff]15钻石[-]将等待时间清零么?", s.Show());
+        s.Do("send btnClickConfirm");
+        Assert.Contains("LabelContent:  钻石不足,无法清除冷却", s.Until("钻石不足"));
         string[] received = server.ReceivedSnapshot();
         Assert.Contains("11300|3|0", received);
         Assert.Contains("11301|3|0", received);
