@@ -187,6 +187,7 @@ public class MainCityTests
     [Fact]
     public void ANewCharacterIsLedThroughTheGuideWhichSends10201AndTheTesterKeepsAFinishedOne()
     {
+        int before = server.ReceivedSnapshot().Length;
         Session s = new Session();
         s.Do("send btnStart");
         s.Until("用户名:");
@@ -195,19 +196,34 @@ public class MainCityTests
         s.Do("send clickBtnStart");
         s.Until("请选择一个英雄");
         s.Do("send Button2OnClick", "type InputName 学徒", "send clickBtnConfirm");
-        string screen = s.Until("LabelContent: 点击征战按钮,进入征战地图。");
-        Assert.Contains("LabelContent: 点击征战按钮,进入征战地图。", screen);
-        Assert.Contains("scene: s_maincity", screen);
-        Assert.Contains("33100|1", server.ReceivedSnapshot());
 
-        // The guide battle's last step (its scene, the campaign's, is not listed here).
-        GuideDat.guideStep = 2;
-        GuideDat.guideCount = 9;
-        new GameObject("guideBattle").AddComponent<CtrlGuideBattleScene>();
+        // The guide battle on the map of power 1: two texts, the pointed area, the attack.
+        Assert.Contains("scene: s_zhenzhan_detail_11", s.Until("LabelContent: 主公,这里是征战地图,可以在这里讨伐各地的敌军。"));
+        // A tap answers a text while it still types: the text-only ones close, the pointed ones take it on their area.
+        s.Do("send clickBtnClose");
+        s.Until("LabelContent: 每次");
+        s.Do("send clickBtnClose");
+        s.Until("LabelContent: 点击");
+        s.Do("send clickBtnArea");
+        Assert.Contains("LabelContent: 选择1区1级的敌军,点击攻击开始征战。", s.Until("选择1区1级的敌军,点击攻击开始征战。"));
+        s.Do("send clickBtnArea");
+        s.Until("scene: s_zzpk");
+        s.Do("send onBtnSpeed");
+        Assert.Contains("DlgLabelBonus: 战利品:钻石:5           军功50", s.Until("DlgLabelBonus: 战利品"));
+        s.Do("send onBtnReturn");
+        Assert.Contains("scene: s_zhenzhan_detail_11", s.Until("LabelContent: 战斗"));
+        foreach (string next in new[] { "主公", "不必", "敌军" })
+        {
+            s.Do("send clickBtnClose");
+            s.Until("LabelContent: " + next);
+        }
+        s.Do("send clickBtnClose");
         Assert.Contains("LabelContent: 战斗结束,点击这里回到主城。", s.Until("LabelContent: 战斗结束,点击这里回到主城。"));
         s.Do("send clickBtnArea");
-        Assert.Contains("LabelContent: 主公,接下来带您熟悉主线任务。", s.Until("LabelContent: 主公,接下来带您熟悉主线任务。"));
-        Assert.Contains("10201|1", server.ReceivedSnapshot());
+        string screen = s.Until("LabelContent: 主公,接下来带您熟悉主线任务。");
+        Assert.Contains("LabelContent: 主公,接下来带您熟悉主线任务。", screen);
+        Assert.Contains("scene: s_maincity", screen);
+        Assert.Contains("LabelName: 学徒", screen);
         Assert.Equal(1, PlayerGameData.getInstance().getGuideStep());
 
         s.Do("send clickBtnClose", "send clickBtnClose", "send clickBtnArea", "send clickBtnArea", "send clickBtnArea", "send clickBtnArea");
@@ -221,8 +237,9 @@ public class MainCityTests
         s.Do("send clickBtnArea", "send clickBtnArea", "send clickBtnArea");
         Assert.Contains("LabelContent: 恭喜主公完成新手引导,开始征战天下吧!", s.Until("恭喜主公完成新手引导,开始征战天下吧!"));
         Assert.Contains("44103|1", server.ReceivedSnapshot());
-        s.Do("send clickBtnClose");
-        Assert.Contains("10201|10", server.ReceivedSnapshot());
+        s.Do("send clickBtnClose", "wait 0.5");
+        string[] heads = { "33100|1", "33101|1101|0", "10201|1", "44101|1", "12100|1", "12100|6", "44103|1", "10201|10" };
+        Assert.Equal(heads, server.ReceivedSnapshot().Skip(before).Where(f => heads.Contains(f)).Distinct().ToArray());
         Assert.DoesNotContain("LabelContent: 恭喜", s.Show());
 
         s.Do("click btnMaincity");

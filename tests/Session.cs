@@ -53,6 +53,8 @@ public sealed class Session
                 handler.SetValue(getInstance.Invoke(null, null), null);
             }
         }
+        // A reply that came after its loading screen closed leaves that screen's static flag behind.
+        typeof(CtrlLoading).GetField("rflag", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1);
         ClickMainBtn.isLoaded = false;
         GuideDat.reset(); // the guide's step is static: a new session starts it unset, as a new process would
         EngineHost.Reset();

@@ -75,7 +75,7 @@ public class WayInTests
     }
 
     [Fact]
-    public void ANewAccountCreatesACharacterAndEntersTheCity()
+    public void ANewAccountCreatesACharacterAndIsLedIntoTheGuideBattle()
     {
         Session s = new Session();
         s.Do("send btnStart");
@@ -85,12 +85,16 @@ public class WayInTests
         s.Do("send clickBtnStart");
         Assert.Contains("labelTips: 请选择一个英雄!", s.Until("请选择一个英雄"));
 
+        // Guide step 0: the loading screen enters power 1 and the guide battle opens on its map
+        // (the battle itself and the way on into the city: MainCityTests).
         s.Do("send Button2OnClick", "type InputName 新将军", "send clickBtnConfirm");
-        string screen = s.Until("scene: s_maincity");
-        Assert.Contains("LabelName: 新将军", screen);
+        string screen = s.Until("LabelContent: 主公,这里是征战地图,可以在这里讨伐各地的敌军。");
+        Assert.Contains("LabelContent: 主公,这里是征战地图,可以在这里讨伐各地的敌军。", screen);
+        Assert.Contains("scene: s_zhenzhan_detail_11", screen);
         string[] received = server.ReceivedSnapshot();
         Assert.Contains("11100|新将军", received);
         Assert.Contains("11101|102|2|新将军", received);
+        Assert.Contains("33100|1", received);
     }
 
     [Fact]
