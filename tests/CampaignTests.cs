@@ -196,6 +196,7 @@ public class CampaignTests
         int before = server.ReceivedSnapshot().Length;
         Session s = new Session();
         EnterPower(s, 2);
+        s.Until("森林斥候");
         s.Do("send btnClickAttack");
         s.Until("scene: s_zzpk");
         Assert.Contains("33101|2001|0", SentSince(before));

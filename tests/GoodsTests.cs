@@ -46,10 +46,11 @@ public class GoodsTests
     public void TheShopListsItsGoodsAndBuysOne()
     {
         Session s = OpenWarehouse();
+        int lists = Sent("15100|1|1|0|8");
         s.Do("send ShangDianOnClicked");
         string screen = s.Until("90000银币");
         Assert.Contains("Label_Name: [0000ff]钢刀", screen);
-        Assert.Equal(1, Sent("15100|1|1|0|8"));
+        Assert.Equal(lists + 1, Sent("15100|1|1|0|8"));
 
         s.Do("click goodbtn1");
         Assert.Contains("6VLabel_JiaGe: [0000ff]3000银币", s.Until("6VLabel_JiaGe"));

@@ -55,6 +55,7 @@ public sealed class Session
         }
         ClickMainBtn.isLoaded = false;
         GuideDat.reset(); // the guide's step is static: a new session starts it unset, as a new process would
+        LegionCtrl1.mailToName = string.Empty; // so is a legion member picked for a mail
         EngineHost.Reset();
         Application.LoadLevel(Program.FIRST_SCENE);
         actions = new PlayerActions(output);
