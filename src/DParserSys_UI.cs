@@ -182,6 +182,8 @@ public class DParserSys_UI:DataParser
             try {
                 RiceDealInfo rinfo = CaltenoJson.ToObject<RiceDealInfo>(msg);
                 RiceDealInfo.setInstance(rinfo);//由于此处涉及到webcache信息的保存，所以改为单例设置方式
+                PlayerGameData.getInstance().m.player.food = rinfo.m.playerupdateinfo.food;
+                PlayerGameData.getInstance().m.player.copper = rinfo.m.playerupdateinfo.copper;
 
                 Debug.Log(RiceDealInfo.getInstance().tolog());
             } catch (Exception e) {

@@ -54,6 +54,7 @@ public class LianCaoBtnClick : MonoBehaviour
 			rfalg = -1;
 			
 			DELA_FLAG = -1;
+			MainCityControl.updatePlayBaseInfo ();
 
 			// homeoffice20 is only set by loadCommonTip, so this relies on the tip lookup having
 			// run first.

@@ -165,7 +165,9 @@ public class HomeOfficeTests
         Assert.DoesNotContain("Label_6: 都尉", screen);
 
         s.Do("click Button1");
-        Assert.Contains("LabelContent: 购买成功", s.Until("购买成功"));
+        screen = s.Until("LabelFood: 5100/10k");
+        Assert.Contains("LabelContent: 购买成功", screen);
+        Assert.Contains("LabelCopper: 19850", screen);
         s.Do("send btnClickSingleOK", "click Button2");
         Assert.Contains("LabelContent: 出售成功", s.Until("出售成功"));
         s.Do("send btnClickSingleOK", "click Button3");
