@@ -252,6 +252,7 @@ public class CtrlGoodShopList : MonoBehaviour
         else if (rflag == 15102)
         {
             rflag = -1;
+            MainCityControl.updatePlayBaseInfo();
             // During guide step 13 the success tip is suppressed.
             if (GuideDat.guideStep != 13)
             {

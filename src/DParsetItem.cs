@@ -353,6 +353,8 @@ public class DParsetItem : DataParser
             ShopGoodBuyInfo.setInstance(item);
             ShopInfo.getInstance().m.usesize = item.m.usesize;
             ShopInfo.getInstance().m.cd = item.m.cd;
+            PlayerGameData.getInstance().setGold(item.m.playerupdateinfo.sys_gold, item.m.playerupdateinfo.user_gold);
+            PlayerGameData.getInstance().m.player.copper = item.m.playerupdateinfo.copper;
             Debug.Log(ShopGoodBuyInfo.getInstance().tolog());
 
         }

@@ -55,7 +55,7 @@ public class GoodsTests
         s.Do("click goodbtn1");
         Assert.Contains("6VLabel_JiaGe: [0000ff]3000银币", s.Until("6VLabel_JiaGe"));
         s.Do("send clickBtnBuy");
-        Assert.Contains("LabelContent: 购买成功", s.Until("购买成功"));
+        Assert.Contains("LabelContent: 购买成功", s.Until("LabelCopper: 19000"));
         Assert.Contains("15102|1|12|1", server.ReceivedSnapshot());
     }
 
