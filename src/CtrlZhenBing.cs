@@ -183,6 +183,7 @@ public class CtrlZhenBing : MonoBehaviour
         {
             rfalg=-1;
             initZB();
+            MainCityControl.updatePlayBaseInfo();
             MainCityControl.showTips(string.Format("征兵成功,本次已征集{0}生命",soilderAddedNubmer));
         }
 
@@ -190,6 +191,7 @@ public class CtrlZhenBing : MonoBehaviour
         {
             rfalg=-1;
             initZB();
+            MainCityControl.updatePlayBaseInfo();
             MainCityControl.showTips(string.Format("征兵成功,本次已征集{0}生命", solderRecirted));
         }
 

@@ -284,6 +284,7 @@ public class DParserGeneral : DataParser {
                 // cost subtracted locally.
                 PlayerGameData.getInstance().m.player.food = ri.m.playerupdateinfo.food;
             }
+            PlayerGameData.getInstance().m.player.forces = ri.m.playerupdateinfo.forces;
         } else {
             //解析失败 设置错误信息
             error = "failed " + h;

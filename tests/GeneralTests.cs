@@ -115,7 +115,7 @@ public class GeneralTests
     }
 
     [Fact]
-    public void ConscriptionRaisesSoldiersForFoodOrFreeAndRefreshesItsLimits()
+    public void ConscriptionRaisesSoldiersFreeOrForFoodUpToTheLimit()
     {
         Session s = OpenGenerals();
         s.Do("send ZhengBingOnClicked");
@@ -123,18 +123,19 @@ public class GeneralTests
         Assert.Contains("Labelzb1: 0", screen);
         Assert.Contains("Labelzb5: (义兵每90分钟一次)", screen);
 
-        s.Do("send clickBtnMax");
-        Assert.Contains("Labelzb2:  1000", s.Show());
-        s.Do("send clickBtnConfirm");
-        s.Until("征兵成功,本次已征集2000生命");
-        Assert.Contains("Labelzb1: 0\n", s.Until("Labelzb1: 0\n"));
-        Assert.True(Received("14102|2000|0.5"));
-
         // The free call's tip, then the refresh it asks for (14101) shows the soldiers and the cooldown.
-        s.Do("send btnClickSingleOK", "send clickBtnFree");
+        s.Do("send clickBtnFree");
         screen = s.Until("Labelzb5: 01:");
         Assert.Contains("征兵成功,本次已征集300生命", screen);
         Assert.Contains("Labelzb4: 300", screen);
+        Assert.Contains("LabelForce: 3300/5k", screen);
+
+        s.Do("send btnClickSingleOK", "send clickBtnMax", "send clickBtnConfirm");
+        Assert.Contains("LabelForce: 5000/5k", s.Until("征兵成功,本次已征集1700生命"));
+        Assert.True(Received("14102|2000|0.5"));
+
+        s.Do("send btnClickSingleOK", "send clickBtnFree");
+        Assert.Contains("LabelContent: 您的生命数量已经最大,不用征兵", s.Until("已经最大"));
     }
 
     [Fact]
