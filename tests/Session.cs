@@ -57,6 +57,7 @@ public sealed class Session
         typeof(CtrlLoading).GetField("rflag", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1);
         ClickMainBtn.isLoaded = false;
         GuideDat.reset(); // the guide's step is static: a new session starts it unset, as a new process would
+        LegionCtrl1.mailToName = string.Empty; // so is a legion member picked for a mail
         EngineHost.Reset();
         Application.LoadLevel(Program.FIRST_SCENE);
         actions = new PlayerActions(output);
