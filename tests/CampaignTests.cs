@@ -202,7 +202,7 @@ public class CampaignTests
         Assert.Contains("33101|2001|0", SentSince(before));
         s.Do("send onBtnResult", "send onBtnReturn");
         s.Until("scene: s_zhenzhan_detail_11");
-        string screen = s.Until("Label_Name");
+        string screen = s.Until("Label_Name: 森林斥候");
         Assert.Contains("Label_Name: 森林斥候", screen);
         Assert.Contains("Label_MingCheng: 森林斥候", screen);
         Assert.DoesNotContain("山贼", screen);

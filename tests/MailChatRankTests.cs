@@ -213,13 +213,13 @@ public class MailChatRankTests
         Session s = InCity();
         s.Do("click btnRanklist", "wait 0.5");
         s.Until("Label_2: admiral");
-        s.Do("click button", "send clickMail", "wait 0.3");
+        s.Do("click dengjiitem1/button", "send clickMail", "wait 0.3");
         Assert.Contains("Label_ShouXinRen: admiral", s.Show());
 
         s = InCity();
         s.Do("click btnRanklist", "wait 0.5");
         s.Until("Label_2: admiral");
-        s.Do("click button", "send clickChat", "wait 0.3");
+        s.Do("click dengjiitem1/button", "send clickChat", "wait 0.3");
         Assert.Contains("LabelPopMenu: admiral", s.Show());
         s.Do("type objInputChat hi", "send clickBtnSend");
         s.Until("说:hi");
@@ -228,7 +228,7 @@ public class MailChatRankTests
 
         s.Do("click btnRanklist", "wait 0.5");
         s.Until("Label_2: admiral");
-        s.Do("click button", "send clickEnter");
+        s.Do("click dengjiitem1/button", "send clickEnter");
         Assert.Contains("scene: s_area", s.Until("scene: s_area"));
         Assert.Contains("31102|7|2", server.ReceivedSnapshot());
     }
