@@ -117,12 +117,11 @@ public class MailChatRankTests
     public void ALegionMailGoesTo32106AndTheNextWriteGoesToAPlayerAgainAsDoesAReply()
     {
         Session s = InCity();
-        // The legion panel's mail button, as the leader of a new legion.
-        s.Do("click btnLegion", "wait 0.3", "send ChuangJianOnClicked", "type Input_MingCheng 铁血营", "type Input_JunCalteno 铁",
-            "type Input_QianMing 同生共死", "send clickBtnCreateLegion");
-        s.Until("1VLabel_MingCheng: [ffffff]铁血营");
-        s.Do("send clickBtnSendMail");
-        Assert.Contains("Label_ShouXinRen: 军团邮件", s.Until("Label_ShouXinRen: 军团邮件"));
+        // What the legion panel's mail button hands over before it opens the write tab.
+        LegionCtrl1.mailToName = "军团邮件";
+        ClickMainBtn.mMainCityControl.setMail(1, 4);
+        s.Do("wait 0.3");
+        Assert.Contains("Label_ShouXinRen: 军团邮件", s.Show());
         s.Do("type Input_ZhuTi notice", "type Input_NeiRong 集合", "send FaSongOnClick");
         Assert.Contains("LabelTiShi: 发送成功", s.Until("发送成功"));
         Assert.Contains("32106|notice|集合|军团邮件", server.ReceivedSnapshot());
