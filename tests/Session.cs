@@ -58,6 +58,7 @@ public sealed class Session
         ClickMainBtn.isLoaded = false;
         GuideDat.reset(); // the guide's step is static: a new session starts it unset, as a new process would
         LegionCtrl1.mailToName = string.Empty; // so is a legion member picked for a mail
+        CtrlBattleScene11.currentIndex = -1; // and the army the campaign screen last showed
         EngineHost.Reset();
         Application.LoadLevel(Program.FIRST_SCENE);
         actions = new PlayerActions(output);
