@@ -223,13 +223,13 @@ public partial class StubServer
                 reply = LegionReply(c, head, bodies);
                 break;
 
-            case 12100: // upgrade a building: its new level stays in this player's 12200
+            case 12100: // upgrade a building: its new level stays in this connection's 12200
                 reply = FromFile(head, bodies);
-                KeepBuildings(playerId, reply);
+                KeepBuildings(c.Tcp.Client.RemoteEndPoint.ToString(), reply);
                 break;
 
             case 12200:
-                reply = WithBuildings(playerId, FromFile(head, bodies));
+                reply = WithBuildings(c.Tcp.Client.RemoteEndPoint.ToString(), FromFile(head, bodies));
                 break;
 
             case 71102: // today's login reward: once per player and run, then refused
@@ -291,7 +291,7 @@ public partial class StubServer
         return reply;
     }
 
-    // A successful 12100 reply's buildings (m.maincitydto), kept by PlayerId and buildid.
+    // A successful 12100 reply's buildings (m.maincitydto), kept by connection and buildid: a new login starts clean.
     private void KeepBuildings(string playerId, JsonObject reply)
     {
         JsonArray list = (reply?["m"] as JsonObject)?["maincitydto"] as JsonArray;
