@@ -197,15 +197,17 @@ public class CampaignTests
         Session s = new Session();
         EnterPower(s, 2);
         s.Until("森林斥候");
-        s.Do("send btnClickAttack");
+        // The three army screens each ask for the power (33100); an attack before all replies came takes one.
+        s.Do("wait 1", "send btnClickAttack");
         s.Until("scene: s_zzpk");
         Assert.Contains("33101|2001|0", SentSince(before));
+        int back = server.ReceivedSnapshot().Length;
         s.Do("send onBtnResult", "send onBtnReturn");
         s.Until("scene: s_zhenzhan_detail_11");
-        string screen = s.Until("Label_Name: 森林斥候");
-        Assert.Contains("Label_Name: 森林斥候", screen);
-        Assert.Contains("Label_MingCheng: 森林斥候", screen);
-        Assert.DoesNotContain("山贼", screen);
+        s.Do("wait 1");
+        string[] asked = server.ReceivedSnapshot().Skip(back).Where(f => f.StartsWith("33100|")).ToArray();
+        Assert.NotEmpty(asked);
+        Assert.All(asked, f => Assert.Equal("33100|2", f));
 
         // After a replayed report too, the army grid is filled again.
         s.Do("wait 1", "send btnClose");
