@@ -189,12 +189,7 @@ public class MainCityTests
     {
         int before = server.ReceivedSnapshot().Length;
         Session s = new Session();
-        s.Do("send btnStart");
-        s.Until("用户名:");
-        s.Do("send btnClickConfirm");
-        s.Until("LabelServerName");
-        s.Do("send clickBtnStart");
-        s.Until("请选择一个英雄");
+        s.QuickStartToCharacterCreation();
         s.Do("send Button2OnClick", "type InputName 学徒", "send clickBtnConfirm");
 
         // The guide battle on the map of power 1: two texts, the pointed area, the attack.

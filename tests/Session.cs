@@ -83,6 +83,17 @@ public sealed class Session
         return Until("scene: s_maincity");
     }
 
+    // Quick start as a new account, confirms its tip and chooses the server: character creation opens.
+    public string QuickStartToCharacterCreation()
+    {
+        Do("send btnStart");
+        Until("用户名:");
+        Do("send btnClickConfirm");
+        Until("LabelServerName");
+        Do("send clickBtnStart");
+        return Until("请选择一个英雄");
+    }
+
     // What `show` prints now.
     public string Show()
     {

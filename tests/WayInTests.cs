@@ -78,12 +78,7 @@ public class WayInTests
     public void ANewAccountCreatesACharacterAndIsLedIntoTheGuideBattle()
     {
         Session s = new Session();
-        s.Do("send btnStart");
-        s.Until("用户名:");
-        s.Do("send btnClickConfirm");
-        s.Until("LabelServerName");
-        s.Do("send clickBtnStart");
-        Assert.Contains("labelTips: 请选择一个英雄!", s.Until("请选择一个英雄"));
+        Assert.Contains("labelTips: 请选择一个英雄!", s.QuickStartToCharacterCreation());
 
         // Guide step 0: the loading screen enters power 1 and the guide battle opens on its map
         // (the battle itself and the way on into the city: MainCityTests).
