@@ -250,6 +250,7 @@ public class CtrlWorldCityDetail : MonoBehaviour, UICommonListener {
 			rflag=F_INVEST_OK;
 		}
 		if (h == F_MOVE) {
+			reason=(string) obj; 
 			rflag=F_MOVE;
 		}
 		if (h == F_MOVE_SELECT_NATION) {

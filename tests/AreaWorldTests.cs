@@ -168,6 +168,9 @@ public class AreaWorldTests
         s.Do("send btnClickSingleOK", "send btnEnter");
         Assert.Contains("LabelContent: 该地区尚未开放", s.Until("LabelContent: 该地区尚未开放"));
         Assert.Contains("scene: s_world", s.Show());
+        // A refusal's reason is not shown again for the next move.
+        s.Do("send btnClickSingleOK", "click b2", "wait 1", "send btnMoveTo", "send btnClickConfirm");
+        Assert.Contains("LabelContent: 迁移成功", s.Until("迁移成功"));
 
         s.Do("send btnClickSingleOK", "click b3", "wait 1", "send btnEnter");
         s.Until("scene: s_area");
