@@ -87,6 +87,7 @@ public class AreaWorldTests
         int worlds = System.Array.FindAll(server.ReceivedSnapshot(), f => f == "30100|").Length;
         s.Do("send btnClickConfirm");
         Assert.Contains("LabelContent: 迁移成功", s.Until("迁移成功"));
+        s.Do("wait 1");
         Assert.Contains("30204|2", server.ReceivedSnapshot());
         Assert.Equal(worlds + 1, System.Array.FindAll(server.ReceivedSnapshot(), f => f == "30100|").Length);
         Assert.Equal(4500, PlayerGameData.getInstance().m.player.food);

@@ -85,7 +85,7 @@ public class MainCityTests
         s.Do("send btnUpdate");
         string screen = s.Until("Label_DengJi: 招贤馆 Lv:11");
         Assert.Contains("Label_DengJi: 招贤馆 Lv:11", screen);
-        Assert.Contains("LabelCopper: 18000", screen);
+        Assert.Contains("LabelCopper: 18000", s.Until("LabelCopper: 18000"));
         s.Until("scene: s_maincity");
         EngineHost.RunFor(1f);
         Assert.DoesNotContain(EngineHost.LiveObjects(), go => go.GetComponent<CtrlSimpleAnim>() != null);
