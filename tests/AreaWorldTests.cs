@@ -56,7 +56,7 @@ public class AreaWorldTests
         s.Do("click btn9", "wait 1");
         Assert.Contains("Label2: 5钻石 有概率获得2倍攻打威望", s.Show());
         s.Do("click Check2", "send clickBtnOk");
-        Assert.Contains("scene: s_zzpk", s.Until("scene: s_zzpk"));
+        Assert.Contains("DlgLabelDefender: 敌方损失:600", s.Until("敌方损失"));
         string[] received = server.ReceivedSnapshot();
         Assert.Contains("31106|1|1|3", received);
         Assert.Contains("31108|20002|2", received);
@@ -103,7 +103,7 @@ public class AreaWorldTests
         Assert.Contains("Label_ShouXinRen: 凯撒", s.Show());
 
         s.Do("click btn8");
-        Assert.Contains("scene: s_zzpk", s.Until("scene: s_zzpk"));
+        Assert.Contains("DlgLabelAttacker: 我方损失:100", s.Until("我方损失"));
         Assert.Contains("31112|20002", server.ReceivedSnapshot());
     }
 

@@ -166,7 +166,7 @@ public class LegionTests
         s.Do("send clickBtnPK");
         Assert.Contains("与[7070ff]赵云 lv:18[-]进行友情切磋", s.Show());
         s.Do("send btnClickConfirm");
-        s.Until("scene: s_zzpk");
+        Assert.Contains("DlgLabelDefender: 敌方损失:900", s.Until("敌方损失"));
         Assert.True(Received("31116|20001"));
     }
 
