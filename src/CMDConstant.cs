@@ -30,7 +30,7 @@ public class CMDConstant
     /// <summary>
     /// 11102 appears here and also as TYPE_USER.
     /// </summary>
-    public static readonly int[] T_USER = new int[] { 11300, 11301, 11303, 11304, 11306, 11102, 43102, 14105, 12400, 14103, 14104, 12300, 13100,11203,11202};
+    public static readonly int[] T_USER = new int[] { 11300, 11301, 11303, 11304, 11306, 11102, 14105, 12400, 14103, 14104, 12300, 13100,11203,11202};
 
     /// <summary>
     /// The daily-reward heads 71101 and 71102 are in the building group, so DParserBuilding handles
@@ -53,7 +53,7 @@ public class CMDConstant
         34100, 34105, 34102, 34105, 34106, 34107, 34108, 34101, 33104, 33105, 37102, 37101, 37104,
         37103, 37105, 37110, 37111, 36103 ,37107, 37106 ,72101, 72102, 72103 , 72106, 72107 ,72105 ,72104 , 72108 };
     public static readonly int[] T_WORLD = new int[] { 31101, 31102, 31106, 31107, 31113, 31114, 31112, 31108, 31110, 31111 ,
-                                         31103,31104,31109,31105 , 30100 ,30202 ,30201 ,30203 ,30204 , 30205,31115 };
+                                         31103,31104,31109,31105 , 30100 ,30202 ,30201 ,30203 ,30204 , 30205,31115, 43102 };
 	public static readonly int[] T_KUANSHANG = new int[]{};
 	
 	public static readonly int[] T_SYSTEM_UI_OPER = new int[]{12401, 12406,12302,12303,13101,43101,43106,43103,43105,43100};

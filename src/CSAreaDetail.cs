@@ -27,6 +27,8 @@ public class CSAreaDetail : MonoBehaviour, UICommonListener {
 	private const int F_MAINZHAN_INIT = 31110;
 	//发送免战请求
 	private const int F_MAINZHAN_REQUEST = 31111;
+	//商队
+	private const int F_SHANGDUI = 43102;
 	
 	//挂二级UI的GameObj
 	public GameObject panelAreaDetail;
@@ -140,8 +142,8 @@ public class CSAreaDetail : MonoBehaviour, UICommonListener {
 			setVisble(ClickArea .clickedIndex);
 			MainCityControl .updatePlayBaseInfo();
 		}
-		// rflag 1 is the generic error result; cmdCallBack sets it last, so it overrides any
-		// command flag set in the same callback.
+		// rflag 1 is the generic error result (and the caravan's message); cmdCallBack sets it
+		// last, so it overrides any command flag set in the same callback.
 		if (rflag == 1) {
 			rflag = -1;
 			MainCityControl .showTips(reason + string.Empty);
@@ -406,7 +408,7 @@ public class CSAreaDetail : MonoBehaviour, UICommonListener {
 		if (h == F_MAINZHAN_REQUEST ) {
 			rflag = F_MAINZHAN_REQUEST;
 		}
-		if (r == 1 ) {
+		if (r == 1 || h == F_SHANGDUI) {
 			rflag = 1 ;
 			reason = (string)obj ;
 		}
@@ -460,6 +462,13 @@ public class CSAreaDetail : MonoBehaviour, UICommonListener {
 		showProgressbar ();
 		DParserWorld.getInstance ().handler += new DParserWorld.DParserHandler (cmdCallBack);
 		CMDWorld.cmdZhenFu (playerid);
+	}
+    /// <summary>
+    /// 商队
+    /// </summary>
+	public void areaShangDui(int playerid) {
+		DParserWorld.getInstance ().handler += new DParserWorld.DParserHandler (cmdCallBack);
+		CMDWorld.cmdShuanDui (playerid);
 	}
     /// <summary>
     /// 进入

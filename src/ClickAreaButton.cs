@@ -95,8 +95,8 @@ public class ClickAreaButton : MonoBehaviour {
 				
 				City city = AreaKuanInfo.getInstance().getCityByIndex(ClickArea.clickedIndex);
 				if (city != null && city.playerid > 0)  {
-					
-					CMDWorld.cmdShuanDui(city.playerid);
+					findCSAreaDetail() ;
+					mCSAreaDetail.areaShangDui(city.playerid);
 				}
         	}
 		}

@@ -71,6 +71,7 @@ public class DParserWorld:DataParser
 		case 31112:
 			getPKResult (h, r, msg);
 			break;
+		case 43102:
 		case 31110:	//主站前线初始化
 			mainzhanInit(h,r,msg);
 			break;

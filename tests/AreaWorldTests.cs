@@ -97,9 +97,10 @@ public class AreaWorldTests
     public void AForeignSlotSendsACaravanWritesToItsOwnerAndConquersIntoTheBattleScene()
     {
         Session s = InArea();
-        s.Do("click item3/cityicon", "wait 1", "click btn7", "wait 1");
+        s.Do("click item3/cityicon", "wait 1", "click btn7");
+        Assert.Contains("LabelContent: 商队已出发", s.Until("商队已出发"));
         Assert.Contains("43102|20002", server.ReceivedSnapshot());
-        s.Do("click btn6", "wait 1");
+        s.Do("send btnClickSingleOK", "click btn6", "wait 1");
         Assert.Contains("Label_ShouXinRen: 凯撒", s.Show());
 
         s.Do("click btn8");
