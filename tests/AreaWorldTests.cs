@@ -102,6 +102,9 @@ public class AreaWorldTests
         Assert.Contains("43102|20002", server.ReceivedSnapshot());
         s.Do("send btnClickSingleOK", "click btn6", "wait 1");
         Assert.Contains("Label_ShouXinRen: 凯撒", s.Show());
+        s.Do("type Input_ZhuTi 结盟", "type Input_NeiRong 共抗强敌", "send FaSongOnClick");
+        s.Until("发送成功");
+        Assert.Contains("45103|结盟|共抗强敌|凯撒", server.ReceivedSnapshot());
 
         s.Do("click btn8");
         Assert.Contains("DlgLabelAttacker: 我方损失:100", s.Until("我方损失"));
@@ -124,6 +127,8 @@ public class AreaWorldTests
         Assert.Contains("LabelCD: 保护时间:08:00:00", s.Until("保护时间"));
         Assert.Equal(80, PlayerGameData.getInstance().m.player.sys_gold);
 
+        s.Do("click btn5");
+        Assert.Contains("LabelNumber: 威望到达38000可拥有3个属臣", s.Until("可拥有3个属臣"));
         s.Do("click btn2", "wait 1");
         Assert.Contains("LabelName: tester", s.Until("scene: s_maincity"));
     }
