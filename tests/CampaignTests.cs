@@ -76,6 +76,7 @@ public class CampaignTests
         Assert.Contains("LabelName: 山贼营地", screen);
         Assert.Contains("Labelcomplete: 征服可获取军功:50", screen);
         Assert.Contains("Label_Lv: Lv:5[已通关]", screen);
+        Assert.DoesNotContain("LabelContent", screen);
         Assert.Equal(new Vector3(-80, -40, 0), MapIcon("zzarmy1002").transform.localPosition);
         Assert.Equal(new Vector3(120, 60, 0), MapIcon("zzarmy1003").transform.localPosition);
 
