@@ -228,7 +228,7 @@ public class MailChatRankTests
         s.Do("click btnRanklist", "wait 0.5");
         s.Until("Label_2: admiral");
         s.Do("click dengjiitem1/button", "send clickEnter");
-        Assert.Contains("scene: s_area", s.Until("scene: s_area"));
+        Assert.Contains("city6: admiral[罗马]", s.Until("city6:"));
         Assert.Contains("31102|7|2", server.ReceivedSnapshot());
     }
 
