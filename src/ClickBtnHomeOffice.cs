@@ -6,9 +6,12 @@ public class ClickBtnHomeoffice : MonoBehaviour
 
     /// <summary>
     /// A static frame counter shared by every instance. 0 means idle, 1–9 means shrinking, 10 means
-    /// destroy, and 60 means finished.
+    /// destroy, and 60 means finished. The first button to see 1 takes the count (closing), so a
+    /// panel opened while another one closes stays open.
     /// </summary>
     public static int m = 0;
+
+    private bool closing;
 
     private Vector3 orginLocalScale;
 
@@ -20,13 +23,14 @@ public class ClickBtnHomeoffice : MonoBehaviour
 
     void Update()
     {
-        if (m >= 1 && m < 10)
+        if (m >= 1 && m < 10 && (closing || m == 1))
         {
+            closing = true;
             // Runs nine frames, from m=1 to m=9, for a total shrink of 1.08 in x and 0.9 in y.
             objSubuiRoot.transform.localScale -= new Vector3(0.12f, 0.1f, 0f);
             m++;
         }
-        else if (m == 10)
+        else if (m == 10 && closing)
         {
             // The seg object is hidden here so it does not stay active after the panel is gone.
             if (null != MainCityControl.objectSEG && MainCityControl.objectSEG.activeSelf)

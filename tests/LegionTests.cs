@@ -30,12 +30,10 @@ public class LegionTests
         return s;
     }
 
-    // After handing the lead over: back in the city, the legion opens as an ordinary member's (legionkey 2).
+    // After handing the lead over: the panel on top closed, the legion opens as an ordinary member's (legionkey 2).
     private static string ReopenAsMember(Session s)
     {
-        s.Do("wait 0.5", "click btnMaincity");
-        s.Until("scene: s_maincity");
-        s.Do("wait 1", "click btnLegion", "wait 0.3");
+        s.Do("wait 0.5", "click close", "wait 0.5", "click btnLegion", "wait 0.3");
         return s.Until("Label_GaiQianMing: 退出军团");
     }
 
@@ -108,7 +106,7 @@ public class LegionTests
     }
 
     [Fact]
-    public void TheLeaderRenamesRebadgesChangesTheMottoDismissesAndWritesToTheLegion()
+    public void TheLeaderRenamesRebadgesChangesTheMottoDismissesAndWritesToTheLegionWhosePanelCloses()
     {
         Session s = CreateLegion();
         s.Do("send clickBtnModifyName", "type InputVad 钢铁营", "send clickBtnModifyUIOK");
@@ -125,9 +123,16 @@ public class LegionTests
         s.Until("Label_JieSan: 解散军团");
         Assert.True(Received("32126|0") && Received("32127|0"));
 
-        s.Do("send clickBtnSendMail");
+        s.Do("send clickBtnSendMail", "wait 0.5");
         Assert.Equal(4, Letter.itemid);
         Assert.Contains("Label_ShouXinRen: 军团邮件", s.Until("Label_ShouXinRen: 军团邮件"));
+        Assert.DoesNotContain("1VLabel_MingCheng", s.Show());
+
+        // The legion panel took the close: a chat opened later stays open.
+        s.Do("click close", "wait 0.5", "click btnRanklist");
+        s.Until("Label_2: admiral");
+        s.Do("click dengjiitem1/button", "send clickChat", "wait 0.5");
+        Assert.Contains("LabelPopMenu: admiral", s.Show());
     }
 
     [Fact]
@@ -184,10 +189,14 @@ public class LegionTests
 
         s.Do("send btnClickSingleOK", "send JTChengYuanOnClicked");
         s.Until("Label_BtnPK: PK");
-        s.Do("send clickBtnMail");
+        s.Do("send clickBtnMail", "wait 0.5");
         Assert.Contains("Label_ShouXinRen: 赵云", s.Until("Label_ShouXinRen: 赵云"));
         Assert.Equal(4, Letter.itemid);
+        Assert.DoesNotContain("Label_BtnPK", s.Show());
 
+        ReopenAsMember(s);
+        s.Do("send JTChengYuanOnClicked");
+        s.Until("Label_BtnPK: PK");
         s.Do("send clickBtnNextPage");
         Assert.Contains("6VLabel_MingCheng: tester", s.Until("Label_BtnPK: 升级为伍长"));
         s.Do("send clickBtnPK");

@@ -62,6 +62,30 @@ public class MainCityTests
     }
 
     [Fact]
+    public void EachPanelOfTheCityClosesFromItsButton()
+    {
+        Session s = new Session();
+        s.EnterCityAsTester();
+        string[] panels = { "btnTask", "Label_VMingCheng", "btnMail", "Label_BiaoTi", "btnRanklist", "Label_2: admiral",
+            "btnGeneral", "Label_geshu", "btnGood", "Label_PositionCount", "btnleftBox", "Label_XiangZi", "btnLeftCD", "Label_Nme",
+            "btnLegion", "Label_ChengYuan" };
+        for (int i = 0; i < panels.Length; i += 2)
+        {
+            s.Do("click " + panels[i]);
+            s.Until(panels[i + 1]);
+            s.Do("click close", "wait 0.5");
+            Assert.DoesNotContain(panels[i + 1], s.Show());
+        }
+
+        // The legion's panel once the player has one.
+        s.Do("click btnLegion", "wait 0.3", "send ChuangJianOnClicked", "type Input_MingCheng 铁血营", "type Input_JunCalteno 铁",
+            "type Input_QianMing 同生共死", "send clickBtnCreateLegion");
+        s.Until("1VLabel_MingCheng: [ffffff]铁血营");
+        s.Do("click close", "wait 0.5");
+        Assert.DoesNotContain("1VLabel_MingCheng", s.Show());
+    }
+
+    [Fact]
     public void UpgradingFromTheBuildingMenuShowsTheNewLevelAndTheCopperLeft()
     {
         Session s = new Session();
