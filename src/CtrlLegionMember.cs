@@ -466,6 +466,10 @@ public class CtrlLegionMember : MonoBehaviour, UICommonListener
         {
             rflag = F_ZHUANLIAN_OK;
         }
+        if (h == 32107)
+        {
+            rflag = 32107;
+        }
         if(h == F_UPDATE_ZHIWEI)
         {
             rflag = F_UPDATE_ZHIWEI;
@@ -500,7 +504,7 @@ public class CtrlLegionMember : MonoBehaviour, UICommonListener
             CtrlLoading.stateToLoading = 5;//切到
             StartCoroutine(loadLoading());//开始加载战斗场景
         }
-        if (rflag == F_UPDATE_ZHIWEI || rflag == F_ZHUANLIAN_OK)
+        if (rflag == F_UPDATE_ZHIWEI || rflag == F_ZHUANLIAN_OK || rflag == 32107)
         {
             rflag = -1;
             cmdInitLegionMember();
@@ -513,10 +517,11 @@ public class CtrlLegionMember : MonoBehaviour, UICommonListener
             clickedMemberId = -1;
             setData();
         }
-        // The initial reply does no UI work of its own and is only consumed here.
+        // The list fetched again after an action is drawn anew.
         if (rflag == F_INIT_OK)
         {
             rflag = -1;
+            setData();
         }
         if (rflag == 1)
         {

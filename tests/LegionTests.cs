@@ -159,7 +159,10 @@ public class LegionTests
         Assert.Contains("LabelContent: 您确定要将赵云 lv:18踢出军团吗吗?", s.Show());
         s.Do("send btnClickConfirm");
         Assert.Contains("LabelContent: 军团战期间不能踢出成员", s.Until("军团战期间"));
-        s.Do("send btnClickSingleOK", "send clickBtnGuanZhi");
+        s.Do("send btnClickSingleOK", "click member20004/btnMemberItem", "send clickBtnKick", "send btnClickConfirm");
+        Assert.DoesNotContain("马岱", s.Until("6VLabel_MingCheng: 赵云"));
+        Assert.True(Received("32107|20004"));
+        s.Do("send clickBtnGuanZhi");
         Assert.Contains("LabelContent: 您确定将盟主转让给赵云吗?", s.Show());
         s.Do("send btnClickConfirm");
         Assert.True(Received("32107|20001"));

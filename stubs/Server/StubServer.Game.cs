@@ -211,6 +211,7 @@ public partial class StubServer
             case 32103:
             case 32104:
             case 32105:
+            case 32107:
             case 32108:
             case 32109:
             case 32110:

@@ -3,7 +3,8 @@
 // the connection (a new login starts without it): the legion applied to (32109, cancelled by 32110),
 // the legion created (32102: the player leads it, legionkey 8) with the name, badge and motto set
 // since (32125/32123/32112), the dismiss countdown (32126/32127), the lead handed over (32108: the
-// player is an ordinary member, legionkey 2) and the applicants accepted or refused (32104/32105).
+// player is an ordinary member, legionkey 2), the applicants accepted or refused (32104/32105) and
+// the members expelled (32107), left out of 32103 and 32101.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Text.Json.Nodes;
@@ -36,6 +37,14 @@ public partial class StubServer
         lock (legions)
         {
             LegionState s = legions.GetOrCreateValue(c);
+            JsonArray list = m["legion_memberdto"] as JsonArray;
+            for (int i = (list?.Count ?? 0) - 1; i >= 0; i--)
+            {
+                if (s.Handled.Contains((int?)list[i]?["playerid"] ?? 0))
+                {
+                    list.RemoveAt(i);
+                }
+            }
             switch (head)
             {
                 case 32100:
@@ -80,19 +89,10 @@ public partial class StubServer
                     break;
                 case 32104:
                 case 32105:
+                case 32107:
                     if (int.TryParse(Body(0), out n))
                     {
                         s.Handled.Add(n);
-                    }
-                    break;
-                case 32103:
-                    JsonArray list = m["legion_memberdto"] as JsonArray;
-                    for (int i = (list?.Count ?? 0) - 1; i >= 0; i--)
-                    {
-                        if (s.Handled.Contains((int?)list[i]?["playerid"] ?? 0))
-                        {
-                            list.RemoveAt(i);
-                        }
                     }
                     break;
                 case 32121:
