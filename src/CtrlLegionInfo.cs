@@ -7,6 +7,7 @@ public class CtrlLegionInfo : MonoBehaviour
 	const int F_M_LEGION_SIGN_OK=32112;
 	const int F_DISMISS_LEGION_OK=32126;
 	const int F_CANCEL_DISMISS_LEGION_OK=32127;
+	const int F_EXIT_LEGION_OK=32113;
 	const string color="[ffffff]";
 	const int U_NAME=1;
 	const int U_JUNHUI=2;
@@ -71,6 +72,13 @@ public class CtrlLegionInfo : MonoBehaviour
 	}
 	void clickBtnSignOffLegion()
 	{
+		// The leader edits the motto here; any other member leaves the legion.
+		if(LegionDtoJoinInInfo.getInstance().m.legionkey!=8)
+		{
+			DParserArmy.getInstance().handler+=cmdCallBack;
+			CMDLegion.cmdExitLegion();
+			return;
+		}
 		this.modifyUIFlag=U_SIGN;
 		this.loadModifyUI(U_SIGN);
 	}
@@ -170,6 +178,13 @@ public class CtrlLegionInfo : MonoBehaviour
 			rfalg=-1;
 			cmdLegionInfoInit();
 		}
+		// Out of the legion, the joined panel gives way to the legion list.
+		if(rfalg==F_EXIT_LEGION_OK)
+		{
+			rfalg=-1;
+			Destroy(this.transform.parent.parent.gameObject);
+			ClickMainBtn.mMainCityControl.setLegion(1,0);
+		}
 		
 		
 		
@@ -205,6 +220,10 @@ public class CtrlLegionInfo : MonoBehaviour
 		if(h==F_CANCEL_DISMISS_LEGION_OK)
 		{			 
 			rfalg=F_CANCEL_DISMISS_LEGION_OK;
+		}
+		if(h==F_EXIT_LEGION_OK)
+		{			 
+			rfalg=F_EXIT_LEGION_OK;
 		}
 		// An error (r==1) overrides any success code set above, so the tip is shown and that
 		// success step is skipped for this reply.

@@ -54,6 +54,7 @@ public class DParserArmy : DataParser {
                 parserLegionInformation(h, r, msg);
                 break;
             case 32112:
+            case 32113:
             case 32123:
             case 32125:
             case 32126:

@@ -179,7 +179,7 @@ public class LegionTests
     }
 
     [Fact]
-    public void AMemberWritesToAnotherPromotesOnTheOwnRowAndMayNotAcceptApplications()
+    public void AMemberWritesToAnotherPromotesOnTheOwnRowMayNotAcceptApplicationsAndLeaves()
     {
         Session s = CreateLegion();
         s.Do("send JTChengYuanOnClicked", "wait 0.3", "send clickBtnGuanZhi", "send btnClickConfirm");
@@ -206,6 +206,10 @@ public class LegionTests
         Assert.Contains("LabelContent: 需要军团贡献:1000", s.Show());
         s.Do("send btnClickConfirm", "wait 0.5");
         Assert.True(Received("32116|"));
+
+        s.Do("send JTXinXiOnClicked", "wait 0.5", "send clickBtnSignOffLegion");
+        Assert.Contains("Label_g2: 创建军团", s.Until("Label_ChengYuan: [ffffff]15/30"));
+        Assert.Equal(0, LegionDtoJoinInInfo.getInstance().m.legionkey);
     }
 
     [Fact]

@@ -216,6 +216,7 @@ public partial class StubServer
             case 32109:
             case 32110:
             case 32112:
+            case 32113:
             case 32121:
             case 32123:
             case 32125:

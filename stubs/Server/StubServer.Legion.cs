@@ -3,8 +3,8 @@
 // the connection (a new login starts without it): the legion applied to (32109, cancelled by 32110),
 // the legion created (32102: the player leads it, legionkey 8) with the name, badge and motto set
 // since (32125/32123/32112), the dismiss countdown (32126/32127), the lead handed over (32108: the
-// player is an ordinary member, legionkey 2), the applicants accepted or refused (32104/32105) and
-// the members expelled (32107), left out of 32103 and 32101.
+// player is an ordinary member, legionkey 2), the legion left (32113), the applicants accepted or
+// refused (32104/32105) and the members expelled (32107), left out of 32103 and 32101.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Text.Json.Nodes;
@@ -59,6 +59,7 @@ public partial class StubServer
                     s.Id = int.TryParse(Body(0), out n) ? n : 0;
                     break;
                 case 32110:
+                case 32113:
                     s.Key = 0;
                     s.Id = 0;
                     break;
