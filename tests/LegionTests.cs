@@ -30,12 +30,10 @@ public class LegionTests
         return s;
     }
 
-    // After handing the lead over: back in the city, the legion opens as an ordinary member's (legionkey 2).
+    // After handing the lead over: the panel on top closed, the legion opens as an ordinary member's (legionkey 2).
     private static string ReopenAsMember(Session s)
     {
-        s.Do("wait 0.5", "click btnMaincity");
-        s.Until("scene: s_maincity");
-        s.Do("wait 1", "click btnLegion", "wait 0.3");
+        s.Do("wait 0.5", "click close", "wait 0.5", "click btnLegion", "wait 0.3");
         return s.Until("Label_GaiQianMing: 退出军团");
     }
 
@@ -108,7 +106,7 @@ public class LegionTests
     }
 
     [Fact]
-    public void TheLeaderRenamesRebadgesChangesTheMottoDismissesAndWritesToTheLegion()
+    public void TheLeaderRenamesRebadgesChangesTheMottoDismissesAndWritesToTheLegionWhosePanelCloses()
     {
         Session s = CreateLegion();
         s.Do("send clickBtnModifyName", "type InputVad 钢铁营", "send clickBtnModifyUIOK");
@@ -125,9 +123,16 @@ public class LegionTests
         s.Until("Label_JieSan: 解散军团");
         Assert.True(Received("32126|0") && Received("32127|0"));
 
-        s.Do("send clickBtnSendMail");
+        s.Do("send clickBtnSendMail", "wait 0.5");
         Assert.Equal(4, Letter.itemid);
         Assert.Contains("Label_ShouXinRen: 军团邮件", s.Until("Label_ShouXinRen: 军团邮件"));
+        Assert.DoesNotContain("1VLabel_MingCheng", s.Show());
+
+        // The legion panel took the close: a chat opened later stays open.
+        s.Do("click close", "wait 0.5", "click btnRanklist");
+        s.Until("Label_2: admiral");
+        s.Do("click dengjiitem1/button", "send clickChat", "wait 0.5");
+        Assert.Contains("LabelPopMenu: admiral", s.Show());
     }
 
     [Fact]
@@ -154,7 +159,10 @@ public class LegionTests
         Assert.Contains("LabelContent: 您确定要将赵云 lv:18踢出军团吗吗?", s.Show());
         s.Do("send btnClickConfirm");
         Assert.Contains("LabelContent: 军团战期间不能踢出成员", s.Until("军团战期间"));
-        s.Do("send btnClickSingleOK", "send clickBtnGuanZhi");
+        s.Do("send btnClickSingleOK", "click member20004/btnMemberItem", "send clickBtnKick", "send btnClickConfirm");
+        Assert.DoesNotContain("马岱", s.Until("6VLabel_MingCheng: 赵云"));
+        Assert.True(Received("32107|20004"));
+        s.Do("send clickBtnGuanZhi");
         Assert.Contains("LabelContent: 您确定将盟主转让给赵云吗?", s.Show());
         s.Do("send btnClickConfirm");
         Assert.True(Received("32107|20001"));
@@ -171,7 +179,7 @@ public class LegionTests
     }
 
     [Fact]
-    public void AMemberWritesToAnotherPromotesOnTheOwnRowAndMayNotAcceptApplications()
+    public void AMemberWritesToAnotherPromotesOnTheOwnRowMayNotAcceptApplicationsAndLeaves()
     {
         Session s = CreateLegion();
         s.Do("send JTChengYuanOnClicked", "wait 0.3", "send clickBtnGuanZhi", "send btnClickConfirm");
@@ -184,16 +192,24 @@ public class LegionTests
 
         s.Do("send btnClickSingleOK", "send JTChengYuanOnClicked");
         s.Until("Label_BtnPK: PK");
-        s.Do("send clickBtnMail");
+        s.Do("send clickBtnMail", "wait 0.5");
         Assert.Contains("Label_ShouXinRen: 赵云", s.Until("Label_ShouXinRen: 赵云"));
         Assert.Equal(4, Letter.itemid);
+        Assert.DoesNotContain("Label_BtnPK", s.Show());
 
+        ReopenAsMember(s);
+        s.Do("send JTChengYuanOnClicked");
+        s.Until("Label_BtnPK: PK");
         s.Do("send clickBtnNextPage");
         Assert.Contains("6VLabel_MingCheng: tester", s.Until("Label_BtnPK: 升级为伍长"));
         s.Do("send clickBtnPK");
         Assert.Contains("LabelContent: 需要军团贡献:1000", s.Show());
         s.Do("send btnClickConfirm", "wait 0.5");
         Assert.True(Received("32116|"));
+
+        s.Do("send JTXinXiOnClicked", "wait 0.5", "send clickBtnSignOffLegion");
+        Assert.Contains("Label_g2: 创建军团", s.Until("Label_ChengYuan: [ffffff]15/30"));
+        Assert.Equal(0, LegionDtoJoinInInfo.getInstance().m.legionkey);
     }
 
     [Fact]

@@ -211,10 +211,12 @@ public partial class StubServer
             case 32103:
             case 32104:
             case 32105:
+            case 32107:
             case 32108:
             case 32109:
             case 32110:
             case 32112:
+            case 32113:
             case 32121:
             case 32123:
             case 32125:
