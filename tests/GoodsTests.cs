@@ -135,7 +135,13 @@ public class GoodsTests
         Assert.Contains("LabelContent: 您确定要将物品[0000ff][青铜剑][-]卖出么?", s.Show());
         s.Do("send btnClickConfirm");
         Assert.Contains("LabelToast: 成功卖出物品,获得300银币", s.Until("成功卖出"));
-        Assert.Contains("仓库位:[7070ff]3/10", s.Show());
+        for (int frame = 0; frame < 13; frame++)
+        {
+            EngineHost.Frame(); // the detail's Close shrinks it for 12 frames, then hides it
+        }
+        string screen = s.Show();
+        Assert.Contains("仓库位:[7070ff]3/10", screen);
+        Assert.DoesNotContain("VLabel_MingCheng", screen);
 
         // After the sale 皮甲 (102) is first: the server refuses it.
         s.Do("click goodbtn0");

@@ -154,7 +154,7 @@ public class HomeOfficeTests
     }
 
     [Fact]
-    public void TheFoodMarketShowsThePriceAndBuysSellsAndBuysOnTheBlackMarket()
+    public void TheFoodMarketShowsThePriceAndTradesTheAmountItsButtonsAndSliderSet()
     {
         Session s = OpenOffice();
         s.Do("send FoodOnClicked");
@@ -164,15 +164,18 @@ public class HomeOfficeTests
         Assert.Contains("Label_SM1: 花费[00ff00]150[-]银币 购买[00ff00]100[-]粮草", screen);
         Assert.DoesNotContain("Label_6: 都尉", screen);
 
-        s.Do("click Button1");
+        // The amount: the most of today's 4000 left, half of it on the sell slider (as NGUI's slider tells it), the least.
+        s.Do("click Button_Max1", "click Button1");
         screen = s.Until("LabelFood: 5100/10k");
         Assert.Contains("LabelContent: 购买成功", screen);
         Assert.Contains("LabelCopper: 19850", screen);
-        s.Do("send btnClickSingleOK", "click Button2");
+        s.Do("send btnClickSingleOK");
+        UnityEngine.EngineHost.SendTo(UnityEngine.GameObject.Find("Slider2"), "OnSliderChange", 0.5f);
+        s.Do("click Button2");
         Assert.Contains("LabelContent: 出售成功", s.Until("出售成功"));
-        s.Do("send btnClickSingleOK", "click Button3");
+        s.Do("send btnClickSingleOK", "click Button_Min3", "click Button3");
         s.Until("购买成功");
-        Assert.Equal(new[] { "13101|0|100", "13101|1|100", "13101|2|100" },
+        Assert.Equal(new[] { "13101|0|4000", "13101|1|2000", "13101|2|100" },
             server.ReceivedSnapshot().Where(f => f.StartsWith("13101|")).TakeLast(3));
     }
 

@@ -38,6 +38,7 @@ public class MainCityTests
 
         s.Do("click Button22");
         Assert.Equal(3, General20.itemid);
+        Assert.DoesNotContain("LabelInfo: 训练武将", s.Show());
         s.Do("click b4", "wait 1", "click Button11");
         Assert.Equal(1, Good.itemid);
     }
