@@ -167,6 +167,7 @@ public class CDControl : MonoBehaviour, UICommonListener
 		}
 		if (rflag == F_CLEAR_CD_OK) {
 			rflag = -1;
+			MainCityControl.updatePlayBaseInfo ();
 			cost = 0;	
 			PlayerGameData pd = PlayerGameData.getInstance ();
 			CDPannelEntity ce = getCDPannelEntity (clickedCidOrType);

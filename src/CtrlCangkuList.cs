@@ -218,6 +218,7 @@ public class CtrlCangkuList : MonoBehaviour, UICommonListener {
 
 		if (rflag == F_SELL_OK) {
 			rflag = -1; 
+			MainCityControl.updatePlayBaseInfo();
 			GameObject toastObj = GameObject.FindGameObjectWithTag("labeltoast");
 			ToastLabel toastLabel = toastObj.GetComponent<ToastLabel>();
 			toastLabel.startToastChat(string.Format("成功卖出物品,获得{0}银币", DegradeEquipResultInfo.getInstance().m.cost));

@@ -137,6 +137,7 @@ public class CtrlMeiRi : MonoBehaviour,UICommonListener {
 		if(rflag == F_ACCEPT_TASK_OK || rflag == F_CANCEL_TASK_OK || rflag == F_GETREWARD_TASK_OK){
 			if(rflag == F_GETREWARD_TASK_OK){
 					showTips("领取奖励成功");
+					MainCityControl.updatePlayBaseInfo();
 					DParserTask.getInstance().handler += new DParserTask.DParserHandler(cmdCallBack);
 					CMDTask.cmdDailyTaskInit();
 			}
@@ -169,6 +170,7 @@ public class CtrlMeiRi : MonoBehaviour,UICommonListener {
 			rflag = -1;
 			clickedTaskid =-1;
 			showTips("已成功完成任务");
+			MainCityControl.updatePlayBaseInfo();
 			DParserTask.getInstance().handler += new DParserTask.DParserHandler(cmdCallBack);
 			CMDTask.cmdDailyTaskInit();
 		}

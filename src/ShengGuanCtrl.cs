@@ -241,6 +241,7 @@ public class ShengGuanCtrl : MonoBehaviour
 		
 		if (rflag == F_GET_SALARY) {//领取俸禄
 			rflag = -1;
+			MainCityControl.updatePlayBaseInfo ();
 			
 			// The office data is requested again after salary or donation so the labels show the
 			// new values.

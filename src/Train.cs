@@ -65,6 +65,7 @@ public class Train : MonoBehaviour,UICommonListener
 		if (rflag == F_CLEAR_CD) 
 		{
 			rflag = 0;
+			MainCityControl.updatePlayBaseInfo();
 			//将等待时间清零
 			GeneralTranInfo info = GeneralTranInfo.getInstance();
 			// After the server confirms the clear, the cooldown is zeroed locally rather than
@@ -119,6 +120,7 @@ public class Train : MonoBehaviour,UICommonListener
 		}
 		if (rflag == F_ADD_POSITION_OK) {
 			rflag =0;
+			MainCityControl.updatePlayBaseInfo();
 			GeneralTranInfo info = GeneralTranInfo.getInstance();
 			Generaldto generaldto = info.m.generaldto;
 			updateGeneralDetailView(generaldto);

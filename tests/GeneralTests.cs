@@ -61,6 +61,7 @@ public class GeneralTests
         s.Until("您确定花费[7070ff]10钻石[-]将等待时间清零么?");
         s.Do("send btnClickConfirm");
         Assert.Contains("Labeling_8: \n", s.Until("Labeling_8: \n"));
+        Assert.Contains("LabelGold: 90", s.Until("LabelGold: 90"));
         Assert.True(Received("11301|6|0"));
     }
 
@@ -72,6 +73,7 @@ public class GeneralTests
         Assert.Contains("你确认花费[00ff00]20钻石[-]增加一个训练位置么？", s.Show());
         s.Do("send btnClickConfirm");
         Assert.Contains("Label_geshu: 1/3", s.Until("增加训练位置成功"));
+        Assert.Contains("LabelGold: 80", s.Until("LabelGold: 80"));
 
         s.Do("send btnClickSingleOK", "click back");
         s.Until("Label_1: [ffffff]关羽");

@@ -135,6 +135,7 @@ public class GoodsTests
         Assert.Contains("LabelContent: 您确定要将物品[0000ff][青铜剑][-]卖出么?", s.Show());
         s.Do("send btnClickConfirm");
         Assert.Contains("LabelToast: 成功卖出物品,获得300银币", s.Until("成功卖出"));
+        Assert.Contains("LabelCopper: 20300", s.Until("LabelCopper: 20300"));
         for (int frame = 0; frame < 13; frame++)
         {
             EngineHost.Frame(); // the detail's Close shrinks it for 12 frames, then hides it

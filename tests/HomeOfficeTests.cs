@@ -147,6 +147,7 @@ public class HomeOfficeTests
 
         s.Do("send btnJuanXian");
         Assert.Contains("LabelContent: 获得[ffffff]300银币", s.Until("银币"));
+        Assert.Contains("LabelCopper: 20300", s.Until("LabelCopper: 20300"));
         // The salary asks for the office again; its reply is awaited before the next button.
         s.Do("send btnClickSingleOK", "wait 0.5", "send btnShengGuan");
         Assert.Contains("LabelContent: 获得[ffffff]20威望", s.Until("获得[ffffff]20威望"));

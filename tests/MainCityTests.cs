@@ -141,13 +141,14 @@ public class MainCityTests
     }
 
     [Fact]
-    public void ARunningCooldownAsksItsPriceAndTheServersRefusalsShowTheirMessages()
+    public void ARunningCooldownAsksItsPriceIsClearedForDiamondsAndTheServersRefusalsShowTheirMessages()
     {
         Session s = new Session();
         s.EnterCityAsTester();
-        // As an 11102 with a running research and token cooldown would have left them.
+        // As an 11102 with a running research and token cooldown and a 12200 with a running build would have left them.
         PlayerGameData.getInstance().m.player.techcd = 65000;
         PlayerGameData.getInstance().m.player.tokencd = 30000;
+        PlayerCitys.getInstance().m.constructordto[0].ctime = "40000";
         s.Do("click btnLeftCD", "wait 1.5");
         Assert.Contains("Label_time: [927206]00:01:05", s.Show());
 
@@ -163,6 +164,13 @@ public class MainCityTests
         ClickCDRow("cditem1008");
         Assert.Contains("LabelContent:  军令冷却不能用钻石清除", s.Until("军令冷却不能用钻石清除"));
         Assert.DoesNotContain("11301|4|0", server.ReceivedSnapshot());
+
+        s.Do("send btnClickSingleOK");
+        ClickCDRow("cditem1");
+        s.Until("您确定花费[7070ff]20钻石[-]将等待时间清零么?");
+        s.Do("send btnClickConfirm");
+        Assert.Contains("LabelGold: 80", s.Until("LabelGold: 80"));
+        Assert.Contains("11301|1|1", server.ReceivedSnapshot());
     }
 
     [Fact]

@@ -53,12 +53,14 @@ public class QuestTests
         Assert.Contains("LabelContent: 您确定要花[7070ff]10钻石[-]完成任务?", s.Show());
         s.Do("send btnClickConfirm");
         Assert.Contains("LabelContent: 已成功完成任务", s.Until("已成功完成任务"));
+        Assert.Contains("LabelGold: 90", s.Until("LabelGold: 90"));
 
         // Each reply takes the panel's one-shot handler away: the list that follows the tip comes first.
         s.Do("wait 1", "send btnClickSingleOK", "click taskitem102/button");
         s.Until("领取奖励");
         s.Do("send clickBtnTask");
         Assert.Contains("LabelContent: 领取奖励成功", s.Until("领取奖励成功"));
+        Assert.Contains("LabelCopper: 21500", s.Until("LabelCopper: 21500"));
 
         s.Do("wait 1", "send btnClickSingleOK", "send clickBtnRefresh", "send btnClickConfirm");
         Assert.Contains("Label: 每日砸蛋", s.Until("每日砸蛋"));
