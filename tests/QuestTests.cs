@@ -21,12 +21,17 @@ public class QuestTests
     }
 
     [Fact]
-    public void MainQuestsListTheQuestsAndTakingADoneQuestsRewardShowsTheResourcesAfter()
+    public void MainQuestsListTheQuestsAreAcceptedAndCancelledAndTakingADoneQuestsRewardShowsTheResourcesAfter()
     {
         Session s = OpenQuests();
         string screen = s.Show();
         Assert.Contains("Label_VMingCheng: [ffffff]天命", screen);
         Assert.Contains("LabelButtonTask: 接受任务", screen);
+        s.Do("send clickBtnTask");
+        Assert.Contains("LabelButtonTask: 取消任务", s.Until("取消任务"));
+        s.Do("send clickBtnTask");
+        Assert.Contains("LabelButtonTask: 接受任务", s.Until("LabelButtonTask: 接受任务"));
+        Assert.Contains("44102|1", server.ReceivedSnapshot());
 
         s.Do("click taskitem3/button");
         Assert.Contains("LabelButtonTask: 领取奖励", s.Until("领取奖励"));

@@ -33,6 +33,7 @@ public partial class StubServer
         public NetworkStream Stream;
         public readonly object WriteLock = new object();
         public string PlayerId = string.Empty;
+        public readonly HashSet<string> Accepted = new HashSet<string>(); // quest ids accepted (44101) and not since cancelled
     }
 
     private static readonly JsonDocumentOptions FileOptions = new JsonDocumentOptions
@@ -230,6 +231,24 @@ public partial class StubServer
 
             case 12200:
                 reply = WithBuildings(c.Tcp.Client.RemoteEndPoint.ToString(), FromFile(head, bodies));
+                break;
+
+            case 44101: // accept a quest: 44201 shows it accepted (button 1) until it is cancelled or finished
+            case 44102:
+            case 44104:
+                reply = FromFile(head, bodies);
+                if (reply != null && (int?)reply["r"] != 1)
+                {
+                    if (head == 44101) c.Accepted.Add(bodies[0]); else c.Accepted.Remove(bodies[0]);
+                }
+                break;
+
+            case 44201:
+                reply = FromFile(head, bodies);
+                if (reply?["m"] is JsonObject quest && c.Accepted.Contains(bodies[0]))
+                {
+                    quest["button"] = 1;
+                }
                 break;
 
             case 71102: // today's login reward: once per player and run, then refused
