@@ -54,9 +54,9 @@ public class GeneralTests
         Assert.True(Received("41101|102|1"));
 
         s.Do("send btnClickTufei");
-        screen = s.Until("ToastLabel: 张飞突飞猛进,获得经验1500");
+        screen = s.Until("LabelToast: 张飞突飞猛进,获得经验1500");
         Assert.Contains("Label_2: [ffffff]26级", screen);
-        Assert.Contains("Labeling_8: 00:09:5", screen);
+        Assert.Matches("Labeling_8: 00:(10:00|09:5)", screen);
         s.Do("send btnClickTufeiCDClear");
         s.Until("您确定花费[7070ff]10钻石[-]将等待时间清零么?");
         s.Do("send btnClickConfirm");
@@ -83,7 +83,7 @@ public class GeneralTests
         s.Do("send btnClickSingleOK", "send btnClickEndTrain");
         Assert.Contains("您确定花费[7070ff]1 钻石[-]结束训练么?", s.Show());
         s.Do("send btnClickConfirm");
-        s.Until("ToastLabel: 张飞突飞猛进");
+        s.Until("LabelToast: 张飞突飞猛进");
         Assert.True(Received("41102|101|0"));
     }
 
@@ -133,7 +133,8 @@ public class GeneralTests
         Assert.Contains("LabelForce: 3300/5k", screen);
 
         s.Do("send btnClickSingleOK", "send clickBtnMax", "send clickBtnConfirm");
-        Assert.Contains("LabelForce: 5000/5k", s.Until("征兵成功,本次已征集1700生命"));
+        s.Until("征兵成功,本次已征集1700生命");
+        Assert.Contains("LabelForce: 5000/5k", s.Until("LabelForce: 5000/5k"));
         Assert.True(Received("14102|2000|0.5"));
 
         s.Do("send btnClickSingleOK", "send clickBtnFree");

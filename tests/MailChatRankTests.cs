@@ -14,6 +14,9 @@ public class MailChatRankTests
         server = standIns.Server;
     }
 
+    // The level list's next page, after the first page's last row.
+    private const string NextPage = "Label_6: 100\nLabel_1: 1\nLabel_2: admiral";
+
     private static Session InCity()
     {
         Session s = new Session();
@@ -51,8 +54,8 @@ public class MailChatRankTests
         Assert.Contains("Label_LeiXing: 战报", screen);
         Assert.Contains("Label_ShiJian: 2014-06-01 09:30", screen);
 
-        s.Do("click button", "wait 0.3");
-        screen = s.Show();
+        s.Do("click button");
+        screen = s.Until("VLabel_NeiRong: 欢迎您,主公!");
         Assert.Contains("VLabel_FaXinRen: 系统", screen);
         Assert.Contains("VLabel_NeiRong: 欢迎您,主公!", screen);
         Assert.Contains("45102|101", server.ReceivedSnapshot());
@@ -120,8 +123,7 @@ public class MailChatRankTests
         // What the legion panel's mail button hands over before it opens the write tab.
         LegionCtrl1.mailToName = "军团邮件";
         ClickMainBtn.mMainCityControl.setMail(1, 4);
-        s.Do("wait 0.3");
-        Assert.Contains("Label_ShouXinRen: 军团邮件", s.Show());
+        Assert.Contains("Label_ShouXinRen: 军团邮件", s.Until("Label_ShouXinRen: 军团邮件"));
         s.Do("type Input_ZhuTi notice", "type Input_NeiRong 集合", "send FaSongOnClick");
         Assert.Contains("LabelTiShi: 发送成功", s.Until("发送成功"));
         Assert.Contains("32106|notice|集合|军团邮件", server.ReceivedSnapshot());
@@ -140,8 +142,8 @@ public class MailChatRankTests
     public void ChatSendsOnTheAreaChannelAndTheEchoAppearsInTheListAndPrivatelyNamesTheReceiver()
     {
         Session s = InCity();
-        s.Do("click btnChat", "wait 0.5");
-        Assert.Contains("LabelPopMenu: 地区", s.Show());
+        s.Do("click btnChat");
+        Assert.Contains("LabelPopMenu: 地区", s.Until("LabelPopMenu: 地区"));
         s.Do("type objInputChat hello world", "send clickBtnSend");
         Assert.Contains("[地区] tester:helloworld", s.Until("tester:helloworld"));
         Assert.Contains("10103|tester|helloworld|4|地区", server.ReceivedSnapshot());
@@ -167,7 +169,9 @@ public class MailChatRankTests
     public void ChatRefusesAnEmptyMessageAndChannelsThePlayerMayNotUse()
     {
         Session s = InCity();
-        s.Do("click btnChat", "wait 0.5", "send clickBtnSend");
+        s.Do("click btnChat");
+        s.Until("LabelPopMenu: 地区");
+        s.Do("send clickBtnSend");
         Assert.Contains("[系统] 发送内容不能为空!", s.Show());
         s.Do("send clickChanelMenu", "send Button5OnClick");
         Assert.Contains("LabelToast: 加入军团才能在军团频道发言", s.Show());
@@ -188,8 +192,8 @@ public class MailChatRankTests
         Assert.Contains("Label_5: 60", screen);
         Assert.Equal(1, Count(screen, "Label_2: admiral"));
 
-        s.Do("send ChaKanOnClick", "wait 0.3");
-        Assert.Equal(2, Count(s.Show(), "Label_2: admiral"));
+        s.Do("send ChaKanOnClick");
+        Assert.Equal(2, Count(s.Until(NextPage), "Label_2: admiral"));
         Assert.Contains("46305|0|1|10|0", server.ReceivedSnapshot());
 
         s.Do("send WeiWangOnClicked", "wait 0.3");
@@ -212,14 +216,14 @@ public class MailChatRankTests
         Session s = InCity();
         s.Do("click btnRanklist", "wait 0.5");
         s.Until("Label_2: admiral");
-        s.Do("click dengjiitem1/button", "send clickMail", "wait 0.3");
-        Assert.Contains("Label_ShouXinRen: admiral", s.Show());
+        s.Do("click dengjiitem1/button", "send clickMail");
+        Assert.Contains("Label_ShouXinRen: admiral", s.Until("Label_ShouXinRen: admiral"));
 
         s = InCity();
         s.Do("click btnRanklist", "wait 0.5");
         s.Until("Label_2: admiral");
-        s.Do("click dengjiitem1/button", "send clickChat", "wait 0.3");
-        Assert.Contains("LabelPopMenu: admiral", s.Show());
+        s.Do("click dengjiitem1/button", "send clickChat");
+        Assert.Contains("LabelPopMenu: admiral", s.Until("LabelPopMenu: admiral"));
         s.Do("type objInputChat hi", "send clickBtnSend");
         s.Until("说:hi");
         Assert.Contains("10103|tester|hi|1|admiral", server.ReceivedSnapshot());
@@ -238,12 +242,14 @@ public class MailChatRankTests
         Session s = InCity();
         s.Do("click btnRanklist", "wait 0.5");
         s.Until("Label_2: admiral");
-        s.Do("send ChaKanOnClick", "wait 0.3");
+        s.Do("send ChaKanOnClick");
+        s.Until(NextPage);
         s = InCity();
         s.Do("click btnRanklist", "wait 0.5");
         s.Until("Label_2: admiral");
         int pageOne = server.ReceivedSnapshot().Count(f => f == "46305|0|1|10|0");
-        s.Do("send ChaKanOnClick", "wait 0.3");
+        s.Do("send ChaKanOnClick");
+        s.Until(NextPage);
         Assert.Equal(pageOne + 1, server.ReceivedSnapshot().Count(f => f == "46305|0|1|10|0"));
         Assert.DoesNotContain("46305|0|2|10|0", server.ReceivedSnapshot());
     }

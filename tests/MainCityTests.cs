@@ -29,9 +29,8 @@ public class MainCityTests
     {
         Session s = new Session();
         Assert.Contains("b3: 校场 Lv:10", s.EnterCityAsTester());
-        s.Do("click b3", "wait 1");
-        string screen = s.Show();
-        Assert.Contains("LabelTitle: 校场", screen);
+        s.Do("click b3");
+        string screen = s.Until("LabelTitle: 校场");
         Assert.Contains("LabelInfo: 训练武将,更换装备,布置阵法", screen);
         Assert.Contains("Label1: 训练", screen);
         Assert.Contains("Label33: 布阵", screen);
@@ -39,7 +38,9 @@ public class MainCityTests
         s.Do("click Button22");
         Assert.Equal(3, General20.itemid);
         Assert.DoesNotContain("LabelInfo: 训练武将", s.Show());
-        s.Do("click b4", "wait 1", "click Button11");
+        s.Do("click b4");
+        s.Until("LabelTitle: 市集");
+        s.Do("click Button11");
         Assert.Equal(1, Good.itemid);
     }
 
@@ -50,15 +51,21 @@ public class MainCityTests
         s.EnterCityAsTester();
         PlayerGameData.getInstance().m.player.playerlevel = 10;
         General20.itemid = -1;
-        s.Do("click b3", "wait 1", "click Button44");
+        s.Do("click b3");
+        s.Until("LabelTitle: 校场");
+        s.Do("click Button44");
         Assert.Contains("LabelContent: 等级达到11级自动开启", s.Show());
-        s.Do("send btnClickSingleOK", "click b10", "wait 1", "click Button11");
+        s.Do("send btnClickSingleOK", "click b10");
+        s.Until("LabelTitle: 兵营");
+        s.Do("click Button11");
         Assert.Contains("LabelContent: 等级达到15级自动开启", s.Show());
         Assert.Equal(-1, General20.itemid);
 
         s.Do("send btnClickSingleOK");
         PlayerGameData.getInstance().m.player.playerlevel = 15;
-        s.Do("click b10", "wait 1", "click Button11");
+        s.Do("click b10");
+        s.Until("LabelTitle: 兵营");
+        s.Do("click Button11");
         Assert.Equal(2, General20.itemid);
     }
 
@@ -67,7 +74,9 @@ public class MainCityTests
     {
         Session s = new Session();
         s.EnterCityAsTester();
-        s.Do("click b1", "wait 1", "click btnUpdate");
+        s.Do("click b1");
+        s.Until("LabelTitle: 主城");
+        s.Do("click btnUpdate");
         string screen = s.Until("b1: 主城 Lv:21");
         Assert.Contains("b1: 主城 Lv:21", screen);
         Assert.Contains("LabelCopper: 15000", screen);
@@ -81,7 +90,9 @@ public class MainCityTests
     {
         Session s = new Session();
         s.EnterCityAsTester();
-        s.Do("click btnTianFu", "wait 1", "click tianfu2");
+        s.Do("click btnTianFu");
+        s.Until("Label_Tips");
+        s.Do("click tianfu2");
         Assert.Contains("Label_DengJi: 招贤馆 Lv:1", s.Show());
         s.Do("send btnUpdate");
         string screen = s.Until("Label_DengJi: 招贤馆 Lv:11");
@@ -100,8 +111,8 @@ public class MainCityTests
     {
         Session s = new Session();
         s.EnterCityAsTester();
-        s.Do("click btnTianFu", "wait 1");
-        Assert.Contains("Label_Tips: [ffffff]小提示:[-]等级不能大于所在地区最高等级", s.Show());
+        s.Do("click btnTianFu");
+        Assert.Contains("Label_Tips: [ffffff]小提示:[-]等级不能大于所在地区最高等级", s.Until("Label_Tips"));
 
         PlayerGameData.getInstance().m.player.copper = 100;
         s.Do("click tianfu2");
@@ -124,18 +135,19 @@ public class MainCityTests
     {
         Session s = new Session();
         s.EnterCityAsTester();
-        s.Do("click btnLeftCD", "wait 1");
-        string screen = s.Show();
+        s.Do("click btnLeftCD");
+        string screen = s.Until("Label_Nme: 增加建筑队列");
         Assert.Contains("Label_Nme: 征收冷却\nLabel_time: 可征收", screen);
         Assert.Contains("Label_Nme: 建筑队列\nLabel_time: 空闲", screen);
         Assert.Contains("Label_Nme: 增加建筑队列", screen);
 
-        s.Do("click btnClear", "wait 1");
-        Assert.Contains("LabelContent:  冷却时间已经为0", s.Show());
-        s.Do("send btnClickSingleOK", "send OnClick", "wait 1");
-        Assert.Contains("LabelContent:  您确定花费[7070ff]50钻石[-]增加一个建筑队列么?", s.Show());
-        s.Do("send btnClickConfirm", "wait 1");
-        Assert.Equal(2, s.Show().Split('\n').Count(l => l == "Label_Nme: 建筑队列"));
+        s.Do("click btnClear");
+        Assert.Contains("LabelContent:  冷却时间已经为0", s.Until("冷却时间已经为0"));
+        s.Do("send btnClickSingleOK", "send OnClick");
+        Assert.Contains("LabelContent:  您确定花费[7070ff]50钻石[-]增加一个建筑队列么?", s.Until("增加一个建筑队列么"));
+        s.Do("send btnClickConfirm");
+        string queues = s.Until("Label_Nme: 建筑队列\nLabel_time: 空闲\nLabel_Nme: 建筑队列");
+        Assert.Equal(2, queues.Split('\n').Count(l => l == "Label_Nme: 建筑队列"));
         Assert.Equal(1, Count("11303|"));
         Assert.Equal(1, Count("11304|"));
     }
@@ -149,12 +161,11 @@ public class MainCityTests
         PlayerGameData.getInstance().m.player.techcd = 65000;
         PlayerGameData.getInstance().m.player.tokencd = 30000;
         PlayerCitys.getInstance().m.constructordto[0].ctime = "40000";
-        s.Do("click btnLeftCD", "wait 1.5");
-        Assert.Contains("Label_time: [927206]00:01:05", s.Show());
+        s.Do("click btnLeftCD");
+        Assert.Contains("Label_time: [927206]00:01:05", s.Until("Label_time: [927206]00:01:0"));
 
         ClickCDRow("cditem1001");
-        s.Do("wait 1");
-        Assert.Contains("LabelContent:  您确定花费[7070ff]15钻石[-]将等待时间清零么?", s.Show());
+        Assert.Contains("LabelContent:  您确定花费[7070ff]15钻石[-]将等待时间清零么?", s.Until("15钻石"));
         s.Do("send btnClickConfirm");
         Assert.Contains("LabelContent:  钻石不足,无法清除冷却", s.Until("钻石不足"));
         string[] received = server.ReceivedSnapshot();
@@ -178,8 +189,8 @@ public class MainCityTests
     {
         Session s = new Session();
         s.EnterCityAsTester();
-        s.Do("send doDailyReward", "wait 1");
-        string screen = s.Show();
+        s.Do("send doDailyReward");
+        string screen = s.Until("LabelBtnOK: 确定");
         Assert.Contains("Label1: 您已连续登陆2天,获得[ff0000]等级X 100军功,10军令[-]的奖励", screen);
         Assert.Contains("LabelBtnOK: 确定", screen);
         s.Do("send btnClickOK");
@@ -189,7 +200,9 @@ public class MainCityTests
 
         s = new Session();
         s.EnterCityAsTester();
-        s.Do("send doDailyReward", "wait 1", "send btnClickOK");
+        s.Do("send doDailyReward");
+        s.Until("LabelBtnOK: 确定");
+        s.Do("send btnClickOK");
         Assert.Contains("LabelContent: 今日奖励已领取", s.Until("今日奖励已领取"));
     }
 

@@ -54,7 +54,9 @@ public class QuestTests
         s.Do("send clickBtnTask");
         Assert.Contains("LabelButtonTask: 接受任务", s.Until("LabelButtonTask: 接受任务"));
 
-        s.Do("send clickBtnTask", "wait 0.5", "send clickBtnFinishedNow");
+        s.Do("send clickBtnTask");
+        s.Until("取消任务");
+        s.Do("send clickBtnFinishedNow");
         Assert.Contains("LabelContent: 您确定要花[7070ff]10钻石[-]完成任务?", s.Show());
         s.Do("send btnClickConfirm");
         Assert.Contains("LabelContent: 已成功完成任务", s.Until("已成功完成任务"));
@@ -95,7 +97,9 @@ public class QuestTests
     public void AServerRefusalShowsItsMessage()
     {
         Session s = OpenQuests();
-        s.Do("click taskitem2/button", "wait 0.5", "send clickBtnTask");
+        s.Do("click taskitem2/button");
+        s.Until("Label_VMingCheng: [ffffff]讨伐黄巾");
+        s.Do("send clickBtnTask");
         Assert.Contains("LabelContent: 请先完成前置任务", s.Until("请先完成前置任务"));
 
         s.Do("send btnClickSingleOK", "send ZaJinDanOnClicked", "wait 0.5", "send clickBtnHitTen");

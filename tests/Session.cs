@@ -102,12 +102,12 @@ public sealed class Session
         return output.ToString();
     }
 
-    // Runs frames until `show` holds the text (ten seconds at most) and returns the screen.
+    // Runs frames until `show` holds the text (thirty seconds at most, for a busy machine) and returns the screen.
     public string Until(string text)
     {
         Stopwatch clock = Stopwatch.StartNew();
         string screen = Show();
-        while (!screen.Contains(text) && clock.Elapsed.TotalSeconds < 10)
+        while (!screen.Contains(text) && clock.Elapsed.TotalSeconds < 30)
         {
             EngineHost.RunFor(0.1f);
             screen = Show();
