@@ -131,7 +131,8 @@ public class GoodsTests
         Session s = OpenWarehouse();
         s.Do("click goodbtn0");
         s.Until("VLabel_MingCheng");
-        s.Do("send clickBtnSell");
+        // A frame passes before the tap, as for a player: the detail's close button starts in it.
+        s.Do("wait 0.05", "send clickBtnSell");
         Assert.Contains("LabelContent: 您确定要将物品[0000ff][青铜剑][-]卖出么?", s.Show());
         s.Do("send btnClickConfirm");
         Assert.Contains("LabelToast: 成功卖出物品,获得300银币", s.Until("成功卖出"));
