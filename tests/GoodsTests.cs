@@ -131,11 +131,19 @@ public class GoodsTests
         Session s = OpenWarehouse();
         s.Do("click goodbtn0");
         s.Until("VLabel_MingCheng");
-        s.Do("send clickBtnSell");
+        // A frame passes before the tap, as for a player: the detail's close button starts in it.
+        s.Do("wait 0.05", "send clickBtnSell");
         Assert.Contains("LabelContent: 您确定要将物品[0000ff][青铜剑][-]卖出么?", s.Show());
         s.Do("send btnClickConfirm");
         Assert.Contains("LabelToast: 成功卖出物品,获得300银币", s.Until("成功卖出"));
-        Assert.Contains("仓库位:[7070ff]3/10", s.Show());
+        Assert.Contains("LabelCopper: 20300", s.Until("LabelCopper: 20300"));
+        for (int frame = 0; frame < 13; frame++)
+        {
+            EngineHost.Frame(); // the detail's Close shrinks it for 12 frames, then hides it
+        }
+        string screen = s.Show();
+        Assert.Contains("仓库位:[7070ff]3/10", screen);
+        Assert.DoesNotContain("VLabel_MingCheng", screen);
 
         // After the sale 皮甲 (102) is first: the server refuses it.
         s.Do("click goodbtn0");

@@ -21,12 +21,17 @@ public class QuestTests
     }
 
     [Fact]
-    public void MainQuestsListTheQuestsAndTakingADoneQuestsRewardShowsTheResourcesAfter()
+    public void MainQuestsListTheQuestsAreAcceptedAndCancelledAndTakingADoneQuestsRewardShowsTheResourcesAfter()
     {
         Session s = OpenQuests();
         string screen = s.Show();
         Assert.Contains("Label_VMingCheng: [ffffff]天命", screen);
         Assert.Contains("LabelButtonTask: 接受任务", screen);
+        s.Do("send clickBtnTask");
+        Assert.Contains("LabelButtonTask: 取消任务", s.Until("取消任务"));
+        s.Do("send clickBtnTask");
+        Assert.Contains("LabelButtonTask: 接受任务", s.Until("LabelButtonTask: 接受任务"));
+        Assert.Contains("44102|1", server.ReceivedSnapshot());
 
         s.Do("click taskitem3/button");
         Assert.Contains("LabelButtonTask: 领取奖励", s.Until("领取奖励"));
@@ -49,16 +54,20 @@ public class QuestTests
         s.Do("send clickBtnTask");
         Assert.Contains("LabelButtonTask: 接受任务", s.Until("LabelButtonTask: 接受任务"));
 
-        s.Do("send clickBtnTask", "wait 0.5", "send clickBtnFinishedNow");
+        s.Do("send clickBtnTask");
+        s.Until("取消任务");
+        s.Do("send clickBtnFinishedNow");
         Assert.Contains("LabelContent: 您确定要花[7070ff]10钻石[-]完成任务?", s.Show());
         s.Do("send btnClickConfirm");
         Assert.Contains("LabelContent: 已成功完成任务", s.Until("已成功完成任务"));
+        Assert.Contains("LabelGold: 90", s.Until("LabelGold: 90"));
 
         // Each reply takes the panel's one-shot handler away: the list that follows the tip comes first.
         s.Do("wait 1", "send btnClickSingleOK", "click taskitem102/button");
         s.Until("领取奖励");
         s.Do("send clickBtnTask");
         Assert.Contains("LabelContent: 领取奖励成功", s.Until("领取奖励成功"));
+        Assert.Contains("LabelCopper: 21500", s.Until("LabelCopper: 21500"));
 
         s.Do("wait 1", "send btnClickSingleOK", "send clickBtnRefresh", "send btnClickConfirm");
         Assert.Contains("Label: 每日砸蛋", s.Until("每日砸蛋"));
@@ -88,7 +97,9 @@ public class QuestTests
     public void AServerRefusalShowsItsMessage()
     {
         Session s = OpenQuests();
-        s.Do("click taskitem2/button", "wait 0.5", "send clickBtnTask");
+        s.Do("click taskitem2/button");
+        s.Until("Label_VMingCheng: [ffffff]讨伐黄巾");
+        s.Do("send clickBtnTask");
         Assert.Contains("LabelContent: 请先完成前置任务", s.Until("请先完成前置任务"));
 
         s.Do("send btnClickSingleOK", "send ZaJinDanOnClicked", "wait 0.5", "send clickBtnHitTen");
