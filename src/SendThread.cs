@@ -24,6 +24,7 @@ public class SendThread
     public SendThread( Socket socket)
     {
         eventArgs = new SocketAsyncEventArgs();
+        eventArgs.Completed += sendCompleted_Handler;
         mSocket = socket;
         isRun = true;
         isWriting = false;
@@ -100,9 +101,7 @@ public class SendThread
     public void run()
     {  
                     isRun = true;
-                    isWriting = false;
                     eventArgs.RemoteEndPoint = mSocket.RemoteEndPoint;
-                    eventArgs.Completed += sendCompleted_Handler;
                     while (isRun)
                     {
                         Thread.Sleep(1000 * 60);
