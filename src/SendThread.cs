@@ -24,7 +24,6 @@ public class SendThread
     public SendThread( Socket socket)
     {
         eventArgs = new SocketAsyncEventArgs();
-        eventArgs.Completed += sendCompleted_Handler;
         mSocket = socket;
         isRun = true;
         isWriting = false;
@@ -101,7 +100,9 @@ public class SendThread
     public void run()
     {  
                     isRun = true;
+                    isWriting = false;
                     eventArgs.RemoteEndPoint = mSocket.RemoteEndPoint;
+                    eventArgs.Completed += sendCompleted_Handler;
                     while (isRun)
                     {
                         Thread.Sleep(1000 * 60);
