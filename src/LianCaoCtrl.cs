@@ -188,6 +188,7 @@ public class LianCaoCtrl : MonoBehaviour
 			int var4 = (int)(max_black_rice * progress); 
 		
 			labels [2].text = string.Format ("花费" + "[00ff00]{0}[-]" + "银币 购买" + "[00ff00]{1}[-]" + "粮草", var3, var4);			
+			riceNumber = var4;
 			break;
 		}
 	}
@@ -198,7 +199,7 @@ public class LianCaoCtrl : MonoBehaviour
 		if (progress == 0) {
 			riceNumber = minRice;
 		} else if (progress == 1) {
-			riceNumber = maxRice;
+			riceNumber = index == 3 ? max_black_rice : maxRice;
 		}
 				
 		// A missing slider for the index is logged instead of stopping the caller.

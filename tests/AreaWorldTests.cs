@@ -105,6 +105,11 @@ public class AreaWorldTests
         s.Do("type Input_ZhuTi 结盟", "type Input_NeiRong 共抗强敌", "send FaSongOnClick");
         s.Until("发送成功");
         Assert.Contains("45103|结盟|共抗强敌|凯撒", server.ReceivedSnapshot());
+        // The city's mail panel: its inbox lists the reports, and its close (the slot's own is also `close`) shuts it.
+        s.Do("send ZhanBaoOnClicked");
+        Assert.Contains("Label_ZhuTi: 攻打矿山胜利", s.Until("攻打矿山胜利"));
+        s.Do("click prefabMail(Clone)/close", "wait 1");
+        Assert.DoesNotContain("Label_ZhuTi:", s.Show());
 
         s.Do("click btn8");
         Assert.Contains("DlgLabelAttacker: 我方损失:100", s.Until("我方损失"));
@@ -129,6 +134,11 @@ public class AreaWorldTests
 
         s.Do("click btn5");
         Assert.Contains("LabelNumber: 威望到达38000可拥有3个属臣", s.Until("可拥有3个属臣"));
+        // The city's home office, with its other tabs and its close.
+        s.Do("send ZhenShouOnClicked");
+        Assert.Contains("Label9: 5/8", s.Until("Label9: 5/8"));
+        s.Do("send btnClose", "wait 1");
+        Assert.DoesNotContain("Label9:", s.Show());
         s.Do("click btn2", "wait 1");
         Assert.Contains("LabelName: tester", s.Until("scene: s_maincity"));
     }

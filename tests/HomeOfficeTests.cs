@@ -165,19 +165,28 @@ public class HomeOfficeTests
         Assert.Contains("Label_SM1: 花费[00ff00]150[-]银币 购买[00ff00]100[-]粮草", screen);
         Assert.DoesNotContain("Label_6: 都尉", screen);
 
-        // The amount: the most of today's 4000 left, half of it on the sell slider (as NGUI's slider tells it), the least.
-        s.Do("click Button_Max1", "click Button1");
-        screen = s.Until("LabelFood: 5100/10k");
+        // The black market sends what its label offers: half of the granary's 5000 room on its slider, then the most
+        // of the 4900 left. After each deal the panel asks for the market again, and that reply redraws the label.
+        s.Do("slide Slider3 0.5");
+        Assert.Contains("Label_SM3: 花费[00ff00]7500[-]银币 购买[00ff00]2500[-]粮草", s.Show());
+        s.Do("click Button3");
+        screen = s.Until("Label_SM3: 卖掉");
         Assert.Contains("LabelContent: 购买成功", screen);
+        Assert.Contains("LabelFood: 5100/10k", screen);
         Assert.Contains("LabelCopper: 19850", screen);
-        s.Do("send btnClickSingleOK");
-        UnityEngine.EngineHost.SendTo(UnityEngine.GameObject.Find("Slider2"), "OnSliderChange", 0.5f);
-        s.Do("click Button2");
-        Assert.Contains("LabelContent: 出售成功", s.Until("出售成功"));
+        s.Do("send btnClickSingleOK", "click Button_Max3");
+        Assert.Contains("Label_SM3: 花费[00ff00]14700[-]银币 购买[00ff00]4900[-]粮草", s.Show());
+        s.Do("click Button3");
+        s.Until("Label_SM3: 卖掉");
+        // The market: the most of today's 4000 left, half of it on the sell slider, the least.
+        s.Do("send btnClickSingleOK", "click Button_Max1", "click Button1");
+        s.Until("购买成功");
+        s.Do("send btnClickSingleOK", "slide Slider2 0.5", "click Button2");
+        s.Until("出售成功");
         s.Do("send btnClickSingleOK", "click Button_Min3", "click Button3");
         s.Until("购买成功");
-        Assert.Equal(new[] { "13101|0|4000", "13101|1|2000", "13101|2|100" },
-            server.ReceivedSnapshot().Where(f => f.StartsWith("13101|")).TakeLast(3));
+        Assert.Equal(new[] { "13101|2|2500", "13101|2|4900", "13101|0|4000", "13101|1|2000", "13101|2|100" },
+            server.ReceivedSnapshot().Where(f => f.StartsWith("13101|")).TakeLast(5));
     }
 
     [Fact]

@@ -51,6 +51,18 @@ public class PlayerActions
                 }
                 field.GetComponent<UIInput>().text = parts.Length > 2 ? parts[2] : string.Empty;
                 break;
+            case "slide":
+                // A drag of the slider NAME: NGUI's slider takes the value and tells its object.
+                GameObject slider = EngineHost.FindLive(arg);
+                if (slider == null)
+                {
+                    output.WriteLine("nothing to slide: " + arg);
+                    break;
+                }
+                float value = float.Parse(parts[2], CultureInfo.InvariantCulture);
+                slider.GetComponent<UISlider>().sliderValue = value;
+                EngineHost.SendTo(slider, "OnSliderChange", value);
+                break;
             case "key":
                 EngineHost.PressKey(arg == "escape" ? KeyCode.Escape : (KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
                 break;
