@@ -100,7 +100,7 @@ public class CampaignTests
         Session s = new Session();
         EnterPower(s, 1);
         s.Do("click zzarmy1002/Background", "wait 0.5", "click btnReport");
-        string screen = s.Until("LabelItem");
+        string screen = s.Until("LabelItem: tester(Lv18)");
         Assert.Contains("labelTitle: 山贼营地 战报", screen);
         Assert.Contains("LabelItem: tester(Lv20) 击败 山贼营地(Lv8)", screen);
         Assert.Contains("LabelItem: tester(Lv18) 败于 山贼营地(Lv8)", screen);
@@ -135,7 +135,7 @@ public class CampaignTests
         {
             Assert.Contains(": " + damage + "\n", s.Until(": " + damage + "\n"));
         }
-        string screen = s.Until("DlgLabelBonus");
+        string screen = s.Until("DlgLabelBonus: 战利品");
         Assert.Contains("DlgLabelAttacker: 我方损失:60", screen);
         Assert.Contains("DlgLabelDefender: 敌方损失:500", screen);
         Assert.Contains("DlgLabelBonus: 战利品:钻石:5           军功50", screen);
@@ -158,7 +158,7 @@ public class CampaignTests
         s.Do("click zz_go");
         s.Until("zzcity1: 1.");
         s.Do("click zzcity3");
-        string screen = s.Until("LabelContent");
+        string screen = s.Until("LabelContent: 该势力尚未开放");
         Assert.Contains("LabelContent: 该势力尚未开放", screen);
         Assert.Contains("scene: s_zhenzhan\n", screen);
 
@@ -221,6 +221,6 @@ public class CampaignTests
         s.Until("scene: s_zzpk");
         s.Do("send onBtnResult", "send onBtnReturn");
         s.Until("scene: s_zhenzhan_detail_11");
-        Assert.Contains("Label_Name: 山贼营地", s.Until("Label_Name"));
+        Assert.Contains("Label_Name: 山贼营地", s.Until("Label_Name: 山贼营地"));
     }
 }

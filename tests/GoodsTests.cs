@@ -37,7 +37,7 @@ public class GoodsTests
         Assert.Contains("Label_Lv: [ff0000]精良2星", screen);
 
         s.Do("click goodbtn2");
-        screen = s.Until("VLabel_TimeLeft");
+        screen = s.Until("VLabel_TimeLeft: 剩余");
         Assert.Contains("VLabel_MingCheng: [ff0000]乌骓马", screen);
         Assert.Contains("VLabel_TimeLeft: 剩余时间01:00:00", screen);
     }
@@ -53,7 +53,7 @@ public class GoodsTests
         Assert.Equal(lists + 1, Sent("15100|1|1|0|8"));
 
         s.Do("click goodbtn1");
-        Assert.Contains("6VLabel_JiaGe: [0000ff]3000银币", s.Until("6VLabel_JiaGe"));
+        Assert.Contains("6VLabel_JiaGe: [0000ff]3000银币", s.Until("6VLabel_JiaGe: [0000ff]3000银币"));
         s.Do("send clickBtnBuy");
         Assert.Contains("LabelContent: 购买成功", s.Until("LabelCopper: 19000"));
         Assert.Contains("15102|1|12|1", server.ReceivedSnapshot());
@@ -66,7 +66,7 @@ public class GoodsTests
         s.Do("send QiangHuaOnClicked");
         s.Until("赤兔马");
         s.Do("click goodbtn0");
-        Assert.Contains("VLabel_ShengJiJiaGe: [0000ff]1000银币", s.Until("VLabel_ShengJiJiaGe"));
+        Assert.Contains("VLabel_ShengJiJiaGe: [0000ff]1000银币", s.Until("VLabel_ShengJiJiaGe: [0000ff]1000银币"));
         int lists = Sent("39301|1|0|8");
 
         s.Do("send clickBtnReforce");

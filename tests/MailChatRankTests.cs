@@ -69,7 +69,7 @@ public class MailChatRankTests
         s.Until("Label_BiaoTi: 攻打矿山胜利");
 
         s.Do("send XiTongOnClicked", "wait 0.3");
-        Assert.Contains("Label_ZhuTi: 欢迎来到游戏", s.Until("Label_ZhuTi"));
+        Assert.Contains("Label_ZhuTi: 欢迎来到游戏", s.Until("Label_ZhuTi: 欢迎来到游戏"));
         s.Do("send ZhanBaoOnClicked", "wait 0.3");
         string screen = s.Until("Label_ZhuTi: 攻打矿山胜利");
         Assert.DoesNotContain("Label_ZhuTi: 欢迎来到游戏", screen);

@@ -115,7 +115,7 @@ public class MainCityTests
         Session s = new Session();
         s.EnterCityAsTester();
         s.Do("click btnTianFu");
-        s.Until("Label_Tips");
+        s.Until("Label_DengJi: 主城");
         s.Do("click tianfu2");
         Assert.Contains("Label_DengJi: 招贤馆 Lv:1", s.Show());
         s.Do("send btnUpdate");
@@ -136,7 +136,7 @@ public class MainCityTests
         Session s = new Session();
         s.EnterCityAsTester();
         s.Do("click btnTianFu");
-        Assert.Contains("Label_Tips: [ffffff]小提示:[-]等级不能大于所在地区最高等级", s.Until("Label_Tips"));
+        Assert.Contains("Label_Tips: [ffffff]小提示:[-]等级不能大于所在地区最高等级", s.Until("Label_Tips: [ffffff]小提示:[-]等级不能大于所在地区最高等级"));
 
         PlayerGameData.getInstance().m.player.copper = 100;
         s.Do("click tianfu2");

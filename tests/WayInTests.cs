@@ -28,7 +28,7 @@ public class WayInTests
         Assert.Contains("密码:", screen);
 
         s.Do("send btnClickConfirm");
-        Assert.Contains("LabelServerName: 一服", s.Until("LabelServerName"));
+        Assert.Contains("LabelServerName: 一服", s.Until("LabelServerName: 一服"));
     }
 
     [Fact]
@@ -39,7 +39,7 @@ public class WayInTests
         Assert.Contains("LabelContent: 登陆失败  | 用户名或密码错误", s.Until("登陆失败"));
 
         s.Do("send btnClickSingleOK", "type itemPassword 123456", "send btnLoginGame");
-        Assert.Contains("LabelServerName: 一服", s.Until("LabelServerName"));
+        Assert.Contains("LabelServerName: 一服", s.Until("LabelServerName: 一服"));
         Assert.Equal("tester", PlayerPrefs.GetString("username"));
     }
 
@@ -59,7 +59,7 @@ public class WayInTests
         Assert.Contains("注册成功", s.Until("注册成功"));
         Assert.True(server.HasAccount("recruit"));
         s.Do("send btnClickConfirm");
-        Assert.Contains("LabelServerName: 一服", s.Until("LabelServerName"));
+        Assert.Contains("LabelServerName: 一服", s.Until("LabelServerName: 一服"));
     }
 
     [Fact]
