@@ -1,5 +1,6 @@
 // Stand-in for the Unity player: loads the first scene, runs the frame loop in real time and
-// carries out the player's typed actions (one a line on standard input) between two frames.
+// carries out the player's typed actions (one a line on standard input) between two frames; as in
+// the engine, where a tap is handled inside a frame, the frame after an action runs at once.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -40,6 +41,7 @@ public static class Program
                     break;
                 }
                 resumeAt = clock.Elapsed.TotalSeconds + actions.WaitSeconds;
+                EngineHost.Frame();
             }
             else if (lines.IsCompleted && clock.Elapsed.TotalSeconds >= resumeAt)
             {
