@@ -481,6 +481,9 @@ public class CDControl : MonoBehaviour, UICommonListener
 							// Each tick runs one second apart and removes 1000 ms; for example
 							// 65000 shows 00:01:05 and then becomes 64000.
 							ce.cdtime = ce.cdtime - 1000;
+							if (ce.cdtime <= 0) {
+								setItemLabel (lb.gameObject.transform.parent.gameObject, ce);
+							}
 							switch (ce.type) {
 							case ICDCostanst.T_ZHENSHOU_CD:
 								// The tax timer's source value is lowered with the row so a
