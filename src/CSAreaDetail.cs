@@ -146,6 +146,7 @@ public class CSAreaDetail : MonoBehaviour, UICommonListener {
 		// last, so it overrides any command flag set in the same callback.
 		if (rflag == 1) {
 			rflag = -1;
+			closeProgressbar();
 			MainCityControl .showTips(reason + string.Empty);
 		}
 	}
