@@ -95,7 +95,7 @@ public class CSBattleReport : MonoBehaviour {
                 {
                     // Existing children are reused by index and the prefab is only instantiated
                     // for the extra ones. When there are fewer messages than children, the
-                    // leftover children keep their old content.
+                    // leftover children are hidden.
                     int childCount = itemContainer.transform.childCount;
 
                     for (int i = 0; i < msgs.Length; i++)
@@ -122,6 +122,10 @@ public class CSBattleReport : MonoBehaviour {
                             updateItem(itemTemp, data);
                         }
                     }
+                }
+                for (int i = msgs.Length; i < itemContainer.transform.childCount; i++)
+                {
+                    itemContainer.transform.GetChild(i).gameObject.SetActive(false);
                 }
             }
         }
@@ -188,9 +192,10 @@ public class CSBattleReport : MonoBehaviour {
     {
         Debug.Log(" 战报: " + gameObject.name + "   parent:"+ gameObject.transform.parent.name);
         String parentName = gameObject.transform.parent.name;
-        // The row index is only the last character of the parent's name, so it works for rows 0 to
-        // 9 and a row named battleReportItem12 reads as 2.
-        String indexStr = parentName.Substring(parentName.Length - 1);
+        // The row index is the run of digits at the end of the parent's name.
+        int digitStart = parentName.Length;
+        while (digitStart > 0 && char.IsDigit(parentName[digitStart - 1])) digitStart--;
+        String indexStr = parentName.Substring(digitStart);
         int index = int.Parse(indexStr);
         if (index < 0)
         {
