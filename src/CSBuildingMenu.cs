@@ -73,9 +73,9 @@ public class CSBuildingMenu : MonoBehaviour
 
 	    void Update ()
 		{
-		// GetKey is true on every frame the key is held, so this branch runs again each frame
-		// until the key is released.
-		if (Input.GetKey (KeyCode.Escape) || Input.GetKey (KeyCode.X)) {
+		// GetKeyDown is true only on the frame the key is pressed, so this branch runs once per
+		// press.
+		if (Input.GetKeyDown (KeyCode.Escape) || Input.GetKeyDown (KeyCode.X)) {
 			Debug.Log ("eeeeeeeeeeeeeeeeeeeeeeeeeeeeeeeeeeeeeeeeeee");
 				// Back closes in order: the open building menu first, then the general menu, then
 				// the exit prompt if GameSetting.state is 1.
@@ -329,10 +329,8 @@ public class CSBuildingMenu : MonoBehaviour
 				Debug.Log (lab.gameObject.name);
 				if (null != lab) {
 					lab.text = null;
-					// The font's atlas is cleared before the font reference itself, since it
-					// cannot be reached once the font is gone.
-					if(null!=lab.font)
-						lab.font.atlas = null;
+					// Only the label's font reference is cleared; the font asset may be shared
+					// with other labels.
 					lab.font = null;
 					
 				}

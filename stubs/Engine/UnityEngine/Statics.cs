@@ -44,6 +44,8 @@ namespace UnityEngine
     {
         internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         public static bool GetKey(KeyCode key) { lock (EngineHost.Gate) return down.Contains(key); }
+        /// <summary>A pressed key is down for one frame only, the frame of its press.</summary>
+        public static bool GetKeyDown(KeyCode key) { return GetKey(key); }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
     }
 
