@@ -536,10 +536,6 @@ public class CSUIZZMapControl : UIDraggablePanel
 				if(null != label)
 				{
 					label.text = null;
-					if(null!= label.font)
-					{
-						label.font.atlas = null;
-					}
 					label.font = null;
 					GameObject.Destroy(label.gameObject);
 				}
