@@ -182,8 +182,8 @@ public class Chat : MonoBehaviour
 	{	
 		UnityEngine.Debug.Log("      clickChanelMenu频道....... ");
 		if(null != objMenu){
-			// The selection handler is attached only while the menu is open, so each open adds
-			// exactly one subscription and each close removes it.
+			// Any earlier subscription is removed before adding, so each open leaves exactly one
+			// subscription and each close removes it.
 			if(objMenu.activeSelf == true)
 			{
 				ChanelItem chatItem = objMenu.GetComponent<ChanelItem>();
@@ -194,6 +194,7 @@ public class Chat : MonoBehaviour
 			}else
 			{
 				ChanelItem chatItem = objMenu.GetComponent<ChanelItem>();
+				chatItem.selectionHandler -= OnSelectionChange;
 				chatItem.selectionHandler += OnSelectionChange;
 				
 				objMenu.SetActive(true);
@@ -267,6 +268,7 @@ public class Chat : MonoBehaviour
 					return;
 				}else{
 					personalChatName = inputPersonalName.text;
+					currentChatChannel = IChatConst.CATEGORY_PERSON;
 				}
 			}else
 			{
@@ -359,7 +361,7 @@ public class Chat : MonoBehaviour
 		if( selectedIndex == IChatConst.CATEGORY_PERSON )//私聊频道
 		{
 			loadPersonalUI();
-			return true;
+			return false;
 		}else if( selectedIndex == IChatConst.CATEGORY_ALL )
 		{
 			if(PlayerGameData.getInstance() != null)
@@ -464,10 +466,12 @@ public class Chat : MonoBehaviour
 		if(null != objPopupMenu)
 		{					
 			// Must be set before the selection changes, because assigning selection fires
-			// OnSelectionChange.
+			// OnSelectionChange. It is cleared afterwards, so a popup that fires no event leaves
+			// no filter on the player's next choice.
 			isPopupMenuFilter = true;
 			UIPopupList popList = objPopupMenu.GetComponent<UIPopupList>();
 			popList.selection = text;
+			isPopupMenuFilter = false;
 		}
 	}
 	
