@@ -46,19 +46,19 @@ public class ClickArea : MonoBehaviour {
 			
 			// id and city are read only for logging; a missing city makes city.tolog throw here.
 			int id = int.Parse(gameObject.transform.parent.gameObject.name.Substring(4));
-			City city = AreaKuanInfo.getInstance().getCityByIndex(index);
+			City city = AreaKuanInfo.getInstance().getCityByIndex(clickedIndex);
 			Debug.Log ( clickedIndex + "      " + city.tolog() );
 			CSAreaDetail ca = panelAreaDetail.GetComponent<CSAreaDetail>();
 			ca.setVisble(clickedIndex) ;
 		} else {
 			if (rflag == 1) {
 				clickedIndex = -1;
+				GameObject  panelAreaDetail = GameObject.Find(PANEL_NAME);
+	            AreaControl ac = panelAreaDetail.GetComponent<AreaControl>() ;
+	            ac.panelProgressbar .SetActive(false);
 				// Errors with a reason of two characters or fewer are cleared without showing a
 				// tip.
-				if (reason.Length > 2) {
-					GameObject  panelAreaDetail = GameObject.Find(PANEL_NAME);
-		            AreaControl ac = panelAreaDetail.GetComponent<AreaControl>() ;
-		            ac.panelProgressbar .SetActive(false);
+				if (reason != null && reason.Length > 2) {
 		            
 		            UICommonTip c = ac.panelCommonTip.GetComponent<UICommonTip>() ;
 		            c.setTipUIVisble(string.Empty, "error : " + reason, null);
