@@ -119,13 +119,16 @@ public class ClickMainBtn : MonoBehaviour {
 			sp=null;
 			return ;
 		}
+		if(IsInvoking("ClickRelease")){
+			return;
+		}
 		// Kept so ClickRelease can restore the exact scale after the 20% press effect.
 		orginLocalScale=gameObject.transform.localScale;
 
 		gameObject.transform.localScale=new Vector3(orginLocalScale.x*1.2f,orginLocalScale.y*1.2f,1);
 
 		// The action runs after 0.2 s, once the enlarged button has been visible. A second tap
-		// within that window overwrites orginLocalScale with the enlarged scale.
+		// within that window is ignored.
 		Invoke("ClickRelease",0.2f);
 	}
 	

@@ -678,6 +678,11 @@ namespace UnityEngine
             lock (Gate) invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
         }
 
+        internal static bool IsInvoking(MonoBehaviour owner, string method)
+        {
+            lock (Gate) return invokes.Exists(i => ReferenceEquals(i.owner, owner) && i.method == method);
+        }
+
         static void RunInvokes()
         {
             List<Invocation> due = new List<Invocation>();
