@@ -652,6 +652,7 @@ public class CtrlBattleScene11 : MonoBehaviour
         else
         {
             Debug.LogWarning("btnClickAttack skin11,,can not attack  ; army NULL");
+            closeProgress();
         }
     }
 
