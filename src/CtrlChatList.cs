@@ -41,6 +41,7 @@ public class CtrlChatList : MonoBehaviour {
 			// Shifts the zero-based filter to a category: 7 or anything up to 0 shows all, other
 			// values keep one category.
 			int filter = Chat.filterChanel + 1;
+			int shown = 0;
 			
 			//过滤信息
 			UnityEngine.Debug.Log("   过滤：" + filter);
@@ -55,7 +56,7 @@ public class CtrlChatList : MonoBehaviour {
 						loadItem(cr,i);
 					}else{
 						if(cr.category == filter ){
-							loadItem(cr,i);
+							loadItem(cr,shown++);
 						}
 					}
 				}
