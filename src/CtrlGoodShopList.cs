@@ -381,9 +381,9 @@ public class CtrlGoodShopList : MonoBehaviour
 
 
         int numcount = si.m.pagingdata.rowscount;
-        // The page count rounds up at 6 rows per page: 13 rows gives 2 + 1 = 3 pages.
-        int temp = numcount % 6;
-        int div = numcount / 6;
+        // The page count rounds up at 8 rows per page: 17 rows gives 2 + 1 = 3 pages.
+        int temp = numcount % 8;
+        int div = numcount / 8;
         int total = temp > 0 ? div + 1 : div;
         if (currentPage < total)
         {
