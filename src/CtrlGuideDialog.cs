@@ -136,12 +136,6 @@ public class CtrlGuideDialog : MonoBehaviour
             if (null != label)
             {
                 label.text = null;
-                if (null != label.font)
-                {
-                    // This clears the atlas on the font object itself, not only on this label, so
-                    // any other label sharing that font also loses it.
-                    label.font.atlas = null;
-                }
                 label.font = null;
             }
         }
@@ -212,10 +206,8 @@ public class CtrlGuideDialog : MonoBehaviour
             }
         }
         labels = null;
-        // The check reads the stored typed text, not msg. An empty or null typed message hides the
-        // dialog box. A plain message with no earlier typed text also hides the box, while its
-        // label text stays.
-        if (text == null || text.Length <= 0)
+        // The check reads msg. An empty or null message hides the dialog box.
+        if (msg == null || msg.Length <= 0)
         {
             isTypeEffect = false;
             setDialogInVisable();
