@@ -70,9 +70,9 @@ public class CtrlJiaRuJunTuan : MonoBehaviour {
 	private void clickBtnNextPage() {
 		LegionDtoJoinInInfo info = LegionDtoJoinInInfo.getInstance();
 		if(info != null && info.m != null) {
-			// Integer division: 25 rows gives 2, and with zero-based pages this lets the player
+			// Index of the last zero-based page: 25 rows gives 2, which lets the player
 			// advance from page 1 to page 2, which holds rows 25 and up.
-			int mPage = info.m.rowscount / CMDLegion.LINES_PER_PAGE;
+			int mPage = (info.m.rowscount - 1) / CMDLegion.LINES_PER_PAGE;
 			if(currentPage < mPage) {
 				DParserArmy.getInstance().handler += new DParserArmy.DParserHandler(cmdNextPageCallBack);
 				CMDLegion.cmdAddLegionInit(currentPage + 1);
@@ -85,9 +85,9 @@ public class CtrlJiaRuJunTuan : MonoBehaviour {
 	private void clickBtnPageGo() {
 		LegionDtoJoinInInfo info = LegionDtoJoinInInfo.getInstance();
 		if(info != null && info.m != null) {
-			// Here the upper bound is exclusive, so with 25 rows only pages 0 and 1 can be chosen,
-			// one fewer than Next allows.
-			int mPage = info.m.rowscount / CMDLegion.LINES_PER_PAGE;
+			// Here mPage is the page count rounded up and the bound is exclusive, so with 25 rows
+			// pages 0 to 2 can be chosen, as Next allows.
+			int mPage = (info.m.rowscount + CMDLegion.LINES_PER_PAGE - 1) / CMDLegion.LINES_PER_PAGE;
 			
 			String s = String.Empty;
 			UIInput[] inputs = gameObject.GetComponentsInChildren<UIInput>();
@@ -103,7 +103,7 @@ public class CtrlJiaRuJunTuan : MonoBehaviour {
 			}
 			try{
 				// A parse failure resets gopage to -1 and shows a tip instead of throwing.
-				gopage = int.Parse(s.Trim());
+				gopage = int.Parse(s.Trim()) - 1;
 				if(gopage >= 0 && gopage < mPage) {
 					// 页数从下标0开始计算
 					DParserArmy.getInstance().handler += new DParserArmy.DParserHandler(cmdGoPageCallBack);
@@ -469,8 +469,8 @@ public class CtrlJiaRuJunTuan : MonoBehaviour {
 			}
 			break;
 		case "LabelInput":
-			// Suggests the page after the current one in 1-based numbering, while clickBtnPageGo
-			// reads the entered value as zero-based.
+			// Suggests the page after the current one in 1-based numbering, which clickBtnPageGo
+			// converts to zero-based.
 			label.text = "" + (currentPage + 1 + 1);
 			break;
 		}
