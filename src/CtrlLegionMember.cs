@@ -156,9 +156,9 @@ public class CtrlLegionMember : MonoBehaviour, UICommonListener
         LegionMemberInfo legionMember = LegionMemberInfo.getInstance();
         if (null != legionMember && null != legionMember.m)
         {
-            // Integer division: 25 rows / 12 gives 2, and 24 rows also gives 2. Next is allowed
-            // while currentPage < 2, so indexes 0 to 2 can be requested.
-            int totalPage = legionMember.m.rowscount / 12;
+            // Index of the last zero-based page: 25 rows give 2 and 24 rows give 1. Next is
+            // allowed while currentPage is below it.
+            int totalPage = (legionMember.m.rowscount - 1) / 12;
             if (currentPage < totalPage)//是否是最后一页
             {
                 DParserArmy.getInstance().handler += new DParserArmy.DParserHandler(cmdNextPageCallBack);
@@ -180,9 +180,9 @@ public class CtrlLegionMember : MonoBehaviour, UICommonListener
         LegionMemberInfo legionMember = LegionMemberInfo.getInstance();
         if (null != legionMember && null != legionMember.m)
         {
-            // Same integer page count as the next-page check. The typed page must be above 0 and
-            // below this count; with 25 rows only 1 and 2 are accepted.
-            int totalPage = legionMember.m.rowscount / 12;
+            // The page count rounded up. The typed page must be above 0 and at most this count;
+            // with 25 rows 1 to 3 are accepted.
+            int totalPage = (legionMember.m.rowscount + 11) / 12;
 
             string txt = string.Empty;
 
@@ -216,7 +216,7 @@ public class CtrlLegionMember : MonoBehaviour, UICommonListener
                 // resets gopage and shows an error.
                 gopage = int.Parse(txt.Trim());
 
-                if (gopage > 0 && gopage < totalPage)
+                if (gopage > 0 && gopage <= totalPage)
                 {
                     DParserArmy.getInstance().handler += new DParserArmy.DParserHandler(cmdGoPageCallBack);
 
