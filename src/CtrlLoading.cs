@@ -113,11 +113,12 @@ public  class CtrlLoading : MonoBehaviour
 				}				
 				slider.sliderValue = 0;
 				updateProgresss (0);
-				// The tutorial check runs before the state branch, so a guide request and a state
-				// request can both be in flight.
+				// The tutorial check runs before the state branch; when the guide starts, the state
+				// request is skipped.
 				if (triggerGuide ()) {	
 						Debug.LogWarning ("要去征战执行引导");	
 						loadZZBattleScene (1);//征战的第一副本
+						return;
 				}
 
 				string sInfo = string.Empty;
