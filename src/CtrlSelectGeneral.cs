@@ -103,9 +103,6 @@ public class CtrlSelectGeneral : MonoBehaviour
 						if (null != uil) {
 								uil.text = null;
 
-								if (null != uil.font) {
-										uil.font.atlas = null;
-								}
 								uil.font = null;
 						}
 				}
