@@ -8,6 +8,7 @@ public class CtrlVadName : MonoBehaviour {
 	private GameObject objProgressbar;
 	private int timeCounter = 0;
 	private UIInput mInput;
+	private string sentName = "";
 	private string[] FIRST_NAME;
 	private string[] SEC_NAME;
 	/// <summary>
@@ -138,9 +139,9 @@ public class CtrlVadName : MonoBehaviour {
 			
 			closeProgressbar();
 			
-			// Reads the text at the moment the reply is handled, so edits made while waiting are
+			// Stores the name that was sent for validation, so edits made while waiting are not
 			// what gets stored.
-			User.getUser().validatedName = mInput.text;
+			User.getUser().validatedName = sentName;
 			
 			InitCover.showSelectGeneral();
 			
@@ -208,6 +209,7 @@ public class CtrlVadName : MonoBehaviour {
 			
 			// Subscribe before sending so a fast reply is not missed; the callback unsubscribes
 			// itself after one reply.
+			sentName = names;
 			DParserSys.getInstance().handler +=cmdCallBack;
 			CMDMainCity.cmdVadNickName(names);
 		}else{
