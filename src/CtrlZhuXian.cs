@@ -27,6 +27,8 @@ public class CtrlZhuXian : MonoBehaviour {
     /// </summary>
     private static int rflag = -1;
     private static string reason = string.Empty;
+    // Set when a claim reloads the list: the default task is clicked once the list's reply is in.
+    private static bool clickAfterInit = false;
 
     /// <summary>
     /// Response head codes matched against the h argument of cmdCallBack; each maps to one branch
@@ -156,6 +158,11 @@ public class CtrlZhuXian : MonoBehaviour {
             rflag = -1;
             setData();
             setListAdapter();
+            if (clickAfterInit)
+            {
+                clickAfterInit = false;
+                cmdClickTask(clickedTaskid);
+            }
         }
 
         if (rflag == F_ACCEPT_TASK_OK || rflag == F_CANCEL_TASK_OK || rflag == F_GETREWARD_TASK_OK)
@@ -173,9 +180,9 @@ public class CtrlZhuXian : MonoBehaviour {
                 int defalultTaskid = Task_main.getInstance().getDefaultTaskID();
                 if (defalultTaskid > 0)
                 {
-                    CMDTask.cmdMainTaskInit();
                     clickedTaskid = defalultTaskid;
-                    cmdClickTask(defalultTaskid);   
+                    clickAfterInit = true;
+                    cmdTaskInit();
                 }
             }
             else
@@ -195,6 +202,7 @@ public class CtrlZhuXian : MonoBehaviour {
         {
 
             rflag = -1;
+            clickAfterInit = false;
             showTips(string.Empty + reason);
         }
     }
