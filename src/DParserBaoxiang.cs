@@ -74,9 +74,9 @@ public class DParserBaoxiang : DataParser
         if (r == 0)
         {
             BoxOpenResultInfo obj = CaltenoJson.ToObject<BoxOpenResultInfo>(msg);
-            // obj.m is dereferenced without a check. The four currencies are copied into player
+            // obj.m is checked before use. The four currencies are copied into player
             // data before the open result is stored.
-            if (obj != null && obj.m.playerupdateinfo != null)
+            if (obj != null && obj.m != null && obj.m.playerupdateinfo != null)
             {
                 PlayerGameData.getInstance().m.player.token = obj.m.playerupdateinfo.token;
                 PlayerGameData.getInstance().m.player.sys_gold = obj.m.playerupdateinfo.sys_gold;
@@ -85,7 +85,10 @@ public class DParserBaoxiang : DataParser
             }
             // Stored even when obj is null, which clears BoxOpenResultInfo.
             BoxOpenResultInfo.setInstance(obj);
-            Debug.Log(BoxOpenResultInfo.getInstance().tolog());
+            if (obj != null && obj.m != null)
+            {
+                Debug.Log(BoxOpenResultInfo.getInstance().tolog());
+            }
         }
         else
         {
