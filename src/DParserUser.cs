@@ -85,13 +85,15 @@ public class DParserUser : DataParser {
 
 				Debug.LogWarning("                        数据比较结果几何："+num);
 				PlayerGameData.setInstance(playerData);
+				Debug.Log("解析出的玩家信息:");
+				Debug.Log(PlayerGameData.getInstance().toLog());
 			}catch(Exception e){
+				r=1;
+				re="Failed:"+e.Message;
 				Debug.LogWarning("11102 解析出错");
 				Debug.LogWarning(e.Message);
 				Debug.LogWarning(e.StackTrace);
 			}
-			Debug.Log("解析出的玩家信息:");
-			Debug.Log(PlayerGameData.getInstance().toLog());
 		}else
 		{
 			// Unlike the other parsers, no server error text is read for 11102; listeners only
