@@ -275,7 +275,7 @@ public class DParsetItem : DataParser
             for (int i = 0; i < currentList.Count; i++)
             {
                 GoodEquip item = currentList[i];
-                if (item != null)
+                if (item != null && oldE != null)
                 {
                     if (item.storeid == oldE.storeid)
                     {
