@@ -5,6 +5,8 @@ public class DataThread
 {
     private bool isRun;
 
+    private readonly object dataLock = new object();
+
     public Queue<string> data;
 
     public DataThread()
@@ -14,14 +16,15 @@ public class DataThread
 
     public void addData(string dat)
     {
-        if (null != this.data)
+        lock (this.dataLock)
         {
-            this.data.Enqueue(dat);
+            if (null != this.data)
+            {
+                this.data.Enqueue(dat);
+                return;
+            }
         }
-        else
-        {
-            UnityEngine.Debug.Log("  ERROR：DataThread  addData NULL");
-        }
+        UnityEngine.Debug.Log("  ERROR：DataThread  addData NULL");
     }
 
     public void run()
@@ -31,9 +34,18 @@ public class DataThread
         SocketDataParser socketDataParser = new SocketDataParser();
         while (this.isRun)
         {
-            if (null != this.data && this.data.Count > 0)
+            bool hasData = false;
+            string data = null;
+            lock (this.dataLock)
             {
-                string data = this.data.Dequeue();
+                if (null != this.data && this.data.Count > 0)
+                {
+                    data = this.data.Dequeue();
+                    hasData = true;
+                }
+            }
+            if (hasData)
+            {
                 socketDataParser.onDataReadFinished(null, null, data);
             }
             Thread.Sleep(200);
@@ -43,10 +55,13 @@ public class DataThread
     public void close()
     {
         this.isRun = false;
-        if (null != this.data)
+        lock (this.dataLock)
         {
-            this.data.Clear();
-            this.data = null;
+            if (null != this.data)
+            {
+                this.data.Clear();
+                this.data = null;
+            }
         }
     }
 }
