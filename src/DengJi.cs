@@ -286,6 +286,7 @@ public class DengJi : MonoBehaviour {
 		if(r == 1){
 			// With r equal to 1 the payload is read as a reason string.
 			reason = (string)obj;
+			rfalg = 1;
 		}
 		
 	}
