@@ -88,9 +88,12 @@ public class DycLoadMaincity : MonoBehaviour
                 }
                 foreach ( UISprite sp in uisprites)
                 {
-                    // A sprite whose atlas is null (one of the two triggers above) throws here,
+                    // A sprite whose atlas is null (one of the two triggers above) is skipped here,
                     // because only the material is reloaded, not the atlas.
-                    sp.atlas.spriteMaterial = mUI_Atals_Material ;
+                    if(sp.atlas != null)
+                    {
+                        sp.atlas.spriteMaterial = mUI_Atals_Material ;
+                    }
                 }
             }
             // The field isLock ends up true on every path, so it does not report whether the
