@@ -329,7 +329,7 @@ public class EquipCtrl : MonoBehaviour
 	void setGeneralEquipItem ()
 	{
 		
-		if (null != objEquipItem) {
+		if (null != objEquipItem && null != GeneralEquipInfo.getInstance () && null != GeneralEquipInfo.getInstance ().m) {
 			//  中下布局
 			GeneralEquipInfo ge = GeneralEquipInfo.getInstance ();
 			// One flag per slot, in the order given. The sprites named "equ" + type are matched to
