@@ -147,8 +147,7 @@ public class FightAction
 
         FightActionCmd skillCmd = new FightActionCmd();
         skillCmd.cmd = stream.readString();
-        // skillName is overwritten here and again for each effect, so it ends up holding the last
-        // command read.
+        // The attack's skillName is the skill command read here.
         attackCmd.skillName = skillCmd.cmd;
 
         actionCmds.Add(skillCmd);
@@ -160,7 +159,6 @@ public class FightAction
             FightActionCmd effectCmd = new FightActionCmd();
             effectCmd.values.Add(stream.readString());
             effectCmd.cmd = stream.readString();
-            attackCmd.skillName = effectCmd.cmd;
             effectCmd.values.Add(stream.readString());
             actionCmds.Add(effectCmd);
         }
