@@ -124,9 +124,9 @@ public class FightConst
 
     private FightConst()
     {
-        // init only creates the empty list. initActionCmds is not called, so isRegisteredCmd
-        // returns false until the list is filled.
+        // init creates the empty list and initActionCmds fills it with the known action commands.
         init();
+        initActionCmds();
     }
 
     private static FightConst _instance = null;
