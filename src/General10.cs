@@ -52,27 +52,32 @@ public class General10 : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		// These build a view without clearing the tab flags or destroying other views, so a later
-		// click on the same tab can add a second copy.
+		// These build or show a view without clearing the other tab flags or destroying other views.
 		if (m == 1) {
 			GameObject.Find ("Button_1").GetComponentInChildren<UISprite> ().spriteName = "subui_btn_tag_f";
-			obj_1 = NGUITools.AddChild (parent, Train);
+			if (obj_1 == null) {
+				obj_1 = NGUITools.AddChild (parent, Train);
+			}
+			obj_1.SetActive (true);
 			obj_1.transform.position = new Vector3 (0, 0, -0.5f);
 			m = 0;
 		} else if (m == 2) {
 			GameObject.Find ("Button_2").GetComponentInChildren<UISprite> ().spriteName = "subui_btn_tag_f";
 			obj_2 = NGUITools.AddChild (parent, Recruit);
 			obj_2.transform.position = new Vector3 (0, 0, -0.5f);
+			b_2 = false;
 			m = 0;
 		} else if (m == 3) {
 			GameObject.Find ("Button_3").GetComponentInChildren<UISprite> ().spriteName = "subui_btn_tag_f";
 			obj_3 = NGUITools.AddChild (parent, Equip);
 			obj_3.transform.position = new Vector3 (0, 0, -0.5f);
+			b_3 = false;
 			m = 0;
 		} else if (m == 4) {
 			GameObject.Find ("Button_4").GetComponentInChildren<UISprite> ().spriteName = "subui_btn_tag_f";
 			obj_4 = NGUITools.AddChild (parent, Zhenfa);
 			obj_4.transform.position = new Vector3 (0, 0, -0.5f);
+			b_4 = false;
 			m = 0;
 		}
 	}
