@@ -144,9 +144,9 @@ public class General20 : MonoBehaviour {
                 if (null != childObj) {
 
                     // Pushing z to 999999 moves the button out of view instead of deactivating it.
-                    // The gate uses <=, so at exactly level 11 or 15 the button is still hidden,
-                    // while the click handlers allow entry at that level.
-                    if (playerLevel <= openLevel) {
+                    // The gate uses <, so at exactly level 11 or 15 the button is shown,
+                    // matching the click handlers that allow entry at that level.
+                    if (playerLevel < openLevel) {
                         childObj.transform.localPosition = new Vector3(pos.x,pos.y, 999999f);
                     } else {
                         childObj.transform.localPosition = new Vector3(pos.x, pos.y, 0f);
@@ -297,7 +297,7 @@ public class General20 : MonoBehaviour {
 
         PlayerGameData data = PlayerGameData.getInstance();
         int playerLevel = data.getPlayerLevel();
-        // The gate here is < 15, so level 15 may enter even though updateLevelLimit hides the
+        // The gate here is < 15, so level 15 may enter, and updateLevelLimit shows the
         // button at 15.
         if (playerLevel < 15)
         {
