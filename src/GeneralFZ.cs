@@ -237,7 +237,7 @@ public class GeneralFZ
 		string animationName = string.Empty;
 		// Any failure, for example a missing clip, gives an empty name.
 		try{
-			animationName = animRole.animation.name;
+			animationName = animRole.CurrentClip.name;
 		}catch(Exception){
 			
 		}
