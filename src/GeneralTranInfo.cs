@@ -247,7 +247,7 @@ public class Trainmodel
 
     public string toFormat()
     {
-        return string.Format("{0}({1:p}   {2})", name, times * 100, cost);
+        return string.Format("{0}({1:p}   {2})", name, times, cost);
     }
     public string tolog()
     {
