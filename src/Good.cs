@@ -26,6 +26,8 @@ public class Good : MonoBehaviour
 	/// </summary>
 	private static int rfalg = -1;
 	private static string reason = string.Empty;
+	// The reply head of each tab's list request, by tab.
+	private static readonly int[] F_TAB_INIT = { 39100, 15100, 39301, 40101 };
 	private void Start()
 	{
 		this.adapterLcd();
@@ -130,7 +132,8 @@ public class Good : MonoBehaviour
 		// The list page resets to 0 to match the first page requested below (arguments 0 and 8).
 		CtrlCangkuList.currentPage = 0;
 		// The handler subscribes before the request is sent, so the reply cannot arrive unheard.
-		// cmdCallBack removes itself, so each subscription handles exactly one reply.
+		// It is removed first so that only one subscription exists, and it stays until OnDestroy.
+		DParsetItem.getInstance().handler -= new DParsetItem.DParserHandler(this.cmdCallBack);
 		DParsetItem.getInstance().handler += new DParsetItem.DParserHandler(this.cmdCallBack);
 		CMDGood.cmdStorgeInit(0, 8);
 	}
@@ -153,6 +156,7 @@ public class Good : MonoBehaviour
 		ShangDian.shopGoodFilterType = 1;
 		ShangDian.i = 1;
 		CtrlGoodShopList.currentPage = 0;
+		DParsetItem.getInstance().handler -= new DParsetItem.DParserHandler(this.cmdCallBack);
 		DParsetItem.getInstance().handler += new DParsetItem.DParserHandler(this.cmdCallBack);
 		CMDGood.cmdShopInit(1, 1, 0, 8);
 	}
@@ -173,6 +177,7 @@ public class Good : MonoBehaviour
 		// type QiangHua currently holds.
 		DParsetItem.flagReinforceEQquip = 0;
 		CtrlReforceList.currentPage = 0;
+		DParsetItem.getInstance().handler -= new DParsetItem.DParserHandler(this.cmdCallBack);
 		DParsetItem.getInstance().handler += new DParsetItem.DParserHandler(this.cmdCallBack);
 		CMDGood.cmdReforceInit(QiangHua.goodFilterType, 0, 8);
 	}
@@ -190,6 +195,7 @@ public class Good : MonoBehaviour
 		this.QiangHua_List.SetActive(false);
 		this.WeiPaiPrefabs.SetActive(true);
 		Good.itemid = 3;
+		DParsetItem.getInstance().handler -= new DParsetItem.DParserHandler(this.cmdCallBack);
 		DParsetItem.getInstance().handler += new DParsetItem.DParserHandler(this.cmdCallBack);
 		CMDGood.cmdWeiPaiInit();
 	}
@@ -199,13 +205,22 @@ public class Good : MonoBehaviour
 	/// </summary>
 	private void cmdCallBack(int h, int r, object obj)
 	{
-		DParsetItem.getInstance().handler -= new DParsetItem.DParserHandler(this.cmdCallBack);
 		UnityEngine.Debug.Log("    cmdCallBack   " + h + "   r:" + r);
+		// Only the reply to the open tab's own request is shown; one to a tab left before it came
+		// is dropped.
+		if (Good.itemid < 0 || Good.itemid >= Good.F_TAB_INIT.Length || h != Good.F_TAB_INIT[Good.itemid])
+		{
+			return;
+		}
 		Good.rfalg = r;
 		if (r == 1)
 		{
 			Good.reason = (string)obj;
 		}
+	}
+	private void OnDestroy()
+	{
+		DParsetItem.getInstance().handler -= new DParsetItem.DParserHandler(this.cmdCallBack);
 	}
 	private void Update()
 	{
