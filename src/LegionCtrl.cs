@@ -86,9 +86,8 @@ public class LegionCtrl : MonoBehaviour {
 		}
 	
 	public void load(int itemID){ 
-		// This switches on the static itemid, not the itemID parameter, so the argument is ignored
-		// and the current tab is reopened.
-		switch(itemid){
+		// This switches on the itemID parameter, so the requested tab is opened.
+		switch(itemID){
 			case 0:{
 				JiaRuJunTuanOnClicked();
 				break;
