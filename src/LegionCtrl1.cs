@@ -35,6 +35,9 @@ public class LegionCtrl1 : MonoBehaviour
 	static string reason=string.Empty;	//描述
 
 	static private  Dictionary<string ,int >hg;
+
+	// Requests sent and not yet answered; cmdCallBack stays subscribed until this reaches zero.
+	int pending=0;
 	// Use this for initialization
 	void Start ()
 	{
@@ -189,9 +192,12 @@ public class LegionCtrl1 : MonoBehaviour
 	 * */
 	void cmdCallBack(int h,int r,object obj)
 	{
-		// Unsubscribes before handling, so each request is answered by exactly one callback even
-		// though every tab click subscribes again.
-		DParserArmy.getInstance ().handler -= cmdCallBack;
+		// Unsubscribes before handling once the last outstanding request is answered; each tab
+		// click keeps a single subscription, so every reply is answered by exactly one callback.
+		if (System.Threading.Interlocked.Decrement (ref pending) <= 0) {
+			pending = 0;
+			DParserArmy.getInstance ().handler -= cmdCallBack;
+		}
 		Debug.Log ("   LegionCtrl1 cmdCallBack   "+h+"   r:"+r);
 		rfalg = r;
 		if (r == 1) {
@@ -220,6 +226,8 @@ public class LegionCtrl1 : MonoBehaviour
 		ChengYuan_List.SetActive(false);
 		ShenQing_List.SetActive(false);
 		// Subscribe before sending so a fast reply cannot arrive before the handler is attached.
+		System.Threading.Interlocked.Increment (ref pending);
+		DParserArmy.getInstance ().handler -= cmdCallBack;
 		DParserArmy.getInstance ().handler += cmdCallBack;
 		CMDLegion.cmdLegionInfoInit ();
 		
@@ -245,6 +253,8 @@ public class LegionCtrl1 : MonoBehaviour
 		CtrlLegionMember.currentPage=0;
 		CtrlLegionMember.clickedMemberId=-1;
 		
+		System.Threading.Interlocked.Increment (ref pending);
+		DParserArmy.getInstance ().handler -= cmdCallBack;
 		DParserArmy.getInstance ().handler += cmdCallBack;
 		CMDLegion.cmdLegionMemberInit (0);
 	}
@@ -265,6 +275,8 @@ public class LegionCtrl1 : MonoBehaviour
 		ChengYuan_List.SetActive(false);
 		ShenQing_List.SetActive(false);
 
+		System.Threading.Interlocked.Increment (ref pending);
+		DParserArmy.getInstance ().handler -= cmdCallBack;
 		DParserArmy.getInstance ().handler += cmdCallBack;
 		CMDLegion.cmdLegionKeJiInit ();
 		
@@ -286,6 +298,8 @@ public class LegionCtrl1 : MonoBehaviour
 		ChengYuan_List.SetActive(false);
 		ShenQing_List.SetActive(true);
 
+		System.Threading.Interlocked.Increment (ref pending);
+		DParserArmy.getInstance ().handler -= cmdCallBack;
 		DParserArmy.getInstance ().handler += cmdCallBack;
 		CMDLegion.cmdLegionApplyforInit ();
 		
