@@ -67,7 +67,7 @@ public class LoadMaterialGeneralIcon : MonoBehaviour
                 {
                     // Applies the same name filter as the check, so only the sprites that were
                     // inspected are changed.
-                    if (sp.name.StartsWith(temp))
+                    if (sp.name.StartsWith(temp) && sp.atlas != null)
                     {
                         sp.atlas.spriteMaterial = mUI_Atals_Material;
                     }
