@@ -64,7 +64,7 @@ public class LoadMaterialGoodIcon : MonoBehaviour
 				
 				foreach (UISprite sp in uisprites)
 				{
-					if (sp.name == temp)
+					if (sp.name == temp && sp.atlas != null)
 					{
 						sp.atlas.spriteMaterial = mUI_Atals_Material;
 					}
