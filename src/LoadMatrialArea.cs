@@ -28,7 +28,7 @@ public class LoadMatrialArea : MonoBehaviour
         string temp = "p";
         foreach (UISprite sp in uisprites)
         {
-            // A single sprite with no atlas triggers the repair, but that same sprite then throws
+            // A single sprite with no atlas triggers the repair; that same sprite is then skipped
             // at the assignment below.
             if (sp.atlas == null)
             {
@@ -63,7 +63,8 @@ public class LoadMatrialArea : MonoBehaviour
 				
                 foreach (UISprite sp in uisprites)
                 {
-                    sp.atlas.spriteMaterial = mUI_Atals_Material;
+                    if (sp.atlas != null)
+                        sp.atlas.spriteMaterial = mUI_Atals_Material;
                 }
                 temp = null;
 				this.isLock = true;
