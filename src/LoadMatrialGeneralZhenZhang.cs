@@ -63,7 +63,7 @@ public class LoadMatrialGeneralZhenZhang : MonoBehaviour
                 // 修复BUG
 				foreach (UISprite sp in uisprites)
                 {
-                     if(sp.name == temp)
+                     if(sp.name == temp && sp.atlas != null)
                      {
                       	 sp.atlas.spriteMaterial = mUI_Atals_Material;
                      }
