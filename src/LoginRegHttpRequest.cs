@@ -51,9 +51,9 @@ public class LoginRegHttpRequest {
 	public IEnumerator loginRequest(string name,string pwd,string channel,WWWListener listener){
 
 		string query = 
-			  "&userName="+name
-			+ "&password="+pwd
-			+ "&channel=" + channel
+			  "&userName="+Uri.EscapeDataString(name)
+			+ "&password="+Uri.EscapeDataString(pwd)
+			+ "&channel=" + Uri.EscapeDataString(channel)
 			+ CSURL.getPlatform();
 		
 		if(ISDEBUG){
@@ -230,10 +230,10 @@ public class LoginRegHttpRequest {
 	    if (!isUpdate)
         {
             string query =
-                "&userName=" + userName
-                + "&password=" + password
-                + "&gamename=" + userName
-                + "&email=" + email
+                "&userName=" + Uri.EscapeDataString(userName)
+                + "&password=" + Uri.EscapeDataString(password)
+                + "&gamename=" + Uri.EscapeDataString(userName)
+                + "&email=" + Uri.EscapeDataString(email)
                 + "&mobile=" + "-1"
                 + "&id=" + "-1"
                 + "&channel=" + channel
@@ -274,10 +274,10 @@ public class LoginRegHttpRequest {
         else
         {
             string query =
-                "&userName=" + userName
-                + "&password=" + password
-                + "&gamename=" + userName
-                + "&email=" + email
+                "&userName=" + Uri.EscapeDataString(userName)
+                + "&password=" + Uri.EscapeDataString(password)
+                + "&gamename=" + Uri.EscapeDataString(userName)
+                + "&email=" + Uri.EscapeDataString(email)
                 + "&mobile=" + "-1"
                 + "&id=" + "-1"
                 + "&channel=" + channel;
@@ -372,9 +372,9 @@ public class LoginRegHttpRequest {
 	 */
 	public IEnumerator selectorServerRequent(string userName,string gamename,string password,string uid,string sid,string channel,WWWListener listener){
 	     string query =
-                "&userName=" + userName
-                + "&password=" + password
-                + "&gamename=" + userName
+                "&userName=" + Uri.EscapeDataString(userName)
+                + "&password=" + Uri.EscapeDataString(password)
+                + "&gamename=" + Uri.EscapeDataString(userName)
                 + "&uid=" + uid
 				+ "&sid=" + sid
                 + "&channel=" + channel
