@@ -200,6 +200,7 @@ public class LoginUIControl : MonoBehaviour,WWWListener {
 		PlayerPrefs.Save();
 	}
 	void btnCloseUI(){
+		closeProgressbar();
 		gc();
 		DestroyImmediate(gameObject);
 		Resources.UnloadUnusedAssets();
