@@ -651,9 +651,9 @@ LegionCtrl.itemid=itemid;
 										subui1.SetActive (true);
 										subui1.transform.localPosition = new Vector3 (0, 0, 0);
 										subui1.transform.localScale = new Vector3 (1f, 1f, 1f);
-										// The component is fetched from prefabSettingUI, the
-										// field, not from the subui1 copy just created.
-										CtrlSetttingUI c1 = prefabSettingUI.GetComponent<CtrlSetttingUI> ();
+										// The component is fetched from the subui1 copy just
+										// created.
+										CtrlSetttingUI c1 = subui1.GetComponent<CtrlSetttingUI> ();
 										c1.openSettingUI ();
 										return;
 								}
