@@ -188,12 +188,18 @@ public class Mission : MonoBehaviour {
     {
 
         itemid = 0;
-        // Only Button_1 is switched here and other panels are not hidden; this relies on the main
-        // tab being the starting state.
         GameObject.Find("Button_1").GetComponentInChildren<UISprite>().spriteName = "subui_btn_tag_f";
+        GameObject.Find("Button_2").GetComponentInChildren<UISprite>().spriteName = "subui_btn_tag_n";
+        GameObject.Find("Button_4").GetComponentInChildren<UISprite>().spriteName = "subui_btn_tag_n";
 
         ZhuXianPrefabs.SetActive(true);
+        ZaJinDanPrefabs.SetActive(false);
+        TianShuPrefabs.SetActive(false);
+        MeiRiPrefabs.SetActive(false);
+
         ZhuXian_List.SetActive(true);
+        TianShu_List.SetActive(false);
+        MeiRi_List.SetActive(false);
 
         // Both selections are cleared so the new list selects its first task by default.
         CtrlZhuXian.clickedTaskid = -1;
