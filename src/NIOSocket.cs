@@ -184,8 +184,9 @@ public class NIOSocket
     public void reConnectSocket()
     {
         close();        
-        // The handler removes itself after the first successful reconnect, so each reconnect adds
-        // exactly one subscription.
+        // The handler removes itself after the first successful reconnect, and any subscription
+        // left by a failed attempt is removed first, so at most one subscription is ever active.
+        handler -= socketReReadyHandler;
         handler += socketReReadyHandler;
 
         string ip = User.getUser().ip;
