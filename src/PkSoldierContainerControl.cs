@@ -166,10 +166,10 @@ public class PkSoldierContainerControl : MonoBehaviour
 		GameObject  sprdefenderResultText1 = GameObject.Find("DlgSprResultText1");
 
 		// Only one result image stays. When winside is 1 the second image is removed; otherwise
-		// the first one is removed. Both objects must exist in the scene, because Find returning
-		// null would throw here.
+		// the first one is removed. An object that Find cannot return, such as one already removed
+		// or inside an inactive dialog, is skipped.
 		if(ipfmodem.battlereport.winside == 1){
-			UITexture texture1 = sprdefenderResultText1.GetComponent<UITexture>();
+			UITexture texture1 = sprdefenderResultText1 != null ? sprdefenderResultText1.GetComponent<UITexture>() : null;
 			if(null != texture1)
 			{
 				texture1.mainTexture = null;
@@ -179,7 +179,7 @@ public class PkSoldierContainerControl : MonoBehaviour
 			}
 			
 		}else{
-			UITexture texture = sprattackerResultText.GetComponent<UITexture>();
+			UITexture texture = sprattackerResultText != null ? sprattackerResultText.GetComponent<UITexture>() : null;
 			if(null != texture)
 			{
 				texture.mainTexture = null;
