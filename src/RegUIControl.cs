@@ -99,9 +99,6 @@ public class RegUIControl:MonoBehaviour ,WWWListener,UICommonListener
 		foreach(UILabel c in labels){
 			if(null!=c){
 				c.text=null;
-				if(null!=c.font){
-					c.font.atlas=null;
-				}
 				c.font=null;
 				
 			}
