@@ -28,7 +28,7 @@ public class RiceDealInfo
     }
     public string tolog()
     {
-        return tocmd() + "       " + m.tolog();
+        return tocmd() + "       " + (m == null ? "" : m.tolog());
     }
 }
 
