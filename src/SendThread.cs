@@ -20,6 +20,7 @@ public class SendThread
     /// </summary>
     public static Queue<Command> commandQuen;
     SocketAsyncEventArgs eventArgs;
+    private static readonly object sendLock = new object();
 
     public SendThread( Socket socket)
     {
@@ -34,7 +35,7 @@ public class SendThread
     }
 
     /// <summary>
-    /// Not synchronised, yet it is called from game code, the heartbeat thread and send-completion
+    /// Synchronised on sendLock, as it is called from game code, the heartbeat thread and send-completion
     /// callbacks.
     /// </summary>
     public void sendData(Command cmd)
@@ -42,11 +43,14 @@ public class SendThread
 
         if (commandQuen != null && cmd != null)
         {
-            commandQuen.Enqueue(cmd);
-            UnityEngine.Debug.Log(cmd.head + " added  |  type:" + cmd.type + "; queue count=:" + commandQuen.Count);           
-            if (!isWriting)
+            lock (sendLock)
             {
-                    doSendData();
+                commandQuen.Enqueue(cmd);
+                UnityEngine.Debug.Log(cmd.head + " added  |  type:" + cmd.type + "; queue count=:" + commandQuen.Count);           
+                if (!isWriting)
+                {
+                        doSendData();
+                }
             }
         }else
         {                        
@@ -59,13 +63,16 @@ public class SendThread
     /// </summary>
     public void reSendCmd()
     {
-        if (commandQuen != null && commandQuen.Count > 0)
+        lock (sendLock)
         {
-            Command cmd = commandQuen.Dequeue();
-            if (cmd != null)
+            if (commandQuen != null && commandQuen.Count > 0)
             {
-                isWriting = false;
-                sendData(cmd);
+                Command cmd = commandQuen.Dequeue();
+                if (cmd != null)
+                {
+                    isWriting = false;
+                    sendData(cmd);
+                }
             }
         }
     }
@@ -75,6 +82,8 @@ public class SendThread
     /// </summary>
     public  void doSendData()
     {
+        lock (sendLock)
+        {
         Command cmd = commandQuen.Peek();
         if (!isWriting&& eventArgs != null && cmd != null)
         {            
@@ -92,6 +101,7 @@ public class SendThread
         {
             MainCityControl.showTips("未连接服务器! ");
         }
+        }
     }
     /// <summary>
     /// Blocks in the heartbeat loop, so it must run on its own thread. The first heartbeat goes out
@@ -106,6 +116,8 @@ public class SendThread
                     while (isRun)
                     {
                         Thread.Sleep(1000 * 60);
+                        if (eventArgs == null)
+                            break;
                         NIOSocket.cmdHeart();
                     }
     }
@@ -114,6 +126,8 @@ public class SendThread
         UnityEngine.Debug.Log("sendCompleted_Handler:" + e.SocketError);        
         if (e.SocketError == SocketError.Success)
         {
+            lock (sendLock)
+            {
             isWriting = false;
             if (commandQuen != null)
             {
@@ -126,6 +140,7 @@ public class SendThread
             if (commandQuen != null && commandQuen.Count > 0 && !isWriting)
             {
                 doSendData();
+            }
             }
         }
         else
