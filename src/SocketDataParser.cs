@@ -82,7 +82,7 @@ public class SocketDataParser
 
         if (msg.Contains(t4))
         {
-            msg = msg.Replace(t4, "天赋-商铺");
+            msg = msg.Replace("天赋-商铺", t4).Replace(t4, "天赋-商铺");
         }
 
         if (dataParser != null)
