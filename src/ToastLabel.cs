@@ -28,7 +28,9 @@ public class ToastLabel : MonoBehaviour {
 	
 	void loadLabel(){
 		GameObject obj = GameObject.FindGameObjectWithTag("labeltoast");
-		label = obj.GetComponent<UILabel> ();
+		if(null != obj){
+			label = obj.GetComponent<UILabel> ();
+		}
 	}
 	
 	void reset(){
