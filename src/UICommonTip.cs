@@ -368,9 +368,8 @@ public class UICommonTip : MonoBehaviour
 							gc();
 							if(listener!=null){
 								listener.doCancel();
-							}else{
-								doClose();
 							}
+							doClose();
 							
 							listener = null;
 						}else{
