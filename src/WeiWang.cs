@@ -379,8 +379,8 @@ public class WeiWang : MonoBehaviour
 
         DparserRank.getInstance().handler += cmdCallBack;
 
-        // The request is sent with page before page is reset to 0 below.
-        CMDRankList.cmdWeiWangInit(page);
+        // The request is sent for page 0, and page is reset to 0 below.
+        CMDRankList.cmdWeiWangInit(0);
 
 
         GuoJia = 1;
