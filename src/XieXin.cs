@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;using System.Text;public class XieXin:MonoBehaviour{ public UILabel ZhuTi; public UILabel NeiRong; public UILabel ShouXinRen; public GameObject TiShiXinXi; public UILabel FaSongChengGong; private int i,j;public static int mailFlag;//0 xin jian 2 legion mail
 	const int F_UPDATE_PAGE = 45103;static int rfalg = -1;static string reason = string.Empty;public XieXin(){}
+	string legionMailTo;
 	/// <summary>
 	/// The status popup starts hidden and is shown only while Update's counter j runs.
 	/// </summary>
@@ -68,9 +69,10 @@ using System;using System.Text;public class XieXin:MonoBehaviour{ public UILabel
 				// Recipients handed over from other screens are consumed once: the legion name
 				// wins, then a player clicked on the map, then the ranking list.
 				if(LegionCtrl1.mailToName != null && LegionCtrl1.mailToName.Length > 0) {
-					// mailFlag 2 routes the send to the legion command; 0 sends to a single
-					// player.
+					// mailFlag 2 routes the send to the legion command while the recipient is
+					// the one handed over; 0 sends to a single player.
 					mailFlag = 2;
+					legionMailTo = LegionCtrl1.mailToName;
 					label.text = LegionCtrl1.mailToName;
 					LegionCtrl1.mailToName = string.Empty;
 				}else if(ClickAreaButton.playerNameMailTo != null && ClickAreaButton.playerNameMailTo.Length > 0) {
@@ -111,7 +113,7 @@ using System;using System.Text;public class XieXin:MonoBehaviour{ public UILabel
 		}else {
 			// The subject is not checked; a placeholder subject is sent as written.
 			DParserLetter.getInstance().handler += cmdCallBack;
-			if(mailFlag == 0)
+			if(mailFlag == 0 || toname != legionMailTo)
 				CMDMail.cmdMailSend(title,text,toname);
 			else					CMDMail.cmdMailLegionSend(title,text,toname);				
 			ZhuTi.text = string.Empty;
