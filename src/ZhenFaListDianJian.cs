@@ -31,7 +31,7 @@ public class ZhenFaListDianJian : MonoBehaviour {
         float yEnd = -120f;
         float xDis = xEnd - xBegin;
         float yDis = 0;
-        int cnt = idelGeneralIDList.Count;
+        int cnt = idelGeneralIDList != null ? idelGeneralIDList.Count : 0;
        
         for (int i = 0; i < cnt; i++) {
             int generalId = idelGeneralIDList[i];
