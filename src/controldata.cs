@@ -1183,7 +1183,7 @@ public class CangKu : MonoBehaviour, UICommonListener
     private static Dictionary<string, int> ff;
     private static Dictionary<string, int> fg;
 
-    private const int F_INIT_OK = 39302;
+    private const int F_INIT_OK = 39100;
     private const int F_ADD_POSITION = 39102;
     private const int F_NEXT_PAGE = 110;
     private const int F_LAST_PAGE = 119;
@@ -1293,8 +1293,8 @@ public class CangKu : MonoBehaviour, UICommonListener
     void Update()
     {
 
-        // F_INIT_OK shares its number with the equipment reinforce command, so a reply with that
-        // head also refreshes this panel.
+        // F_INIT_OK matches the head of the storage list request, so a reply with that head
+        // refreshes this panel.
         if (rflag == F_INIT_OK)
         {
             rflag = -1;
