@@ -224,9 +224,6 @@ public class AreaControl : MonoBehaviour {
 		foreach (UILabel lab in labels) {
 			if (null != lab) {
 				lab.text = null;
-				if (null != lab.font) {
-					lab.font.atlas = null;
-				}
 				lab.font = null;
 			}
 		}

@@ -177,10 +177,6 @@ public class CSBattleDetailUi : MonoBehaviour {
             if (null != lb)
             {
                 lb.text = null;
-                if (null != lb.font)
-                {
-                    lb.font.atlas = null;
-                }
                 lb.font = null;
             }
         }

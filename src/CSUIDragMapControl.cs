@@ -316,10 +316,6 @@ public class CSUIDragMapControl : MonoBehaviour
 			if (null != label)
 			{
 				label.text = null;
-				if (null != label.font)
-				{
-					label.font.atlas = null;
-				}
 				label.font = null;
 			}
 		}

@@ -725,10 +725,6 @@ public class CtrlBattleScene11 : MonoBehaviour
             if (null != tmp)
             {
                 tmp.text = null;
-                if (null != tmp.font)
-                {
-                    tmp.font.atlas = null;
-                }
                 tmp.font = null;
                 Destroy(tmp.gameObject);
             }
@@ -777,10 +773,6 @@ public class CtrlBattleScene11 : MonoBehaviour
                 if (null != tmp)
                 {
                     tmp.text = null;
-                    if (null != tmp.font)
-                    {
-                        tmp.font.atlas = null;
-                    }
                     tmp.font = null;
                     Destroy(tmp.gameObject);
                 }

@@ -89,9 +89,6 @@ public  class CtrlLoading : MonoBehaviour
 						if (null != uil) {
 								uil.text = null;
 
-								if (null != uil.font) {
-										uil.font.atlas = null;
-								}
 								uil.font = null;
 						}
 				}

@@ -34,12 +34,6 @@ public class CtrlSetttingUI : MonoBehaviour, UICommonListener
             if (null != u)
             {
                 u.text = null;
-                if (null != u.font)
-                {
-                    // The atlas reference is cleared before the font itself, because the font can
-                    // no longer be reached once u.font is null.
-                    u.font.atlas = null;
-                }
                 u.font = null;
             }
         }

@@ -82,9 +82,6 @@ public class CtrlVadName : MonoBehaviour {
 		foreach( UILabel lab in labels ){
 			if( null != lab ){
 				lab.text = null;
-				if( null != lab.font ){
-					lab.font.atlas = null;
-				}
 				lab.font = null;
 			}
 		}

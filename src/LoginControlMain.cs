@@ -99,9 +99,6 @@ public class LoginControlMain : MonoBehaviour,WWWListener,UICommonListener,Selme
 				foreach( UILabel lab in labels ){
 					if( null != lab ){
 						lab.text = null;
-						if( null != lab.font ){
-							lab.font.atlas = null;
-						}
 						lab.font = null;
 					}
 				}

@@ -83,9 +83,6 @@ public class LoginUIControl : MonoBehaviour,WWWListener {
 		foreach(UILabel c in labels){
 			if(null!=c){
 				c.text=null;
-				if(null!=c.font){
-					c.font.atlas=null;
-				}
 				c.font=null;
 
 			}

@@ -71,9 +71,6 @@ public class RotateProgress : MonoBehaviour
     	foreach(UILabel m in ls){
     		if(null!=m) {
     			m.text = null;
-    			if(null!=m.font){
-    				m.font.atlas = null;
-    			}
     			m.font=null;
     		}
     	}

@@ -101,10 +101,6 @@ public class SelectServerControl : MonoBehaviour, WWWListener
             if (null != label)
             {
                 label.text = null;
-                if (null != label.font)
-                {
-                    label.font.atlas = null;
-                }
                 label.font = null;
             }
         }
@@ -563,10 +559,6 @@ public class SelectServerControl : MonoBehaviour, WWWListener
             if (null != label)
             {
                 label.text = null;
-                if (null != label.font)
-                {
-                    label.font.atlas = null;
-                }
                 label.font = null;
             }
         }

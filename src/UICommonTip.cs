@@ -69,9 +69,6 @@ public class UICommonTip : MonoBehaviour
 		foreach (UILabel l in lbs) {
 			if(null != l){
 				l.text = null;
-				if(null != l.font){
-					l.font.atlas = null;
-				}
 				l.font = null ;
 			}
 		}

@@ -269,9 +269,6 @@ public class WorldCityControl : MonoBehaviour {
 			foreach (UILabel lb in lbs) {
 				if (null != lb) {
 					lb.text = null;
-					if (null != lb.font) {
-						lb.font.atlas = null;
-					}
 					lb.font = null;
 				}
 			}
@@ -309,9 +306,6 @@ public class WorldCityControl : MonoBehaviour {
 		foreach (UILabel lb in lbs) {
 			if (null != lb) {
 				lb.text = null;
-				if (null != lb.font) {
-					lb.font.atlas = null;
-				}
 				lb.font = null;
 			}
 		}

@@ -254,10 +254,6 @@ public class ZhenZhanControl : MonoBehaviour {
             if (null != lb)
             {
                 lb.text = null;
-                if (null != lb.font)
-                {
-                    lb.font.atlas = null;
-                }
                 lb.font = null;
                 
             }

@@ -98,7 +98,6 @@ public class UIAtlas : MonoBehaviour
 
 public class UIFont : MonoBehaviour
 {
-    public UIAtlas atlas { get; set; }
     public Material material { get; set; }
 }
 
