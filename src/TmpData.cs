@@ -447,8 +447,8 @@ public class testpk1 : MonoBehaviour
             }
         }
 
-        // GetKey is true on every held frame, so holding Escape can start several scene loads.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame of the press, so holding Escape starts one scene load.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             StartCoroutine(loadZhenZhanDetailScene());
         }
