@@ -25,6 +25,7 @@ public class CtrlSelectGeneral : MonoBehaviour
 		public UILabel labelTips;
 		private int selectdGeneralIndex = 1;
 		UIInput minput;
+		private string sentName = "";
 	
 		GameObject objProgressbar;
 		private AsyncOperation asynOper;
@@ -319,6 +320,7 @@ public class CtrlSelectGeneral : MonoBehaviour
 				if (null != item && null != generalName && generalName.Length > 0) {		
 						showProgressbar ();
 						DParserSys.getInstance ().handler += new DParserSys.DParserHandler (cmdNameVadCallBack);
+						sentName = generalName;
 						CMDMainCity.cmdVadNickName (generalName);		
 				} else {
 						reason = " error ";
@@ -388,7 +390,7 @@ public class CtrlSelectGeneral : MonoBehaviour
 						rflag = -1;
 						DParserSys.getInstance ().handler += new DParserSys.DParserHandler (cmdCallBack);
 						InitGeneralItem item = InitGeneralInfo.getInstance ().getGeneralByKey (selectdGeneralIndex);
-						string generalName = minput.text;
+						string generalName = sentName;
 						Debug.Log (item.tolog()+"       "+generalName);
 						CMDMainCity.cmdSelectGeneral (item.sid, selectdGeneralIndex, generalName);
 				}
