@@ -263,6 +263,7 @@ public class JunTuan1 : MonoBehaviour {
 		}
 		if(r == 1){
 			reason = (string)obj;
+			rfalg = 1;
 		}
 		
 	}

@@ -403,6 +403,7 @@ public class WeiWang : MonoBehaviour
         if (r == 1)
         {
             reason = (string)obj;
+            rfalg = 1;
         }
 
     }
