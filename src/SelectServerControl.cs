@@ -171,6 +171,7 @@ public class SelectServerControl : MonoBehaviour, WWWListener
 
     void clickBtnClose()
     {
+        closeProgressbar();
         InitCover.showMainCover();
         destroyUI();
     }
