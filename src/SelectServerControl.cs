@@ -268,6 +268,7 @@ public class SelectServerControl : MonoBehaviour, WWWListener
 
     private void connectSocket(string ip, int port)
     {
+        NIOSocket.getInstance().handler -= new NIOSocket.SocketReadyHandler(socketReadyHandler);
         NIOSocket.getInstance().handler += new NIOSocket.SocketReadyHandler(socketReadyHandler);
         NIOSocket.getInstance().connectServer(ip, port, null);
     }
