@@ -271,4 +271,13 @@ public class GoodsTests
         Assert.Contains("LabelContent: 金箱子数量不足", s.Until("数量不足"));
         Assert.DoesNotContain("LabelItemName", s.Show());
     }
+
+    [Fact]
+    public void TheShopTappedBeforeTheWarehousesReplyStillListsItsGoods()
+    {
+        Session s = new Session();
+        s.EnterCityAsTester();
+        s.Do("click btnGood", "wait 0.3", "send ShangDianOnClicked");
+        Assert.Contains("Label_Name: [0000ff]钢刀", s.Until("90000银币"));
+    }
 }

@@ -260,4 +260,23 @@ public class LegionTests
         s.Do("send btnClickSingleOK", "send clickBtnJuanZhen", "type InputJunZhenCopper 99999", "send clickBtn2Confirm");
         Assert.Contains("LabelContent: 银币不足", s.Until("银币不足"));
     }
+
+    [Fact]
+    public void TheJumpBoxOpensTheTypedPageCountingFromOne()
+    {
+        Session s = OpenLegion();
+        s.Do("type Input_Var 2", "send clickBtnPageGo");
+        s.Until("Label_MingCheng: [ffffff]满员营");
+        Assert.DoesNotContain("超出范围", s.Show());
+        s.Do("type Input_Var 1", "send clickBtnPageGo");
+        Assert.Contains("Label_MingCheng: [ffffff]虎豹营", s.Until("虎豹营"));
+    }
+
+    [Fact]
+    public void ATabTappedBeforeTheLastTabsReplyStillFillsItsList()
+    {
+        Session s = CreateLegion();
+        s.Do("send JTChengYuanOnClicked", "send JTKeJiOnClicked");
+        Assert.Contains("VLabel_JinRiJuanZeng: [ffffff]1200/5000", s.Until("VLabel_MingCheng: [ffffff]军团攻击"));
+    }
 }

@@ -201,6 +201,9 @@ public class MailChatRankTests
         Assert.Contains("46304|0|0|10|0", server.ReceivedSnapshot());
         Assert.Equal(1, Count(screen, "Label_2: admiral"));
         Assert.Contains("Label_6: 52000", screen);
+        int firstPages = server.ReceivedSnapshot().Count(f => f == "46304|0|0|10|0");
+        s.Do("send ChaKanOnClick", "wait 0.3", "send QuanBuOnClick", "wait 0.3");
+        Assert.Equal(firstPages + 1, server.ReceivedSnapshot().Count(f => f == "46304|0|0|10|0"));
 
         s.Do("send JunTuanOnClicked", "wait 0.3");
         screen = s.Show();
@@ -252,5 +255,21 @@ public class MailChatRankTests
         s.Until(NextPage);
         Assert.Equal(pageOne + 1, server.ReceivedSnapshot().Count(f => f == "46305|0|1|10|0"));
         Assert.DoesNotContain("46305|0|2|10|0", server.ReceivedSnapshot());
+    }
+
+    [Fact]
+    public void AfterALegionMailAReplyInTheSamePanelGoesToThePlayer()
+    {
+        Session s = InCity();
+        LegionCtrl1.mailToName = "军团邮件";
+        ClickMainBtn.mMainCityControl.setMail(1, 4);
+        s.Until("Label_ShouXinRen: 军团邮件");
+        s.Do("type Input_ZhuTi notice", "type Input_NeiRong 集合", "send FaSongOnClick");
+        s.Until("发送成功");
+        s.Do("send WanJiaOnClicked", "wait 0.5");
+        s.Until("Label_BiaoTi: 结盟");
+        s.Do("click button", "send CaltenoFuOnClick");
+        s.Do("type Input_ShouXinRen bob", "type Input_ZhuTi re", "type Input_NeiRong 好", "send FaSongOnClick", "wait 0.5");
+        Assert.Contains("45103|re|好|bob", server.ReceivedSnapshot());
     }
 }

@@ -293,4 +293,16 @@ public class MainCityTests
         tester.Do("wait 2");
         Assert.DoesNotContain("LabelContent", tester.Show());
     }
+
+    [Fact]
+    public void ASecondTapWhileAButtonIsPressedIsIgnored()
+    {
+        Session s = new Session();
+        s.EnterCityAsTester();
+        Vector3 scale = GameObject.Find("btnMail").transform.localScale;
+        int lists = server.ReceivedSnapshot().Length;
+        s.Do("click btnMail", "click btnMail", "wait 1");
+        Assert.Equal(scale, GameObject.Find("btnMail").transform.localScale);
+        Assert.Single(server.ReceivedSnapshot().Skip(lists), f => f.StartsWith("45100|"));
+    }
 }

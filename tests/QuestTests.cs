@@ -105,4 +105,14 @@ public class QuestTests
         s.Do("send btnClickSingleOK", "send ZaJinDanOnClicked", "wait 0.5", "send clickBtnHitTen");
         Assert.Contains("LabelContent: 锤子不足", s.Until("锤子不足"));
     }
+
+    [Fact]
+    public void BackOnTheMainTabTheDailyQuestsAreGone()
+    {
+        Session s = OpenQuests();
+        s.Do("send MeiRiOnClicked");
+        s.Until("每日征收");
+        s.Do("send ZhuXianOnClicked", "wait 0.5");
+        Assert.DoesNotContain("每日征收", s.Until("Label: 招贤纳士"));
+    }
 }

@@ -148,4 +148,14 @@ public class WayInTests
         Assert.Contains("LabelName: tester", s.Until("scene: s_maincity"));
         Assert.Equal(sent + 1, server.ReceivedSnapshot().Count(f => f == "11102|"));
     }
+
+    [Fact]
+    public void EscapeClosesTheNewAccountsTip()
+    {
+        Session s = new Session();
+        s.Do("send btnStart");
+        s.Until("用户名:");
+        s.Do("wait 2", "key escape", "wait 0.5");
+        Assert.DoesNotContain("LabelTitle: 系统提示", s.Show());
+    }
 }
