@@ -158,7 +158,7 @@ public class CtrlLegionMember : MonoBehaviour, UICommonListener
         {
             // Index of the last zero-based page: 25 rows give 2 and 24 rows give 1. Next is
             // allowed while currentPage is below it.
-            int totalPage = (legionMember.m.rowscount - 1) / 12;
+            int totalPage = (legionMember.m.rowscount - 1) / CMDLegion.LINES_PER_PAGE;
             if (currentPage < totalPage)//是否是最后一页
             {
                 DParserArmy.getInstance().handler += new DParserArmy.DParserHandler(cmdNextPageCallBack);
@@ -182,7 +182,7 @@ public class CtrlLegionMember : MonoBehaviour, UICommonListener
         {
             // The page count rounded up. The typed page must be above 0 and at most this count;
             // with 25 rows 1 to 3 are accepted.
-            int totalPage = (legionMember.m.rowscount + 11) / 12;
+            int totalPage = (legionMember.m.rowscount + CMDLegion.LINES_PER_PAGE - 1) / CMDLegion.LINES_PER_PAGE;
 
             string txt = string.Empty;
 
@@ -810,7 +810,7 @@ public class CtrlLegionMember : MonoBehaviour, UICommonListener
                 case "Label_Page":
                     // Uses the same integer page count as paging, so with 25 rows the label reads
                     // "3/2" on the last page index.
-                    label.text = (currentPage + 1) + "/" + (LegionMemberInfo.getInstance().m.rowscount / 12);
+                    label.text = (currentPage + 1) + "/" + (LegionMemberInfo.getInstance().m.rowscount / CMDLegion.LINES_PER_PAGE);
                     break;
                 case "LabelInput":
                     // Pre-fills the jump box with the page after the current one, 1-based.
