@@ -35,6 +35,8 @@ public class General20 : MonoBehaviour {
     /// loaded; Start reads it before any click sets it.
     /// </summary>
     public static int itemid = 0;
+    // The reply head of each tab's list request, by tab.
+    private static readonly int[] F_TAB_INIT = { 41100, 41200, 14101, 39205, 42103, 42201, 41300 };
 
 
     /// <summary>
@@ -255,8 +257,9 @@ public class General20 : MonoBehaviour {
         objEquipList.SetActive(false);
 
 		itemid = 0;
-		// Each tab open subscribes cmdCallBack before sending its request; the callback
-		// unsubscribes itself on the first reply.
+		// Each tab open subscribes cmdCallBack once before sending its request; the callback
+		// unsubscribes itself on the reply to the open tab's request.
+		DParserGeneral.getInstance().handler -= new DParserGeneral.DParserHandler(cmdCallBack);
 		DParserGeneral.getInstance().handler += new DParserGeneral.DParserHandler(cmdCallBack);
 		CMDGeneral.cmdTrainInit();
 	}
@@ -289,6 +292,7 @@ public class General20 : MonoBehaviour {
         objEquipList.SetActive(false);
 
 		itemid = 1;
+		DParserGeneral.getInstance().handler -= new DParserGeneral.DParserHandler(cmdCallBack);
 		DParserGeneral.getInstance().handler += new DParserGeneral.DParserHandler(cmdCallBack);
 		CMDGeneral.cmdZhaoMuInit();
 	}
@@ -336,6 +340,7 @@ public class General20 : MonoBehaviour {
 		// Resets the static conscription counters so a new session starts from zero.
 		CtrlZhenBing.solderRecirted = 0;
 		CtrlZhenBing.soilderAddedNubmer = 0;
+		DParserGeneral.getInstance().handler -= new DParserGeneral.DParserHandler(cmdCallBack);
 		DParserGeneral.getInstance().handler += new DParserGeneral.DParserHandler(cmdCallBack);
 		CMDGeneral.cmdZhengBingInit();
 	}
@@ -366,6 +371,7 @@ public class General20 : MonoBehaviour {
         objEquipList.SetActive(true);
 
 		itemid = 3;
+		DParserGeneral.getInstance().handler -= new DParserGeneral.DParserHandler(cmdCallBack);
 		DParserGeneral.getInstance().handler += new DParserGeneral.DParserHandler(cmdCallBack);
 		// Requests the equipment list for type 1; the follow-up general-equipment request is
 		// chained in cmdCallBack.
@@ -398,6 +404,7 @@ public class General20 : MonoBehaviour {
         objEquipList.SetActive(false);
 
 		itemid = 4;
+		DParserGeneral.getInstance().handler -= new DParserGeneral.DParserHandler(cmdCallBack);
 		DParserGeneral.getInstance().handler += new DParserGeneral.DParserHandler(cmdCallBack);
 		CMDGeneral.cmdZhengFaInit();
 	}
@@ -437,6 +444,7 @@ public class General20 : MonoBehaviour {
         objEquipList.SetActive(false);
 
 		itemid = 5;
+		DParserGeneral.getInstance().handler -= new DParserGeneral.DParserHandler(cmdCallBack);
 		DParserGeneral.getInstance().handler += new DParserGeneral.DParserHandler(cmdCallBack);
 		CMDGeneral.cmdKeJiInit();
 	}
@@ -476,6 +484,7 @@ public class General20 : MonoBehaviour {
         objEquipList.SetActive(false);
 
 		itemid = 6;
+		DParserGeneral.getInstance().handler -= new DParserGeneral.DParserHandler(cmdCallBack);
 		DParserGeneral.getInstance().handler += new DParserGeneral.DParserHandler(cmdCallBack);
 		CMDGeneral.cmdPaiYangInit();
 	}
@@ -486,6 +495,11 @@ public class General20 : MonoBehaviour {
 	/*******************界面操作 Start*****************/
 	private void cmdCallBack(int h, int r, object obj) {
 		Debug.Log ("    cmdCallBack   " + h + "   r:" + r);
+		// Only the replies to the open tab's own requests are taken; one to a tab left before it
+		// came leaves the handler waiting. The equipment tab's list (39206) asks for 39205.
+		if (itemid >= 0 && itemid < F_TAB_INIT.Length && h != F_TAB_INIT[itemid] && !(itemid == 3 && h == 39206)) {
+			return;
+		}
 		// Unsubscribing first makes each reply handled once; removing a delegate built from the
 		// same method removes one matching subscription.
 		DParserGeneral.getInstance().handler -= new DParserGeneral.DParserHandler(cmdCallBack);

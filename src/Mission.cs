@@ -21,6 +21,8 @@ public class Mission : MonoBehaviour {
     /// command is sent.
     /// </summary>
     public static int itemid;
+    // The reply head of each tab's list request, by tab (tab 2 sends none).
+    private static readonly int[] F_TAB_INIT = { 44202, 44301, 0, 90101 };
 
     /// <summary>
     /// Holds the r value of the last response: 0 shows the current tab, 1 shows the failure reason,
@@ -126,6 +128,12 @@ public class Mission : MonoBehaviour {
 
     private void cmdCallBack(int h, int r, object obj)
     {
+        // Only the reply to the open tab's own request is taken; one to a tab left before it came
+        // leaves the handler waiting.
+        if (itemid >= 0 && itemid < F_TAB_INIT.Length && h != F_TAB_INIT[itemid])
+        {
+            return;
+        }
         DParserTask.getInstance().handler -= cmdCallBack;
         Debug.Log("    cmdCallBack   "+h+"   r:"+r);
         // Any r other than 0 or 1 is stored but neither branch in Update handles it, so it stays
@@ -205,6 +213,7 @@ public class Mission : MonoBehaviour {
         CtrlZhuXian.clickedTaskid = -1;
         CtrlMeiRi.clickedTaskid = -1;
 
+        DParserTask.getInstance().handler -= cmdCallBack;
         DParserTask.getInstance().handler += cmdCallBack;
         CMDTask.cmdMainTaskInit();
     }
@@ -231,6 +240,7 @@ public class Mission : MonoBehaviour {
         CtrlZhuXian.clickedTaskid = -1;
         CtrlMeiRi.clickedTaskid = -1;
 
+        DParserTask.getInstance().handler -= cmdCallBack;
         DParserTask.getInstance().handler += cmdCallBack;
         CMDTask.cmdDailyTaskInit();
     }
@@ -256,6 +266,7 @@ public class Mission : MonoBehaviour {
         TianShu_List.SetActive(false);
         MeiRi_List.SetActive(false);
 
+        DParserTask.getInstance().handler -= cmdCallBack;
         DParserTask.getInstance().handler += cmdCallBack;
         CMDTask.cmdEggsInnit();
     }
