@@ -17,6 +17,8 @@ public class Homeoffice20 : MonoBehaviour
     public GameObject objCommonTips;
 
     public static int itemid;
+    // The reply head of each tab's request, by tab.
+    private static readonly int[] F_TAB_INIT = { 14105, 12400, 14103, 43101, 12300, 13100 };
 
     public int flag = -1;
 
@@ -93,6 +95,7 @@ public class Homeoffice20 : MonoBehaviour
         obj6.SetActive(false);
         // The handler is attached before sending so the reply cannot arrive unheard. The callback
         // detaches itself.
+        DParserUser.getInstance().handler -= MyMessageCallBack;
         DParserUser.getInstance().handler += MyMessageCallBack;
         CMDHomeOffice.cmdMyMessage();
     }
@@ -120,6 +123,7 @@ public class Homeoffice20 : MonoBehaviour
             Debug.LogWarning(e.StackTrace);
         }
         ClickMainBtn.mMainCityControl.showProgressBar();
+        DParserUser.getInstance().handler -= MyMessageCallBack;
         DParserUser.getInstance().handler += MyMessageCallBack;
         CMDHomeOffice.cmdZhenZhouInit();
     }
@@ -138,6 +142,7 @@ public class Homeoffice20 : MonoBehaviour
         obj4.SetActive(false);
         obj5.SetActive(false);
         obj6.SetActive(false);
+        DParserUser.getInstance().handler -= MyMessageCallBack;
         DParserUser.getInstance().handler += MyMessageCallBack;
         CMDHomeOffice.cmdShuChengInit();
     }
@@ -156,6 +161,7 @@ public class Homeoffice20 : MonoBehaviour
         obj1.SetActive(false);
         obj5.SetActive(false);
         obj6.SetActive(false);
+        DParserSys_UI.getInstance().handler -= sysuiCallBack;
         DParserSys_UI.getInstance().handler += sysuiCallBack;
         CMDHomeOffice.cmdShanDuiInit();
     }
@@ -174,6 +180,7 @@ public class Homeoffice20 : MonoBehaviour
         obj4.SetActive(false);
         obj1.SetActive(false);
         obj6.SetActive(false);
+        DParserUser.getInstance().handler -= MyMessageCallBack;
         DParserUser.getInstance().handler += MyMessageCallBack;
         CMDHomeOffice.cmdShengGuangInit();
     }
@@ -197,6 +204,7 @@ public class Homeoffice20 : MonoBehaviour
 
     public void refreshLianCao()
     {
+        DParserUser.getInstance().handler -= MyMessageCallBack;
         DParserUser.getInstance().handler += MyMessageCallBack;
         CMDHomeOffice.cmdFoodInit();
     }
@@ -282,7 +290,11 @@ public class Homeoffice20 : MonoBehaviour
 
     private void MyMessageCallBack(int h, int r, object obj)
     {
-        // Detaches first, so one request gets exactly one handled reply.
+        // Only the reply to the open tab's own request is taken; one to a tab left before it came
+        // leaves the handler waiting. Then it detaches, so one request gets exactly one handled
+        // reply.
+        if (itemid >= 0 && itemid < F_TAB_INIT.Length && h != F_TAB_INIT[itemid])
+            return;
         DParserUser.getInstance().handler -= MyMessageCallBack;
         Debug.Log("  内政 MyMessageCallBack  " + itemid + "   h:" + h + "   r:" + r);
         rfalg = r;
@@ -293,6 +305,8 @@ public class Homeoffice20 : MonoBehaviour
 
     private void sysuiCallBack(int h, int r, object obj)
     {
+        if (itemid >= 0 && itemid < F_TAB_INIT.Length && h != F_TAB_INIT[itemid])
+            return;
         DParserSys_UI.getInstance().handler -= sysuiCallBack;
         Debug.Log("  内政 sysuiCallBack  " + itemid + "   h:" + h + "   r:" + r);
         rfalg = r;
