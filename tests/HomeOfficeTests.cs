@@ -258,4 +258,13 @@ public class HomeOfficeTests
         "12400.json", "{\"m\":{\"imposedto\":{\"imposenum\":0,\"imposemaxnum\":8,\"imposecdusable\":1}}}",
         "13100.json", "{\"m\":{\"isUp\":false,\"price\":1.5,\"maxtrade\":5000,\"crutrade\":5000}}");
     }
+
+    [Fact]
+    public void TheFoodMarketTappedBeforeTheFirstTabsReplyStillShowsItsPrice()
+    {
+        Session s = new Session();
+        s.EnterCityAsTester();
+        s.Do("click btnHomeOffice", "wait 0.2", "send FoodOnClicked");
+        Assert.Contains("Label_Var1: 当前粮食价格:[00ff00]1.5[-]", s.Until("Label_Var2: 今日"));
+    }
 }
