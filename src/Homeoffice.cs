@@ -52,17 +52,7 @@ public class Homeoffice : MonoBehaviour
         }
         else if (m == 2)
         {
-            GameObject.Find("Button_zs").GetComponentInChildren<UISprite>().spriteName = "subui_btn_tag_f";
-            GameObject.Find("Button_wdxx").GetComponentInChildren<UISprite>().spriteName = "subui_btn_tag_n";
-            GameObject.Find("Button_sg").GetComponentInChildren<UISprite>().spriteName = "subui_btn_tag_n";
-            obj_2 = NGUITools.AddChild(parent, UI_2);
-            b_2 = false;
-            b_1 = true;
-            b_3 = true;
-            if (obj_1 != null)
-                Destroy(obj_1);
-            if (obj_3 != null)
-                Destroy(obj_3);
+            TwoOnClicked();
             m = 0;
         }
         else if (m == 3)
