@@ -27,7 +27,7 @@ public class ClickListDengJiItem : MonoBehaviour {
 		// any other name makes int.Parse throw.
 		string paiming = transform.parent.gameObject.name.Substring("dengjiitem".Length);
 		int m_paiming = int.Parse(paiming);
-		// Looks the rank up in the prestige ranking data, not the level ranking data.
+		// The level ranking is kept in RankWeiWangInfo too, where DengJi draws its list from.
 		ItemRankWeiWang itemdat = RankWeiWangInfo.getInstance().getItemRankWeiWangByPeiMing(m_paiming);
 		clickedItemID = m_paiming;
 		UILabel[] labels = _target.GetComponentsInChildren<UILabel>();

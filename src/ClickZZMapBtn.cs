@@ -25,8 +25,8 @@ public class ClickZZMapBtn: MonoBehaviour {
         if (r == 1)
         {
             r = -1;
-            // A failure with a null or empty reason clears the flag but leaves the progress bar
-            // showing.
+            // A failure with a null or empty reason shows no tip, but the progress bar closes
+            // either way.
             if (reason != null && reason.Length > 0)
             {
                 GameObject panel = GameObject.Find("Panel");
@@ -35,9 +35,8 @@ public class ClickZZMapBtn: MonoBehaviour {
 
                 panel = null;
                 zhenzhanM = null;
-
-                closeProgressBar();
             }
+            closeProgressBar();
         }
         if (isLoaded)
         {

@@ -380,10 +380,10 @@ public class CtrlCangkuList : MonoBehaviour, UICommonListener {
 					go.text = strColor + "+"+ st.hp;
 					break;
 				case "VLabel_JiangJiHuoDe":
-					go.text = strColor+ st.value+"银币";
+					go.text = strColor+ st.degradecoppercost+"银币";
 					break;
 				case "VLabel_MaiChuJiaGe":
-					go.text = strColor+ st.degradecoppercost+"银币";
+					go.text = strColor+ st.value+"银币";
 					break;
 				case "VLabel_ShuoMing":
 					go.text = strColor+st.intro;

@@ -103,8 +103,8 @@ public class DParserBuilding : DataParser {
                 }
             }
 			// Copper is updated only when the value is greater than zero, so zero or a negative
-			// value keeps the old amount. obj is dereferenced without a null check.
-			if(obj.m.playerupdateinfo != null && obj.m.playerupdateinfo.copper>0)
+			// value keeps the old amount.
+			if(obj != null && obj.m != null && obj.m.playerupdateinfo != null && obj.m.playerupdateinfo.copper>0)
             {
 				PlayerGameData.getInstance().m.player.copper = obj.m.playerupdateinfo.copper;                
 			}

@@ -224,6 +224,7 @@ public class Homeoffice20 : MonoBehaviour
         else if (rfalg == 1)
         {
             rfalg = -1;
+            ClickMainBtn.mMainCityControl.closeProgressBar();
             UICommonTip tip = objCommonTips.GetComponent<UICommonTip>();
             if (null != tip)
                 tip.setTipUIVisble("", reason + "", null);
@@ -233,7 +234,7 @@ public class Homeoffice20 : MonoBehaviour
     private void showUI(int itemid)
     {
         Debug.Log("  内政  " + itemid);
-        // The progress bar is closed here only on success. The r==1 branch does not close it.
+        // The progress bar is closed here on success, and in Update on an error.
         ClickMainBtn.mMainCityControl.closeProgressBar();
         switch (itemid)
         {

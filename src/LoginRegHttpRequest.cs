@@ -279,8 +279,9 @@ public class LoginRegHttpRequest {
                 + "&gamename=" + Uri.EscapeDataString(userName)
                 + "&email=" + Uri.EscapeDataString(email)
                 + "&mobile=" + "-1"
-                + "&id=" + "-1"
-                + "&channel=" + channel;
+                + "&id=" + Uri.EscapeDataString(uid)
+                + "&channel=" + channel
+                + CSURL.getPlatform();
 				
 				
 				

@@ -16,6 +16,7 @@ public class ReadThread
     DataThread dataThread;
     SocketAsyncEventArgs eventArgs ;
     StringBuilder stringBuilder;
+    Decoder decoder = Encoding.UTF8.GetDecoder();
     /// <summary>
     /// Static, so these flags are shared by every ReadThread instance, and a new instance resets
     /// them.
@@ -74,9 +75,10 @@ public class ReadThread
             }
             return;
         }        
-        // Each chunk is decoded to UTF-8 on its own, so a multi-byte character split across two
-        // receives would decode wrongly.
-        string receivedData = Encoding.UTF8.GetString(e.Buffer, 0, e.BytesTransferred);
+        // One decoder reads every chunk, so a multi-byte character split across two receives is
+        // put back together.
+        char[] chars = new char[decoder.GetCharCount(e.Buffer, 0, e.BytesTransferred)];
+        string receivedData = new string(chars, 0, decoder.GetChars(e.Buffer, 0, e.BytesTransferred, chars, 0));
         UnityEngine.Debug.Log("receivedCompleted_Handler: message=" + receivedData);        
         Array.Clear(buffer, 0, buffer.Length);
         if (dataThread != null && receivedData != null)
@@ -84,16 +86,16 @@ public class ReadThread
             if (stringBuilder == null)
                 stringBuilder = new StringBuilder();
             stringBuilder.Append(receivedData);            
-            // Messages are split out only once a chunk holds a separator after index 0. Text after
-            // the last separator is dropped when the builder is cleared.
-            if (receivedData.Length > 0 && receivedData.LastIndexOf('\u0005') > 0)
+            // Messages are split out once a chunk holds a separator, even one alone at index 0.
+            // Text after the last separator stays in the builder as the start of the next message.
+            if (receivedData.Length > 0 && receivedData.LastIndexOf('\u0005') >= 0)
             {
                 UnityEngine.Debug.LogWarning(stringBuilder.Length + "\t\t数据是完整的 ");
                 UnityEngine.Debug.LogWarning(stringBuilder.Length + "\t\t数据是完整的 " + stringBuilder.ToString());
                 receivedData = stringBuilder.ToString();
                 string[] splitdate = receivedData.Split('\u0005');
                 UnityEngine.Debug.Log("接收的数据receivedCompleted_Handler:splitdate.length = " + splitdate.Length);
-                for (int j = 0; splitdate != null && j < splitdate.Length; j++)
+                for (int j = 0; splitdate != null && j < splitdate.Length - 1; j++)
                 {
                     string str1 = splitdate[j];
                     UnityEngine.Debug.Log("分离的数据:" + str1);
@@ -101,8 +103,8 @@ public class ReadThread
                     if (dataThread != null && str1 != null && str1.Length > 3)
                         dataThread.addData(str1);
                 }
-                //使所有的缓存对象中的所有数据都删除，准备接受下一次的数据
-                stringBuilder.Remove(0, stringBuilder.Length);                
+                //删除已分出的数据，留下下一条数据已收到的部分
+                stringBuilder.Remove(0, receivedData.LastIndexOf('\u0005') + 1);                
             }else
             {
                 UnityEngine.Debug.LogWarning(stringBuilder.Length + "\t\t数据没有接收完全   本次长度：" + receivedData.Length);

@@ -99,9 +99,9 @@ public class PkSoldierTeam
         this.currentTroops -= troops;
         int a = this.maxTroops / this.troopsCount;
         int remainder = a * (this.troopsDisplayCount - 1);
-        // The loop marks the tail soldier on every pass. It stops only when troopsDisplayCount
-        // reaches zero, because currentTroops does not change inside the loop.
-        while (this.currentTroops <= 0)
+        // One block is hidden for each block's worth of troops lost: the loop marks the tail
+        // soldier while the troops left fit in one block fewer than are shown.
+        while (this.currentTroops <= remainder)
         {
             removeAtTail();
             this.troopsDisplayCount--;

@@ -375,7 +375,7 @@ public class UICommonTip : MonoBehaviour
 
 				}
 			}
-			if ((null != LabelTitle && !LabelTitle.text.Equals ("系统提示"))) {
+			if ((null != LabelTitle && string.IsNullOrEmpty (LabelTitle.text))) {
 				LabelContent.text = "欢迎您进入“神兵幻境”网游世界！";
 				LabelTitle.text = "系统提示";
 			}

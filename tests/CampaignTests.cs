@@ -177,6 +177,26 @@ public class CampaignTests
     }
 
     [Fact]
+    public void APowerRefusedWithNoMessageClosesTheProgressBar()
+    {
+        Session.WithReplies(server, () =>
+        {
+            Session s = new Session();
+            s.EnterCityAsTester();
+            s.Do("click zz_go");
+            s.Until("zzcity1: 1.");
+            GameObject bar = GameObject.FindGameObjectWithTag("zzBigMap").GetComponent<ZhenZhanControl>().panelProgressbar;
+            int before = server.ReceivedSnapshot().Length;
+            s.Do("click zzcity3");
+            s.UntilReceived(server, before, "33100|3");
+            s.Do("wait 1");
+            Assert.False(bar.activeSelf);
+            Assert.Contains("scene: s_zhenzhan\n", s.Show());
+        },
+        "33100.json", "{\"r\":1,\"m\":{}}");
+    }
+
+    [Fact]
     public void AnArmyOfTheLegionTypeIsAttackedWith34100AndItsFightIsShown()
     {
         int before = server.ReceivedSnapshot().Length;

@@ -40,6 +40,8 @@ public class GoodsTests
         screen = s.Until("VLabel_TimeLeft: 剩余");
         Assert.Contains("VLabel_MingCheng: [ff0000]乌骓马", screen);
         Assert.Contains("VLabel_TimeLeft: 剩余时间01:00:00", screen);
+        Assert.Contains("VLabel_MaiChuJiaGe: [ff0000]800银币", screen);
+        Assert.Contains("VLabel_JiangJiHuoDe: [ff0000]900银币", screen);
     }
 
     [Fact]

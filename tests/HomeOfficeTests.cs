@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -26,32 +25,6 @@ public class HomeOfficeTests
     private int Sent(string frame)
     {
         return server.ReceivedSnapshot().Count(f => f == frame);
-    }
-
-    // Runs the test with the stand-in answering from a copy of its replies in which the given files are replaced.
-    private void WithReplies(Action test, params string[] files)
-    {
-        string original = server.RepliesDir;
-        string dir = Path.Combine(Path.GetTempPath(), "replies9-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        foreach (string f in Directory.GetFiles(original))
-        {
-            File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
-        }
-        for (int i = 0; i < files.Length; i += 2)
-        {
-            File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
-        }
-        server.RepliesDir = dir;
-        try
-        {
-            test();
-        }
-        finally
-        {
-            server.RepliesDir = original;
-            Directory.Delete(dir, true);
-        }
     }
 
     [Fact]
@@ -208,7 +181,7 @@ public class HomeOfficeTests
     [Fact]
     public void ServerErrorsOnTheTabsAndTheirActionsShowTheServersMessage()
     {
-        WithReplies(() =>
+        Session.WithReplies(server, () =>
         {
             Session s = new Session();
             s.EnterCityAsTester();
@@ -237,9 +210,22 @@ public class HomeOfficeTests
     }
 
     [Fact]
+    public void AnErrorOnTheTaxTabShowsTheMessageAndClosesTheProgressBar()
+    {
+        Session.WithReplies(server, () =>
+        {
+            Session s = OpenOffice();
+            s.Do("send ZhenShouOnClicked");
+            Assert.Contains("LabelContent: 征收信息暂不可用", s.Until("征收信息暂不可用"));
+            Assert.False(ClickMainBtn.mMainCityControl.objRotateProgressbar.activeSelf);
+        },
+        "12400.json", "{\"r\":1,\"m\":{\"message\":\"征收信息暂不可用\"}}");
+    }
+
+    [Fact]
     public void NoCollectionsLeftNoRankAndTheTradeLimitReachedAreShownByTheClient()
     {
-        WithReplies(() =>
+        Session.WithReplies(server, () =>
         {
             Session s = OpenOffice();
             Assert.Contains("Label4: 无排名", s.Show());

@@ -110,6 +110,23 @@ public class MainCityTests
     }
 
     [Fact]
+    public void AnUpgradeReplyWithNoPayloadStillAsksForTheBuildings()
+    {
+        Session.WithReplies(server, () =>
+        {
+            Session s = new Session();
+            s.EnterCityAsTester();
+            s.Do("click b1");
+            s.Until("LabelTitle: 主城");
+            int before = server.ReceivedSnapshot().Length;
+            s.Do("click btnUpdate");
+            s.UntilReceived(server, before, "12200|");
+            Assert.Contains("12200|", server.ReceivedSnapshot().Skip(before));
+        },
+        "12100_1.json", "{\"r\":0}");
+    }
+
+    [Fact]
     public void TheTalentPanelUpgradesAndShowsTheServersRefusal()
     {
         Session s = new Session();

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -71,6 +72,41 @@ public sealed class Session
         {
             actions.Do(line);
             EngineHost.RunFor(Math.Max(actions.WaitSeconds, 0.05f));
+        }
+    }
+
+    // Runs the test with the stand-in answering from a copy of its replies in which the given files are replaced.
+    public static void WithReplies(StubServer server, Action test, params string[] files)
+    {
+        string original = server.RepliesDir;
+        string dir = Path.Combine(Path.GetTempPath(), "replies9-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        foreach (string f in Directory.GetFiles(original))
+        {
+            File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+        }
+        for (int i = 0; i < files.Length; i += 2)
+        {
+            File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
+        }
+        server.RepliesDir = dir;
+        try
+        {
+            test();
+        }
+        finally
+        {
+            server.RepliesDir = original;
+            Directory.Delete(dir, true);
+        }
+    }
+
+    // Runs frames until the server has received frame after its first before frames, for at most 10 s.
+    public void UntilReceived(StubServer server, int before, string frame)
+    {
+        for (int i = 0; i < 100 && !server.ReceivedSnapshot().Skip(before).Contains(frame); i++)
+        {
+            Do("wait 0.1");
         }
     }
 
